@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CmdAddBuff : CmdBase
+{
+    public BuffId buffId;
+
+    protected override void OnDo()
+    {
+
+    }
+}

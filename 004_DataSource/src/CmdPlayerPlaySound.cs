@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CmdPlayerPlaySound : CmdBase
+{
+    public RoleSoundType type;
+
+    protected override void OnDo()
+    {
+        Player.main.roleSoundCtrl.Play(type);
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public static class ExtendCapsuleRaycast
+{
+	/// <summary>
+	/// Casts the capsule along its local Y axis and ignores the direction setting.
+	/// </summary>
+	public static RaycastHit[] RaycastAll(this CapsuleCollider self, Vector3 direction, float distance, int layerMask)
+	{
+		Vector3 a, b;
+
+		// Never less than the radius, so a capsule shorter than 2r still gives end points one
+		// radius apart from the centre.
+		float radiusHeight = Mathf.Max(self.height / 2, self.radius);
+
+		a = self.center;
+		a.y += radiusHeight;
+
+		b = self.center;
+		b.y -= radiusHeight;
+
+		Matrix4x4 mat = self.transform.localToWorldMatrix;
+
+		// Transforms the end points to world space. The radius passed on is not scaled.
+		a = mat.MultiplyPoint(a);
+		b = mat.MultiplyPoint(b);
+
+		return Physics.CapsuleCastAll(a, b, self.radius, direction, distance, layerMask);
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public enum GameState
+{
+    Menu = 0,       //主界面
+
+    Go = 1,         //准备=>奔跑
+    /// <summary>
+    /// No member takes 2 or 3. Run jumps from Go's 1 to 4.
+    /// </summary>
+    Run = 4,        //奔跑中
+    Pause = 5,      //暂停
+    Failed = 6,     //死亡
+    Finish = 7,     //完成
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty abstract MonoBehaviour base; spline components derive from it.
+/// </summary>
+public abstract class ICurvySpline : MonoBehaviour {
+}

@@ -1,0 +1,11 @@
+using DataSource;
+using UnityEngine;
+using MiniJSON;
+
+
+/// <summary>
+/// Empty component with no members; it adds nothing to the object it sits on.
+/// </summary>
+public class LoadBundle : MonoBehaviour {
+
+}

@@ -1,0 +1,6 @@
+using EasyAssets;
+using UnityEngine;
+
+public class MakeConfigIndexs {
+
+}

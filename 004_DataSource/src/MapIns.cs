@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class MapIns : MonoBehaviour 
+{
+	public MapNode node;
+
+    /// <summary>
+    /// Has no body, so it does nothing.
+    /// </summary>
+    public void LoadNext()
+    {
+
+    }
+	
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class MapStreet : MonoBehaviour 
+{
+	/// <summary>
+	/// Both the start and update methods are empty.
+	/// </summary>
+	void Start () 
+	{
+	
+	}
+	
+	void Update () 
+	{
+	
+	}
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class PlayerBuff : MonoBehaviour {
+    
+    public string id;
+
+    System.Action onStart;
+    System.Action onDestroy;
+
+    public static void Remove(string id)
+    {
+        // Broadcast to every component on the player; each buff removes itself only if its id
+        // matches.
+        Player.main.gameObject.SendMessage("RemoveBuff", id, SendMessageOptions.DontRequireReceiver);
+    }
+
+    void RemoveBuff(string targetId)
+    {
+        if (id == targetId)
+        {
+            // Pending delayed calls are cancelled before destruction so none run on a destroyed
+            // buff.
+            CreateUtility.CancelWaitCall(this);
+            CreateUtility.Destroy(this);
+        }
+    }
+
+    void Start()
+    {
+        // onStart must be assigned before the first frame, since it is called without a null
+        // check.
+        onStart();
+    }
+    void OnDestroy()
+    {
+        // Cleared after the call so the callback runs at most once.
+        if (null != onDestroy)
+        {
+            onDestroy();
+            onDestroy = null;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using Carrot;
+
+public class PlayerBuffCtrl : MonoBehaviourEx
+{
+    /// <summary>
+    /// Chosen in the inspector for testing buffs by id.
+    /// </summary>
+    public BuffId debugBuffId;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Same behavior as the fly state, as a separate type.
+/// </summary>
+public class PlayerStateRisingFly : PlayerStateStartFly
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty placeholder behaviour.
+/// </summary>
+public class TestNavigation : MonoBehaviour
+{
+}

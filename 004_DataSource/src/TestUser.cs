@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TestUser : MonoBehaviour
+{
+	/// <summary>
+	/// Empty placeholder; does nothing on start.
+	/// </summary>
+	void Start()
+	{
+	}
+}

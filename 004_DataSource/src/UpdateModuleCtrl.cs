@@ -1,0 +1,10 @@
+using UnityEngine;
+using Kernel;
+
+/// <summary>
+/// Empty placeholder with no behaviour.
+/// </summary>
+public class UpdateModuleCtrl : MonoBehaviour
+{
+
+}
