@@ -285,7 +285,7 @@ namespace EasyNet
                     {
                         Monitor.Exit(m_SendLock);
                         Debug.LogWarning("SendDataThread + code = " + Err.ErrorCode);
-                        if (Err.ErrorCode != 10060 && Err.ErrorCode != 10035)
+                        if (Err.SocketErrorCode != SocketError.TimedOut && Err.SocketErrorCode != SocketError.WouldBlock)
                         {
                             Debug.LogWarning("exception callback call at netconnection SendThread-4");
                             this._proc_exception(-1 * Err.ErrorCode, Err.Message);
@@ -360,7 +360,7 @@ namespace EasyNet
             }
             catch (SocketException Err)
             {
-                if (Err.ErrorCode != 10060 && Err.ErrorCode != 10035)
+                if (Err.SocketErrorCode != SocketError.TimedOut && Err.SocketErrorCode != SocketError.WouldBlock)
                 {
                     Debug.LogWarning("exception callback call at netconnection ReadTcpData-4" + Err.ErrorCode + "isconnected=" + m_sSocket.Connected);
                     return this._proc_exception(-10000 + -1 * Err.ErrorCode, Err.Message);     

@@ -51,7 +51,7 @@ public sealed partial class SGSerializer : TypeModel
         // routine only writes the base's fields and would silently drop anything a subtype adds.
         if(instance.GetType() != typeof(NetMsg.C2GSSaveTreasureInfoData)) {TypeModel.ThrowUnexpectedSubtype(typeof(NetMsg.C2GSSaveTreasureInfoData), instance.GetType());}
         { string val = instance.info; if(val != null) { ProtoWriter.WriteFieldHeader(1, WireType.String, dest); ProtoWriter.WriteString(val, dest); } }
-        { int val = instance.version; ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.version; ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
         // Preserved unknown fields are written after the known ones, so a message read and then
         // written again keeps them, though possibly at a different position than on input.
         ProtoWriter.AppendExtensionData(instance, dest);
@@ -106,8 +106,8 @@ public sealed partial class SGSerializer : TypeModel
     {
         if(instance.GetType() != typeof(NetMsg.C2GSSubmitWeekdayData)) {TypeModel.ThrowUnexpectedSubtype(typeof(NetMsg.C2GSSubmitWeekdayData), instance.GetType());}
         { string val = instance.activityid; if(val != null) { ProtoWriter.WriteFieldHeader(1, WireType.String, dest); ProtoWriter.WriteString(val, dest); } }
-        { int val = instance.acttype; ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
-        { int val = instance.value; ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.acttype; ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.value; ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
         { string val = instance.roleid; if(val != null) { ProtoWriter.WriteFieldHeader(4, WireType.String, dest); ProtoWriter.WriteString(val, dest); } }
         ProtoWriter.AppendExtensionData(instance, dest);
     }
@@ -152,17 +152,17 @@ public sealed partial class SGSerializer : TypeModel
         // renumbering one side turns the old number into extension data on the other.
         if(instance.GetType() != typeof(NetMsg.C2GSSyncClientInfoData)) {TypeModel.ThrowUnexpectedSubtype(typeof(NetMsg.C2GSSyncClientInfoData), instance.GetType());}
         { string val = instance.userid; if(val != null) { ProtoWriter.WriteFieldHeader(1, WireType.String, dest); ProtoWriter.WriteString(val, dest); } }
-        { int val = instance.dbid; ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
-        { int val = instance.level; ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
-        { int val = instance.bestscroe; ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
-        { int val = instance.bestdistance; ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
-        { int val = instance.bestmoney; ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
-        { int val = instance.gold; ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
-        { int val = instance.diamond; ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.dbid; ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.level; ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.bestscroe; ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.bestdistance; ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.bestmoney; ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.gold; ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.diamond; ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
         { string val = instance.charname; if(val != null) { ProtoWriter.WriteFieldHeader(9, WireType.String, dest); ProtoWriter.WriteString(val, dest); } }
         { string val = instance.currole; if(val != null) { ProtoWriter.WriteFieldHeader(10, WireType.String, dest); ProtoWriter.WriteString(val, dest); } }
         { string val = instance.curscene; if(val != null) { ProtoWriter.WriteFieldHeader(11, WireType.String, dest); ProtoWriter.WriteString(val, dest); } }
-        { int val = instance.version; ProtoWriter.WriteFieldHeader(12, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.version; ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
         ProtoWriter.AppendExtensionData(instance, dest);
     }
 
@@ -243,7 +243,7 @@ public sealed partial class SGSerializer : TypeModel
     {
         if(instance.GetType() != typeof(NetMsg.C2GSTaskSubmitData)) {TypeModel.ThrowUnexpectedSubtype(typeof(NetMsg.C2GSTaskSubmitData), instance.GetType());}
         { string val = instance.taskid; if(val != null) { ProtoWriter.WriteFieldHeader(1, WireType.String, dest); ProtoWriter.WriteString(val, dest); } }
-        { int val = instance.value; ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.value; ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
         ProtoWriter.AppendExtensionData(instance, dest);
     }
 
@@ -322,7 +322,7 @@ public sealed partial class SGSerializer : TypeModel
     private static void Write(NetMsg.ConnectionKeepAliveData instance, ProtoBuf.ProtoWriter dest)
     {
         if(instance.GetType() != typeof(NetMsg.ConnectionKeepAliveData)) {TypeModel.ThrowUnexpectedSubtype(typeof(NetMsg.ConnectionKeepAliveData), instance.GetType());}
-        { int val = instance.remain; ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.remain; ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
         ProtoWriter.AppendExtensionData(instance, dest);
     }
 
@@ -345,7 +345,7 @@ public sealed partial class SGSerializer : TypeModel
     private static void Write(NetMsg.GS2CActivityFulfillData instance, ProtoBuf.ProtoWriter dest)
     {
         if(instance.GetType() != typeof(NetMsg.GS2CActivityFulfillData)) {TypeModel.ThrowUnexpectedSubtype(typeof(NetMsg.GS2CActivityFulfillData), instance.GetType());}
-        { int val = instance.ret; ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.ret; ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
         { string val = instance.activitytitle; if(val != null) { ProtoWriter.WriteFieldHeader(2, WireType.String, dest); ProtoWriter.WriteString(val, dest); } }
         ProtoWriter.AppendExtensionData(instance, dest);
     }
@@ -377,10 +377,10 @@ public sealed partial class SGSerializer : TypeModel
         // The same exact-type rule applies to server-to-client messages; writing a subclass throws
         // rather than truncating.
         if(instance.GetType() != typeof(NetMsg.GS2CApplyLogonAwardReturnData)) {TypeModel.ThrowUnexpectedSubtype(typeof(NetMsg.GS2CApplyLogonAwardReturnData), instance.GetType());}
-        { int val = instance.ret; ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
-        { int val = instance.day; ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.ret; ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.day; ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
         { string val = instance.rewardpid; if(val != null) { ProtoWriter.WriteFieldHeader(3, WireType.String, dest); ProtoWriter.WriteString(val, dest); } }
-        { int val = instance.rewardcount; ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest); ProtoWriter.WriteInt32(val, dest); }
+        { int val = instance.rewardcount; ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest); ProtoWriter.WriteInt32(val, dest); }
         ProtoWriter.AppendExtensionData(instance, dest);
     }
 }

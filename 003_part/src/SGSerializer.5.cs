@@ -16,12 +16,12 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
         // Field numbers and wire types are the contract with the client. Renumbering a field, or
         // changing it from Varint to String, breaks every client that was built against the
         // current numbers. Add new data under a new number instead.
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         // WriteInt32 uses plain varint encoding, not zigzag. A negative value therefore takes ten
         // bytes on the wire, while small non-negative values take one or two.
         ProtoBuf.ProtoWriter.WriteInt32(totalcount, writer);
         int curindex = message.curindex;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(curindex, writer);
         string activityid = message.activityid;
         if (activityid != null) {
@@ -29,7 +29,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
             ProtoBuf.ProtoWriter.WriteString(activityid, writer);
         }
         int acttype = message.acttype;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(acttype, writer);
         string startscene = message.startscene;
         if (startscene != null) {
@@ -47,7 +47,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
             ProtoBuf.ProtoWriter.WriteString(desc, writer);
         }
         int condition1 = message.condition1;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(condition1, writer);
         string reward1 = message.reward1;
         if (reward1 != null) {
@@ -55,7 +55,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
             ProtoBuf.ProtoWriter.WriteString(reward1, writer);
         }
         int condition2 = message.condition2;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(condition2, writer);
         string reward2 = message.reward2;
         if (reward2 != null) {
@@ -63,7 +63,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
             ProtoBuf.ProtoWriter.WriteString(reward2, writer);
         }
         int condition3 = message.condition3;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(condition3, writer);
         string reward3 = message.reward3;
         if (reward3 != null) {
@@ -71,7 +71,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
             ProtoBuf.ProtoWriter.WriteString(reward3, writer);
         }
         int rangecondition1 = message.rangecondition1;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(rangecondition1, writer);
         string rangereward1 = message.rangereward1;
         if (rangereward1 != null) {
@@ -79,7 +79,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
             ProtoBuf.ProtoWriter.WriteString(rangereward1, writer);
         }
         int rangecondition2 = message.rangecondition2;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(rangecondition2, writer);
         string rangereward2 = message.rangereward2;
         if (rangereward2 != null) {
@@ -87,7 +87,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
             ProtoBuf.ProtoWriter.WriteString(rangereward2, writer);
         }
         int rangecondition3 = message.rangecondition3;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(18, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(18, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(rangecondition3, writer);
         string rangereward3 = message.rangereward3;
         if (rangereward3 != null) {
@@ -95,13 +95,13 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
             ProtoBuf.ProtoWriter.WriteString(rangereward3, writer);
         }
         int secondtoend = message.secondtoend;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(20, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(20, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(secondtoend, writer);
         int secondtotal = message.secondtotal;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(21, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(21, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(secondtotal, writer);
         int state = message.state;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(22, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(22, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(state, writer);
         // Unknown fields captured when the message was read are written back after the known ones.
         // This lets data from a newer schema pass through without being lost. The cast requires
@@ -384,25 +384,25 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
         // dbid uses the same field number as totalcount in the activity message. Field numbers
         // only have meaning within a single message type, so the two never collide.
         int dbid = message.dbid;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(dbid, writer);
         int level = message.level;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(level, writer);
         int bestscore = message.bestscore;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(bestscore, writer);
         int bestdistance = message.bestdistance;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(bestdistance, writer);
         int bestmoney = message.bestmoney;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(bestmoney, writer);
         int gold = message.gold;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(gold, writer);
         int diamond = message.diamond;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(diamond, writer);
         string charname = message.charname;
         if (charname != null) {
@@ -526,10 +526,10 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
             ThrowUnexpectedSubtype(typeof(NetMsg.GS2CQueryWeekdayRankReturnData), message.GetType());
         }
         int totalcount = message.totalcount;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(totalcount, writer);
         int curindex = message.curindex;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(curindex, writer);
         string activityid = message.activityid;
         if (activityid != null) {
@@ -537,7 +537,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
             ProtoBuf.ProtoWriter.WriteString(activityid, writer);
         }
         int acttype = message.acttype;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(acttype, writer);
         // roleid is a string at field 5, while dbid is an int at field 7. Changing either one's
         // wire type would break decoding on the client.
@@ -552,15 +552,15 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
             ProtoBuf.ProtoWriter.WriteString(charname, writer);
         }
         int dbid = message.dbid;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(dbid, writer);
         int rank = message.rank;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(rank, writer);
         // rank and value are always sent, so a client receives an explicit zero rather than having
         // to infer a missing field.
         int value = message.value;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(value, writer);
         // This appends extension data that was collected during Read, keeping fields this schema
         // does not know about.
@@ -694,13 +694,13 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel {
             ThrowUnexpectedSubtype(typeof(NetMsg.GS2CRunGoldModifyData), message.GetType());
         }
         int param = message.param;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(param, writer);
         int oldvalue = message.oldvalue;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(oldvalue, writer);
         int newvalue = message.newvalue;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(newvalue, writer);
         // Unknown fields from an earlier read are re-emitted after fields 1 to 3.
         ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible)message, writer);

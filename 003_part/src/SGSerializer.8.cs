@@ -14,166 +14,166 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
         switch (value)
         {
-            case MsgType.INVALID_NET_MSG:
+            case MsgType.INVALID_MSG:
                 ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                 break;
-            case MsgType.C2GS_LOGIN:
+            case MsgType.C2GS_CHANGE_CHAR_NAME:
                 ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                 break;
-            case MsgType.GS2C_LOGIN_RETURN:
+            case MsgType.GS2C_CHANGE_CHAR_NAME_RETURN:
                 ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 break;
-            case MsgType.GS2C_SYNC_CHAR:
+            case MsgType.C2GS_SYNC_CLIENT_INFO:
                 ProtoBuf.ProtoWriter.WriteInt32(6, dest);
                 break;
-            case MsgType.GS2C_SYNC_SHOP_ITEM:
+            case MsgType.C2GS_LOAD_MAIL:
                 ProtoBuf.ProtoWriter.WriteInt32(100, dest);
                 break;
-            case MsgType.C2GS_BUY_ITEM_NOTIFY:
+            case MsgType.GS2C_LOAD_MAIL_RETURN:
                 ProtoBuf.ProtoWriter.WriteInt32(101, dest);
                 break;
-            case MsgType.C2GS_RUN_SCORE_ONCE_NOTIFY:
+            case MsgType.C2GS_GET_MAIL:
                 ProtoBuf.ProtoWriter.WriteInt32(102, dest);
                 break;
-            case MsgType.C2GS_RUN_METER_ONCE_NOTIFY:
+            case MsgType.GS2C_GET_MAIL_RETURN:
                 ProtoBuf.ProtoWriter.WriteInt32(103, dest);
                 break;
-            case MsgType.C2GS_RUN_GOLD_ONCE_NOTIFY:
+            case MsgType.C2GS_TASK_SUBMIT:
                 ProtoBuf.ProtoWriter.WriteInt32(104, dest);
                 break;
-            case MsgType.GS2C_RUN_GOLD_MODIFY:
+            case MsgType.GS2C_TASK_SUBMIT_RETURN:
                 ProtoBuf.ProtoWriter.WriteInt32(105, dest);
                 break;
-            case MsgType.C2GS_SYNC_CLIENT_INFO:
+            case MsgType.GS2C_RUNGOLD_MODIFY:
                 ProtoBuf.ProtoWriter.WriteInt32(106, dest);
                 break;
-            case MsgType.C2GS_HEART_BEAT:
+            case MsgType.C2GS_BUY_ITEM_NOTIFY:
                 ProtoBuf.ProtoWriter.WriteInt32(110, dest);
                 break;
-            case MsgType.C2GS_UNLOCK_CHARACTER_NOTIFY:
+            case MsgType.C2GS_UNLICK_ROLE_NOTIFY:
                 ProtoBuf.ProtoWriter.WriteInt32(111, dest);
                 break;
-            case MsgType.C2GS_UNLOCK_TREASURE_NOTIFY:
+            case MsgType.C2GS_UNLICK_TREASURE_NOTIFY:
                 ProtoBuf.ProtoWriter.WriteInt32(112, dest);
                 break;
-            case MsgType.C2GS_SAVE_SHOP_ITEM_INFO:
+            case MsgType.C2GS_COUSUME_ITEM_NOTIFY:
                 ProtoBuf.ProtoWriter.WriteInt32(113, dest);
                 break;
-            case MsgType.GS2C_SYNC_SHOP_ITEM_INFO:
+            case MsgType.C2GS_RUNONCE_METER_NOTIFY:
                 ProtoBuf.ProtoWriter.WriteInt32(114, dest);
                 break;
-            case MsgType.C2GS_SAVE_CHAR_INFO:
+            case MsgType.C2GS_RUNONCE_GOLD_NOTIFY:
                 ProtoBuf.ProtoWriter.WriteInt32(115, dest);
                 break;
-            case MsgType.GS2C_SYNC_CHAR_INFO:
+            case MsgType.C2GS_RUNONCE_SCORE_NOTIFY:
                 ProtoBuf.ProtoWriter.WriteInt32(116, dest);
                 break;
-            case MsgType.C2GS_SAVE_ACHIEVEMENT_INFO:
+            case MsgType.C2GS_LOAD_LOGON_AWARD:
                 ProtoBuf.ProtoWriter.WriteInt32(120, dest);
                 break;
-            case MsgType.GS2C_SYNC_ACHIEVEMENT_INFO:
+            case MsgType.GS2C_LOAD_LOGON_AWARD_RETURN:
                 ProtoBuf.ProtoWriter.WriteInt32(121, dest);
                 break;
-            case MsgType.C2GS_SAVE_TREASURE_INFO:
+            case MsgType.C2GS_APPLY_LOGON_AWARD:
                 ProtoBuf.ProtoWriter.WriteInt32(122, dest);
                 break;
-            case MsgType.GS2C_SYNC_TREASURE_INFO:
+            case MsgType.GS2C_APPLY_LOGON_AWARD_RETURN:
                 ProtoBuf.ProtoWriter.WriteInt32(123, dest);
                 break;
-            case MsgType.C2GS_SAVE_BUY_ROLE_INFO:
+            case MsgType.GS2C_SENDNOTICE:
                 ProtoBuf.ProtoWriter.WriteInt32(124, dest);
                 break;
-            case MsgType.GS2C_SYNC_BUY_ROLE_INFO:
+            case MsgType.GS2C_ACTIVITYFULFILL:
                 ProtoBuf.ProtoWriter.WriteInt32(125, dest);
                 break;
-            case MsgType.C2GS_SAVE_SCENE_INFO:
+            case MsgType.C2GS_QUERY_WEEKDAY_ACTIVITY:
                 ProtoBuf.ProtoWriter.WriteInt32(126, dest);
                 break;
-            case MsgType.GS2C_SYNC_SCENE_INFO:
+            case MsgType.GS2C_QUERY_WEEKDAY_ACTIVITY_RETURN:
                 ProtoBuf.ProtoWriter.WriteInt32(127, dest);
                 break;
-            case MsgType.C2GS_SAVE_ITEM:
+            case MsgType.C2GS_SUBMIT_WEEKDAY_DATA:
                 ProtoBuf.ProtoWriter.WriteInt32(128, dest);
                 break;
-            case MsgType.GS2C_SYNC_ITEM:
+            case MsgType.C2GS_QUERY_WEEKDAY_RANK:
                 ProtoBuf.ProtoWriter.WriteInt32(129, dest);
                 break;
-            case MsgType.C2GS_CONSUME_ITEM_NOTIFY:
+            case MsgType.GS2C_QUERY_WEEKDAY_RANK_RETURN:
                 ProtoBuf.ProtoWriter.WriteInt32(130, dest);
                 break;
-            case MsgType.C2GS_QUERY_WEEKDAY_ACTIVITY:
+            case MsgType.GS2C_MYWEEKDAY_DATA_NOTIFY:
                 ProtoBuf.ProtoWriter.WriteInt32(131, dest);
                 break;
-            case MsgType.GS2C_QUERY_WEEKDAY_ACTIVITY_RETURN:
+            case MsgType.GS2C_WEEKDAY_FULLFILL_NOTIFY:
                 ProtoBuf.ProtoWriter.WriteInt32(132, dest);
                 break;
-            case MsgType.C2GS_SUBMIT_WEEKDAY:
+            case MsgType.C2GS_QUERY_WEEKDAY_PLAYER_INFO:
                 ProtoBuf.ProtoWriter.WriteInt32(133, dest);
                 break;
-            case MsgType.C2GS_QUERY_WEEKDAY_RANK:
+            case MsgType.GS2C_QUERY_WEEKDAY_PLAYER_INFO_RETURN:
                 ProtoBuf.ProtoWriter.WriteInt32(134, dest);
                 break;
-            case MsgType.GS2C_QUERY_WEEKDAY_RANK_RETURN:
+            case MsgType.GS2C_WEEKDAY_LOAD_UP_ONE_VALUE:
                 ProtoBuf.ProtoWriter.WriteInt32(135, dest);
                 break;
-            case MsgType.C2GS_QUERY_WEEKDAY_PLAYER_INFO:
+            case MsgType.C2GS_SHARE_NOTIFY:
                 ProtoBuf.ProtoWriter.WriteInt32(140, dest);
                 break;
-            case MsgType.GS2C_QUERY_WEEKDAY_PLAYER_INFO_RETURN:
+            case MsgType.GS2C_SYSTEM_NOTICE_NOTIFY:
                 ProtoBuf.ProtoWriter.WriteInt32(145, dest);
                 break;
-            case MsgType.C2GS_TASK_SUBMIT:
+            case MsgType.C2GS_SAVE_CHARINFO:
                 ProtoBuf.ProtoWriter.WriteInt32(150, dest);
                 break;
-            case MsgType.GS2C_TASK_SUBMIT_RETURN:
+            case MsgType.C2GS_SAVE_ACHIEVEMENTINFO:
                 ProtoBuf.ProtoWriter.WriteInt32(151, dest);
                 break;
-            case MsgType.GS2C_ACTIVITY_FULFILL:
+            case MsgType.C2GS_SAVE_BUYROLEINFO:
                 ProtoBuf.ProtoWriter.WriteInt32(152, dest);
                 break;
-            case MsgType.GS2C_WEEKDAY_ACTIVITY_FULFILL:
+            case MsgType.C2GS_SAVE_SCENEINFO:
                 ProtoBuf.ProtoWriter.WriteInt32(153, dest);
                 break;
-            case MsgType.C2GS_GET_WEEKDAY_PROGRESS_AWARD:
+            case MsgType.C2GS_SAVE_SHOPITEMINFO:
                 ProtoBuf.ProtoWriter.WriteInt32(154, dest);
                 break;
-            case MsgType.GS2C_GET_WEEKDAY_PROGRESS_AWARD_RETURN:
+            case MsgType.C2GS_SAVE_TREASUREINFO:
                 ProtoBuf.ProtoWriter.WriteInt32(155, dest);
                 break;
-            case MsgType.GS2C_LOAD_WEEKDAY_UPPER_VALUE_RESULT:
+            case MsgType.C2GS_SAVE_ITEM:
                 ProtoBuf.ProtoWriter.WriteInt32(156, dest);
                 break;
-            case MsgType.GS2C_MY_WEEKDAY_DATA_NOTIFY:
+            case MsgType.GS2C_SYNC_CHARINFO:
                 ProtoBuf.ProtoWriter.WriteInt32(160, dest);
                 break;
-            case MsgType.C2GS_LOAD_MAIL:
+            case MsgType.GS2C_SYNC_ACHIEVEMENTINFO:
                 ProtoBuf.ProtoWriter.WriteInt32(161, dest);
                 break;
-            case MsgType.GS2C_LOAD_MAIL_RETURN:
+            case MsgType.GS2C_SYNC_BUYROLEINFO:
                 ProtoBuf.ProtoWriter.WriteInt32(162, dest);
                 break;
-            case MsgType.C2GS_GET_MAIL:
+            case MsgType.GS2C_SYNC_SCENEINFO:
                 ProtoBuf.ProtoWriter.WriteInt32(163, dest);
                 break;
-            case MsgType.GS2C_GET_MAIL_RETURN:
+            case MsgType.GS2C_SYNC_SHOPITEMINFO:
                 ProtoBuf.ProtoWriter.WriteInt32(164, dest);
                 break;
-            case MsgType.C2GS_SHARE_NOTIFY:
+            case MsgType.GS2C_SYNC_TREASUREINFO:
                 ProtoBuf.ProtoWriter.WriteInt32(165, dest);
                 break;
-            case MsgType.GS2C_SEND_NOTICE:
+            case MsgType.GS2C_SYNC_ITEM:
                 ProtoBuf.ProtoWriter.WriteInt32(166, dest);
                 break;
-            case MsgType.C2GS_LOAD_LOGON_AWARD:
+            case MsgType.PLAYER_MSG_END:
                 ProtoBuf.ProtoWriter.WriteInt32(10000, dest);
                 break;
-            case MsgType.GS2C_LOAD_LOGON_AWARD_RETURN:
+            case MsgType.CONNECT_KEEP_ALIVE:
                 ProtoBuf.ProtoWriter.WriteInt32(10001, dest);
                 break;
-            case MsgType.C2GS_APPLY_LOGON_AWARD:
+            case MsgType.C2GS_USER_LOGIN:
                 ProtoBuf.ProtoWriter.WriteInt32(10002, dest);
                 break;
-            case MsgType.GS2C_APPLY_LOGON_AWARD_RETURN:
+            case MsgType.GS2C_USER_LOGIN_RETURN:
                 ProtoBuf.ProtoWriter.WriteInt32(10003, dest);
                 break;
             // A MsgType member without a case here cannot be sent. Add a new member to this switch
@@ -197,169 +197,169 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
         switch (num)
         {
             case 0:
-                result = NetMsg.MsgType.INVALID_NET_MSG;
+                result = NetMsg.MsgType.INVALID_MSG;
                 break;
             case 1:
-                result = NetMsg.MsgType.C2GS_LOGIN;
+                result = NetMsg.MsgType.C2GS_CHANGE_CHAR_NAME;
                 break;
             case 2:
-                result = NetMsg.MsgType.GS2C_LOGIN_RETURN;
+                result = NetMsg.MsgType.GS2C_CHANGE_CHAR_NAME_RETURN;
                 break;
             case 6:
-                result = NetMsg.MsgType.GS2C_SYNC_CHAR;
-                break;
-            case 100:
-                result = NetMsg.MsgType.GS2C_SYNC_SHOP_ITEM;
-                break;
-            case 101:
-                result = NetMsg.MsgType.C2GS_BUY_ITEM_NOTIFY;
-                break;
-            case 102:
-                result = NetMsg.MsgType.C2GS_RUN_SCORE_ONCE_NOTIFY;
-                break;
-            case 103:
-                result = NetMsg.MsgType.C2GS_RUN_METER_ONCE_NOTIFY;
-                break;
-            case 104:
-                result = NetMsg.MsgType.C2GS_RUN_GOLD_ONCE_NOTIFY;
-                break;
-            case 105:
-                result = NetMsg.MsgType.GS2C_RUN_GOLD_MODIFY;
-                break;
-            case 106:
                 result = NetMsg.MsgType.C2GS_SYNC_CLIENT_INFO;
                 break;
-            case 110:
-                result = NetMsg.MsgType.C2GS_HEART_BEAT;
-                break;
-            case 111:
-                result = NetMsg.MsgType.C2GS_UNLOCK_CHARACTER_NOTIFY;
-                break;
-            case 112:
-                result = NetMsg.MsgType.C2GS_UNLOCK_TREASURE_NOTIFY;
-                break;
-            case 113:
-                result = NetMsg.MsgType.C2GS_SAVE_SHOP_ITEM_INFO;
-                break;
-            case 114:
-                result = NetMsg.MsgType.GS2C_SYNC_SHOP_ITEM_INFO;
-                break;
-            case 115:
-                result = NetMsg.MsgType.C2GS_SAVE_CHAR_INFO;
-                break;
-            case 116:
-                result = NetMsg.MsgType.GS2C_SYNC_CHAR_INFO;
-                break;
-            case 120:
-                result = NetMsg.MsgType.C2GS_SAVE_ACHIEVEMENT_INFO;
-                break;
-            case 121:
-                result = NetMsg.MsgType.GS2C_SYNC_ACHIEVEMENT_INFO;
-                break;
-            case 122:
-                result = NetMsg.MsgType.C2GS_SAVE_TREASURE_INFO;
-                break;
-            case 123:
-                result = NetMsg.MsgType.GS2C_SYNC_TREASURE_INFO;
-                break;
-            case 124:
-                result = NetMsg.MsgType.C2GS_SAVE_BUY_ROLE_INFO;
-                break;
-            case 125:
-                result = NetMsg.MsgType.GS2C_SYNC_BUY_ROLE_INFO;
-                break;
-            case 126:
-                result = NetMsg.MsgType.C2GS_SAVE_SCENE_INFO;
-                break;
-            case 127:
-                result = NetMsg.MsgType.GS2C_SYNC_SCENE_INFO;
-                break;
-            case 128:
-                result = NetMsg.MsgType.C2GS_SAVE_ITEM;
-                break;
-            case 129:
-                result = NetMsg.MsgType.GS2C_SYNC_ITEM;
-                break;
-            case 130:
-                result = NetMsg.MsgType.C2GS_CONSUME_ITEM_NOTIFY;
-                break;
-            case 131:
-                result = NetMsg.MsgType.C2GS_QUERY_WEEKDAY_ACTIVITY;
-                break;
-            case 132:
-                result = NetMsg.MsgType.GS2C_QUERY_WEEKDAY_ACTIVITY_RETURN;
-                break;
-            case 133:
-                result = NetMsg.MsgType.C2GS_SUBMIT_WEEKDAY;
-                break;
-            case 134:
-                result = NetMsg.MsgType.C2GS_QUERY_WEEKDAY_RANK;
-                break;
-            case 135:
-                result = NetMsg.MsgType.GS2C_QUERY_WEEKDAY_RANK_RETURN;
-                break;
-            case 140:
-                result = NetMsg.MsgType.C2GS_QUERY_WEEKDAY_PLAYER_INFO;
-                break;
-            case 145:
-                result = NetMsg.MsgType.GS2C_QUERY_WEEKDAY_PLAYER_INFO_RETURN;
-                break;
-            case 150:
-                result = NetMsg.MsgType.C2GS_TASK_SUBMIT;
-                break;
-            case 151:
-                result = NetMsg.MsgType.GS2C_TASK_SUBMIT_RETURN;
-                break;
-            case 152:
-                result = NetMsg.MsgType.GS2C_ACTIVITY_FULFILL;
-                break;
-            case 153:
-                result = NetMsg.MsgType.GS2C_WEEKDAY_ACTIVITY_FULFILL;
-                break;
-            case 154:
-                result = NetMsg.MsgType.C2GS_GET_WEEKDAY_PROGRESS_AWARD;
-                break;
-            case 155:
-                result = NetMsg.MsgType.GS2C_GET_WEEKDAY_PROGRESS_AWARD_RETURN;
-                break;
-            case 156:
-                result = NetMsg.MsgType.GS2C_LOAD_WEEKDAY_UPPER_VALUE_RESULT;
-                break;
-            case 160:
-                result = NetMsg.MsgType.GS2C_MY_WEEKDAY_DATA_NOTIFY;
-                break;
-            case 161:
+            case 100:
                 result = NetMsg.MsgType.C2GS_LOAD_MAIL;
                 break;
-            case 162:
+            case 101:
                 result = NetMsg.MsgType.GS2C_LOAD_MAIL_RETURN;
                 break;
-            case 163:
+            case 102:
                 result = NetMsg.MsgType.C2GS_GET_MAIL;
                 break;
-            case 164:
+            case 103:
                 result = NetMsg.MsgType.GS2C_GET_MAIL_RETURN;
                 break;
-            case 165:
-                result = NetMsg.MsgType.C2GS_SHARE_NOTIFY;
+            case 104:
+                result = NetMsg.MsgType.C2GS_TASK_SUBMIT;
                 break;
-            case 166:
-                result = NetMsg.MsgType.GS2C_SEND_NOTICE;
+            case 105:
+                result = NetMsg.MsgType.GS2C_TASK_SUBMIT_RETURN;
                 break;
-            case 10000:
+            case 106:
+                result = NetMsg.MsgType.GS2C_RUNGOLD_MODIFY;
+                break;
+            case 110:
+                result = NetMsg.MsgType.C2GS_BUY_ITEM_NOTIFY;
+                break;
+            case 111:
+                result = NetMsg.MsgType.C2GS_UNLICK_ROLE_NOTIFY;
+                break;
+            case 112:
+                result = NetMsg.MsgType.C2GS_UNLICK_TREASURE_NOTIFY;
+                break;
+            case 113:
+                result = NetMsg.MsgType.C2GS_COUSUME_ITEM_NOTIFY;
+                break;
+            case 114:
+                result = NetMsg.MsgType.C2GS_RUNONCE_METER_NOTIFY;
+                break;
+            case 115:
+                result = NetMsg.MsgType.C2GS_RUNONCE_GOLD_NOTIFY;
+                break;
+            case 116:
+                result = NetMsg.MsgType.C2GS_RUNONCE_SCORE_NOTIFY;
+                break;
+            case 120:
                 result = NetMsg.MsgType.C2GS_LOAD_LOGON_AWARD;
                 break;
-            case 10001:
+            case 121:
                 result = NetMsg.MsgType.GS2C_LOAD_LOGON_AWARD_RETURN;
                 break;
-            case 10002:
+            case 122:
                 result = NetMsg.MsgType.C2GS_APPLY_LOGON_AWARD;
                 break;
-            case 10003:
+            case 123:
                 result = NetMsg.MsgType.GS2C_APPLY_LOGON_AWARD_RETURN;
                 break;
+            case 124:
+                result = NetMsg.MsgType.GS2C_SENDNOTICE;
+                break;
+            case 125:
+                result = NetMsg.MsgType.GS2C_ACTIVITYFULFILL;
+                break;
+            case 126:
+                result = NetMsg.MsgType.C2GS_QUERY_WEEKDAY_ACTIVITY;
+                break;
+            case 127:
+                result = NetMsg.MsgType.GS2C_QUERY_WEEKDAY_ACTIVITY_RETURN;
+                break;
+            case 128:
+                result = NetMsg.MsgType.C2GS_SUBMIT_WEEKDAY_DATA;
+                break;
+            case 129:
+                result = NetMsg.MsgType.C2GS_QUERY_WEEKDAY_RANK;
+                break;
+            case 130:
+                result = NetMsg.MsgType.GS2C_QUERY_WEEKDAY_RANK_RETURN;
+                break;
+            case 131:
+                result = NetMsg.MsgType.GS2C_MYWEEKDAY_DATA_NOTIFY;
+                break;
+            case 132:
+                result = NetMsg.MsgType.GS2C_WEEKDAY_FULLFILL_NOTIFY;
+                break;
+            case 133:
+                result = NetMsg.MsgType.C2GS_QUERY_WEEKDAY_PLAYER_INFO;
+                break;
+            case 134:
+                result = NetMsg.MsgType.GS2C_QUERY_WEEKDAY_PLAYER_INFO_RETURN;
+                break;
+            case 135:
+                result = NetMsg.MsgType.GS2C_WEEKDAY_LOAD_UP_ONE_VALUE;
+                break;
+            case 140:
+                result = NetMsg.MsgType.C2GS_SHARE_NOTIFY;
+                break;
+            case 145:
+                result = NetMsg.MsgType.GS2C_SYSTEM_NOTICE_NOTIFY;
+                break;
+            case 150:
+                result = NetMsg.MsgType.C2GS_SAVE_CHARINFO;
+                break;
+            case 151:
+                result = NetMsg.MsgType.C2GS_SAVE_ACHIEVEMENTINFO;
+                break;
+            case 152:
+                result = NetMsg.MsgType.C2GS_SAVE_BUYROLEINFO;
+                break;
+            case 153:
+                result = NetMsg.MsgType.C2GS_SAVE_SCENEINFO;
+                break;
+            case 154:
+                result = NetMsg.MsgType.C2GS_SAVE_SHOPITEMINFO;
+                break;
+            case 155:
+                result = NetMsg.MsgType.C2GS_SAVE_TREASUREINFO;
+                break;
+            case 156:
+                result = NetMsg.MsgType.C2GS_SAVE_ITEM;
+                break;
+            case 160:
+                result = NetMsg.MsgType.GS2C_SYNC_CHARINFO;
+                break;
+            case 161:
+                result = NetMsg.MsgType.GS2C_SYNC_ACHIEVEMENTINFO;
+                break;
+            case 162:
+                result = NetMsg.MsgType.GS2C_SYNC_BUYROLEINFO;
+                break;
+            case 163:
+                result = NetMsg.MsgType.GS2C_SYNC_SCENEINFO;
+                break;
+            case 164:
+                result = NetMsg.MsgType.GS2C_SYNC_SHOPITEMINFO;
+                break;
+            case 165:
+                result = NetMsg.MsgType.GS2C_SYNC_TREASUREINFO;
+                break;
+            case 166:
+                result = NetMsg.MsgType.GS2C_SYNC_ITEM;
+                break;
+            case 10000:
+                result = NetMsg.MsgType.PLAYER_MSG_END;
+                break;
+            case 10001:
+                result = NetMsg.MsgType.CONNECT_KEEP_ALIVE;
+                break;
+            case 10002:
+                result = NetMsg.MsgType.C2GS_USER_LOGIN;
+                break;
+            case 10003:
+                result = NetMsg.MsgType.GS2C_USER_LOGIN_RETURN;
+                break;
             // A value from a peer with a newer table lands here and throws instead of falling back
-            // to INVALID_NET_MSG.
+            // to INVALID_MSG.
             default:
                 source.ThrowEnumException(typeof(NetMsg.MsgType), num);
                 break;
@@ -462,7 +462,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
     /// Looks up the key of a type in knownTypes and returns -1 for a type this model does not
     /// handle. The keys are the case numbers used by Serialize and Deserialize.
     /// </summary>
-    protected int GetKeyImpl(System.Type type)
+    protected override int GetKeyImpl(System.Type type)
     {
         int key;
         if (knownTypes.TryGetValue(type, out key))
@@ -476,7 +476,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
     /// The numbers must match the entries in knownTypes. Inserting a type shifts every later key,
     /// so Serialize, Deserialize and knownTypes must be changed together.
     /// </summary>
-    protected internal void Serialize(int key, object value, ProtoBuf.ProtoWriter dest)
+    protected override void Serialize(int key, object value, ProtoBuf.ProtoWriter dest)
     {
         switch (key)
         {
@@ -661,7 +661,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
     /// Mirrors Serialize, with the same key order. value is the object to fill, or null to create a
     /// new one. Each reader returns the object it filled, which may be new.
     /// </summary>
-    protected internal object Deserialize(int key, object value, ProtoBuf.ProtoReader source)
+    protected override object Deserialize(int key, object value, ProtoBuf.ProtoReader source)
     {
         switch (key)
         {

@@ -84,7 +84,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
     // Field 1 as varint gives the header byte (1 << 3) | 0 = 0x08. The int is written even when it
     // is zero, so a dbid of 0 still costs two bytes: 0x08 0x00. A negative int32 is sign-extended
     // to 64 bits on the wire and takes ten bytes after the header.
-    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
     ProtoBuf.ProtoWriter.WriteInt32(dbid, writer);
     // Unknown fields captured on read are written back last, after all known fields. This lets a
     // message from newer code make a round trip through this serializer without losing data.
@@ -151,7 +151,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
     int nCount = message.nCount;
     // Field 2 as varint has the header (2 << 3) | 0 = 0x10. nCount is always written, even when it
     // is 0.
-    ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+    ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
     ProtoBuf.ProtoWriter.WriteInt32(nCount, writer);
     // Extension data goes last, after fields 1 and 2.
     ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible)message, writer);
@@ -267,7 +267,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteString(pid, writer);
     }
     int nCount = message.nCount;
-    ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+    ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
     ProtoBuf.ProtoWriter.WriteInt32(nCount, writer);
     ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible)message, writer);
   }
@@ -326,7 +326,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
     // mailid is 64 bits wide. It goes through WriteInt64, and the read side must use ReadInt64 to
     // match; reading it as 32 bits would truncate large ids.
     long mailid = message.mailid;
-    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
     ProtoBuf.ProtoWriter.WriteInt64(mailid, writer);
     ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible)message, writer);
   }
@@ -375,7 +375,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteString(activityid, writer);
     }
     int progress = message.progress;
-    ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+    ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
     ProtoBuf.ProtoWriter.WriteInt32(progress, writer);
     ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible)message, writer);
   }
@@ -434,7 +434,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
     if(((object)message).GetType() != typeof(NetMsg.C2GSLoadLogonAwardData)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(NetMsg.C2GSLoadLogonAwardData), ((object)message).GetType());
     // dbid is always written, even when it is zero. A dbid of 0 encodes as 0x08 0x00.
     int dbid = message.dbid;
-    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
     ProtoBuf.ProtoWriter.WriteInt32(dbid, writer);
     ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible)message, writer);
   }
@@ -476,7 +476,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
     if(((object)message).GetType() != typeof(NetMsg.C2GSLoadMailData)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(NetMsg.C2GSLoadMailData), ((object)message).GetType());
     // dbid is always written, even when it is zero.
     int dbid = message.dbid;
-    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
     ProtoBuf.ProtoWriter.WriteInt32(dbid, writer);
     ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible)message, writer);
   }
@@ -526,7 +526,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
       ProtoBuf.ProtoWriter.WriteString(userid, writer);
     }
     int os = message.os;
-    ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+    ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
     ProtoBuf.ProtoWriter.WriteInt32(os, writer);
     string equipid = message.equipid;
     if(equipid != null)
@@ -631,7 +631,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
     if(((object)message).GetType() != typeof(NetMsg.C2GSQueryWeekdayActivityData)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(NetMsg.C2GSQueryWeekdayActivityData), ((object)message).GetType());
     // dbid is always written, even when it is zero.
     int dbid = message.dbid;
-    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
     ProtoBuf.ProtoWriter.WriteInt32(dbid, writer);
     ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible)message, writer);
   }
@@ -673,7 +673,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
     if(((object)message).GetType() != typeof(NetMsg.C2GSQueryWeekdayPlayerInfoData)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(NetMsg.C2GSQueryWeekdayPlayerInfoData), ((object)message).GetType());
     // Field 1, dbid, is always written. Field 2, activityid, is written only when it is not null.
     int dbid = message.dbid;
-    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
     ProtoBuf.ProtoWriter.WriteInt32(dbid, writer);
     string activityid = message.activityid;
     if(activityid != null)
@@ -746,7 +746,7 @@ public sealed partial class SGSerializer : ProtoBuf.Meta.TypeModel
     }
     int acttype = message.acttype;
     // acttype is always written, even when it is zero.
-    ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+    ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
     ProtoBuf.ProtoWriter.WriteInt32(acttype, writer);
     // Extension data goes last so that unknown fields are carried through unchanged.
     ProtoBuf.ProtoWriter.AppendExtensionData((ProtoBuf.IExtensible)message, writer);
