@@ -147,7 +147,7 @@ public class AchieveMngr : SingleBehaviour<AchieveMngr>
 
                     // RESULT_ONCE compares the value from this one event with the target.
                     // Otherwise the value adds to the stored progress.
-                    if (data.m_strCompleteType == AchievementCompleteType.E_RESULT_ONCE)
+                    if (data.m_strCompleteType == CompleteType.NORMAL)
                     {
                         if (nValue1 >= data.m_nCondition2)
                         {
@@ -276,7 +276,7 @@ public class AchieveMngr : SingleBehaviour<AchieveMngr>
                 string[] nItemPids = CDataMngr.GetAllSceneItemPid();
                 foreach(string nItemPid in nItemPids)
                 {
-                    Items.Item nItem = User.main.itemMngr.Get(nItemPid);
+                    DataSource.Items.Item nItem = User.main.itemMngr.Get(nItemPid);
                     // Condition 1 is the minimum item level, and int.Parse throws if it is not a
                     // number.
                     if(nItem != null && nItem.level >= int.Parse(data.m_listCondition1[0]))

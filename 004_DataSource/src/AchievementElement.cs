@@ -52,7 +52,7 @@ public class AchievementElement : MonoBehaviour
         }
         rewardIconTex.GetComponent<TextureLoader>().Reload(Ach.m_Reward.data.iconID);
 		rewardCountLabel.text = Ach.m_Reward.count.ToString();
-		if(Ach.m_strCompleteType == DataSource.AchievementCondType.E_Once_Complete)
+		if(Ach.m_strCompleteType == DataSource.CompleteType.NORMAL)
 		{
 			processLabel.text = "0/1";
 		}
@@ -84,7 +84,7 @@ public class AchievementElement : MonoBehaviour
 		{
 			processBarSprite.width = (int)PROCESS_BAR_MAX_LEN;
 			processBarSprite.rightType = UISprite.AdvancedType.Sliced;
-			if(Ach.m_strCompleteType == DataSource.AchievementCondType.E_Once_Complete)
+			if(Ach.m_strCompleteType == DataSource.CompleteType.NORMAL)
 			{
 				processLabel.text = "1/1";
 			}

@@ -100,7 +100,7 @@ public class CameraCtrl : MonoBehaviour
 
 		// In Stop the camera is forced to Menu; in Run, Menu alone is replaced by Run, so other
 		// pushed modes stay.
-		if( GameState.Stop == Game.gameState )
+		if( GameState.Menu == Game.gameState )
 		{
 			if( CameraMode.Menu != mode )
 			{

@@ -66,7 +66,7 @@ public class CharacterColliderHit : MonoBehaviour
     void OnControllerColliderHit(ControllerColliderHit hit)
     {
         // Any non-wall contact counts as a landing, including side touches on other layers.
-        if (hit.gameObject.layer == (int)NavLayers.Wall)
+        if (hit.gameObject.layer == (int)Layer.Wall)
         {
             HitWall(new PlayerCollisionTouchControllerColliderHit(hit));
         }
@@ -81,7 +81,7 @@ public class CharacterColliderHit : MonoBehaviour
 
     void OnCollisionEnter(Collision hit)
     {
-        if (hit.gameObject.layer == (int)NavLayers.Wall)
+        if (hit.gameObject.layer == (int)Layer.Wall)
         {
             HitWall(new PlayerCollisionTouchCollision(hit));
         }

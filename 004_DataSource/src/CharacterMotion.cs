@@ -429,7 +429,7 @@ public class CharacterMotion : MonoBehaviourEx
     {
         get
         {
-            return 1 << (int)NavLayers.Wall | 1 << (int)Layers.Obstacle;
+            return 1 << (int)Layer.Wall | 1 << (int)Layer.Obstacle;
         }
     }
 
@@ -743,7 +743,7 @@ public class CharacterMotion : MonoBehaviourEx
     }
     bool HorizontalMoveTest(int dir)
     {
-        int layerHorizontalMask = 1 << (int)Layers.Obstacle | 1 << (int)NavLayers.Wall;
+        int layerHorizontalMask = 1 << (int)Layer.Obstacle | 1 << (int)Layer.Wall;
         bool result = Physics.Raycast(GetHorizontalMoveTestRay(dir), cat.spline.stageWidth, layerHorizontalMask);
         return result;
     }
@@ -903,7 +903,7 @@ public class CharacterMotion : MonoBehaviourEx
         transform.position = Vector3.zero + new Vector3(0, 2, 0);
         OnLand();
         //recover player layer
-        gameObject.layer = (int)Layers.Player;
+        gameObject.layer = (int)Layer.Player;
     }
 
     public void Rising()

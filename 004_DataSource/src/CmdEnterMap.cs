@@ -1,5 +1,5 @@
 using UnityEngine;
-using Level;
+using static Level;
 
 public class CmdEnterMap : CmdBase {
 	public MapSource map;

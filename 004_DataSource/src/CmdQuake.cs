@@ -1,4 +1,3 @@
-using Quake;
 using UnityEngine;
 
 public class CmdQuake : CmdBase {

@@ -22,10 +22,10 @@ public class CmdSetView : CmdBase {
 			UIViewCtrl.GetLayer(layerId).Show(viewId);
 			break;
         case Operate.StackOpen:
-            UIViewCtrl.GetLayer(layerId).stack.Push(viewId);
+            UIViewCtrl.GetLayer(layerId).stack.Push(viewId, true);
 			break;
         case Operate.StackPop:
-            UIViewCtrl.GetLayer(layerId).stack.Pop();
+            UIViewCtrl.GetLayer(layerId).stack.Pop(true);
             break;
 		}
 	}

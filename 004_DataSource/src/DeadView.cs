@@ -96,7 +96,7 @@ public class DeadView : MonoBehaviour
                 {
                     if (bLogin)
                     {
-                        UIAssetLoading.main.StartLoading(UIAssetLoading.LoadingType.NetMsgLoading, NetMsg.MsgType.GC_WEEKDAY_ACTIVITY_MIX);
+                        UIAssetLoading.main.StartLoading(UIAssetLoading.LoadingType.NetMsgLoading, NetMsg.MsgType.GS2C_WEEKDAY_LOAD_UP_ONE_VALUE);
 
                         int nCurrentCompetitionType = User.main.GetCurrentWeekdayActivityType();
                         int nCompetitionValue = 0;
@@ -165,7 +165,7 @@ public class DeadView : MonoBehaviour
     {      
         switch (nMsgType)
         {
-            case (int)NetMsg.MsgType.GC_WEEKDAY_ACTIVITY_MIX:
+            case (int)NetMsg.MsgType.GS2C_WEEKDAY_LOAD_UP_ONE_VALUE:
                 if (args.Count < 4)
                     break;
                 string strDescText = string.Empty;

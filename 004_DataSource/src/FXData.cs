@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Kernel;
 
 [Serializable]
 public class FXData

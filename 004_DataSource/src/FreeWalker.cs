@@ -1,4 +1,3 @@
-using com.mec;
 using UnityEngine;
 /// <summary>
 /// Moves a point along a base spline, switching to a finer custom spline while the base position

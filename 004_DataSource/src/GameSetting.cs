@@ -1,5 +1,4 @@
 using UnityEngine;
-using Framework.Base;
 
 public class GameSetting : MonoBehaviour
 {
@@ -13,7 +12,7 @@ public class GameSetting : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (Game.gameState != GameState.Running)
+        if (Game.gameState != GameState.Run)
         {
             return;
         }
@@ -26,7 +25,7 @@ public class GameSetting : MonoBehaviour
     {
         if (debugGUI)
         {
-            if (Game.gameState != GameState.Running)
+            if (Game.gameState != GameState.Run)
             {
                 return;
             }

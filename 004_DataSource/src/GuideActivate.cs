@@ -85,7 +85,7 @@ public class GuideActivate : MonoBehaviour
         {
             // 3. 恢复游戏
             var define = currentDefine;
-            if (define.action == GuideAction.Pause)
+            if (define.action == GuideDefine.Action.GamePause)
             {
                 GuideCtrl.PauseCtrl.Resume();
             }
@@ -109,7 +109,7 @@ public class GuideActivate : MonoBehaviour
 
             // 2. 暂停游戏
             var define = currentDefine;
-            if (define.action == GuideAction.Pause)
+            if (define.action == GuideDefine.Action.GamePause)
             {
                 GuideCtrl.PauseCtrl.Pause();
             }            

@@ -29,8 +29,8 @@ public class GuideCtrl : SingleBehaviour<GuideCtrl>
             return;
         }
 
-        // Marks every id from Fly to StrengthenReplicateGun as done, relying on the enum order.
-        for (var i = GuideID.Fly; i <= GuideID.StrengthenReplicateGun; ++i)
+        // Marks every id from Fly to the last, ItemUpgrade2, as done, relying on the enum order.
+        for (var i = GuideID.Fly; i <= GuideID.ItemUpgrade2; ++i)
         {
             SetFlag(i, true);
         }

@@ -81,8 +81,8 @@ public class GuideFlags : MonoBehaviour
 
     public bool Has(GuideID id)
     {
-        // Empty counts as always seen, so a guide with no prerequisite is never blocked.
-        if (id == GuideID.Empty)
+        // None counts as always seen, so a guide with no prerequisite is never blocked.
+        if (id == GuideID.None)
         {
             return true;
         }

@@ -15,4 +15,9 @@ public interface IAsyncResult
     /// 访问过程的错误信息。
     /// </summary>
     string error { get; }
+
+    /// <summary>
+    /// 访问是否成功完成。
+    /// </summary>
+    bool success { get; }
 }

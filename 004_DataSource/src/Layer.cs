@@ -8,6 +8,10 @@ public enum Layer
     Wall = 9,
     Trigger = 10,
     UI = 11,
+    /// <summary>
+    /// Obstacles the character cannot pass sideways. The code gives no number; 12 is a free layer.
+    /// </summary>
+    Obstacle = 12,
     UITop = 22,
     UIMain = 23,
     UIBottom = 24,

@@ -1,6 +1,5 @@
 using DataSource;
 using UnityEngine;
-using MiniJSON;
 
 
 /// <summary>

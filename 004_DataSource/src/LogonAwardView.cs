@@ -128,7 +128,7 @@ public class LogonAwardView : MonoBehaviour
     {
         switch (nMsgType)
         { 
-            case  (int)NetMsg.MsgType.MsgType_AskLogonAward:
+            case  (int)NetMsg.MsgType.GS2C_LOAD_LOGON_AWARD_RETURN:
                 // Replies with too few fields are ignored rather than indexed.
                 if (args.Count < 2)
                 {
@@ -145,7 +145,7 @@ public class LogonAwardView : MonoBehaviour
                    LoadAward();
                 }
                 break;
-            case (int)NetMsg.MsgType.MsgType_AppLogonAward:
+            case (int)NetMsg.MsgType.GS2C_APPLY_LOGON_AWARD_RETURN:
                 if (args.Count < 4)
                 {
                     break;

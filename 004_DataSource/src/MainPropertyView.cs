@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using DataSource;
-using Games.Levels;
 
 
 /// <summary>
@@ -165,15 +164,15 @@ public class MainPropertyView : MonoBehaviour
     {
         switch (nMsgType)
         {
-            case (int)NetMsg.MsgType.MsgType_AskLogonAward:
+            case (int)NetMsg.MsgType.GS2C_LOAD_LOGON_AWARD_RETURN:
                 int nRst = (int)args[0];
                 if (nRst != (int)NetMsg.MsgRst.MsgRst_OK)
                 {
                 }
                 break;
-            case (int)NetMsg.MsgType.MsgType_SendMail:
+            case (int)NetMsg.MsgType.GS2C_LOAD_MAIL_RETURN:
                 break;
-            case (int)NetMsg.MsgType.MsgType_FlushReward:
+            case (int)NetMsg.MsgType.GS2C_APPLY_LOGON_AWARD_RETURN:
 
                 break;
             default:
@@ -240,7 +239,7 @@ public class MainPropertyView : MonoBehaviour
             }
             // Shows a loading overlay tied to the logon award reply so input is blocked while
             // waiting.
-            UIAssetLoading.main.StartLoading(UIAssetLoading.LoadingType.NetMsgLoading, NetMsg.MsgType.MsgType_AskLogonAward);
+            UIAssetLoading.main.StartLoading(UIAssetLoading.LoadingType.NetMsgLoading, NetMsg.MsgType.GS2C_LOAD_LOGON_AWARD_RETURN);
             autoLogin.Login(LoginCallback);
             UserLogin.main.FirstLogin = false;
         }

@@ -37,7 +37,7 @@ public static class MountUtility
         return null;
     }
 
-    public static MountObject Add( Transform role, string boneName, GameObject prefab )
+    public static MountObject Add( this Transform role, string boneName, GameObject prefab )
     {
         Transform bone = FindBone( role, boneName );
 
@@ -62,7 +62,7 @@ public static class MountUtility
     }
 
     // Clear, before Add new
-    public static MountObject Set( Transform role, string boneName, GameObject prefab )
+    public static MountObject Set( this Transform role, string boneName, GameObject prefab )
     {
 		// Clear does nothing when the bone is missing, yet Add still mounts on the role, so mounts
 		// already on the role are kept in that case.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Carrot;
 using System.Collections.Generic;
 
 [RequireComponent(typeof(CharacterColliderHit))]

@@ -7,6 +7,22 @@ public class PlayerBuff : MonoBehaviour {
     System.Action onStart;
     System.Action onDestroy;
 
+    /// <summary>
+    /// Adds a buff with this id to the player: onStart runs on its first frame, onDestroy when it
+    /// ends after time seconds (real seconds when realtime, so a changed time scale does not
+    /// stretch it) or when it is removed.
+    /// </summary>
+    public static void Add(float time, System.Action onStart, System.Action onDestroy, string id, bool realtime)
+    {
+        PlayerBuff buff = Player.main.gameObject.AddComponent<PlayerBuff>();
+        buff.id = id;
+        buff.onStart = onStart;
+        buff.onDestroy = onDestroy;
+        System.Action end = () => buff.Destroy();
+        if (realtime) buff.WaitCallRealtime(end, time);
+        else buff.WaitCall(end, time);
+    }
+
     public static void Remove(string id)
     {
         // Broadcast to every component on the player; each buff removes itself only if its id

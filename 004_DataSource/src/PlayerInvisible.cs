@@ -1,5 +1,4 @@
 using UnityEngine;
-using Carrot;
 
 public class PlayerInvisible : MonoBehaviour
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Carrot;
-using Carrot.Math;
 
 [RequireComponent(typeof(AudioSource))]
 public class PlayerMotion : MonoBehaviourEx {

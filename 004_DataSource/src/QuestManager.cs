@@ -74,7 +74,7 @@ public class QuestManager : MonoBehaviour {
 			int  nCurValue  = GetQuestValueByType(type, qd.m_listCondition1, nValue);
 		
 			
-			if(qd.m_strCompleteType == DataSource.CompleteType.FINISH)
+			if(qd.m_strCompleteType == DataSource.CompleteType.NORMAL)
 			{
 				//判断任务是否完成（瞬时。）
 				if(nCurValue >= qd.m_nCondition2)
@@ -82,7 +82,7 @@ public class QuestManager : MonoBehaviour {
 					CompleteQuest(qd);
 					// Submitted right away only outside a run; during a run completion is only
 					// marked, and SubmitCompletedQuest sends it later.
-					if(Game.gameState == GameState.None)
+					if(Game.gameState == GameState.Menu)
 						SubmitCompletedData(qd.m_strQuestID);				
 				}
 			}
@@ -97,7 +97,7 @@ public class QuestManager : MonoBehaviour {
 				{
 					User.main.questContainer.UpdateQuestValue(qd.m_strQuestID, nCurValue);
 					CompleteQuest(qd);
-					if(Game.gameState == GameState.None)
+					if(Game.gameState == GameState.Menu)
 						SubmitCompletedData(qd.m_strQuestID);
 				}
 				else
@@ -574,11 +574,11 @@ public class QuestManager : MonoBehaviour {
 			log.Login((bool bLogin) => {
 				if(bLogin)
 				{
-					UIAssetLoading.main.StartLoading(UIAssetLoading.LoadingType.NetMsgLoading, NetMsg.MsgType.GS2C_TASK_SUBMIT_DATA_RES);
+					UIAssetLoading.main.StartLoading(UIAssetLoading.LoadingType.NetMsgLoading, NetMsg.MsgType.GS2C_TASK_SUBMIT_RETURN);
 					NetMsg.C2GSTaskSubmitData submitMsg = new NetMsg.C2GSTaskSubmitData();
 					submitMsg.taskid = qd.m_strQuestID;
 					submitMsg.value = qd.reward;
-					User.main.SendData(submitMsg,(int)NetMsg.MsgType.C2GS_TASK_SUBMIT_DATA);
+					User.main.SendData(submitMsg,(int)NetMsg.MsgType.C2GS_TASK_SUBMIT);
 				}
 				else
 				{
@@ -615,7 +615,7 @@ public class QuestManager : MonoBehaviour {
 	{
 		switch(nMsgType)
 		{
-			case (int)NetMsg.MsgType.GS2C_TASK_SUBMIT_DATA_RES:
+			case (int)NetMsg.MsgType.GS2C_TASK_SUBMIT_RETURN:
 			{
 				// Experience is read from the fourth argument, so shorter replies are ignored.
 				if(args.Count < 4)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Multimedia;
 
 /// <summary>
 /// Shows the live score, gold count and grade badge during a run, pulsing each label when its value

@@ -1,4 +1,3 @@
-using Multimedia;
 using System;
 using UnityEngine;
 

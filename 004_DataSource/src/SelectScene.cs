@@ -1,4 +1,3 @@
-using Multimedia;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

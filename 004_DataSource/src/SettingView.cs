@@ -226,7 +226,7 @@ public class SettingView : MonoBehaviour
             // is what gets sent.
             string strCharName = charNameLabel.text;
             // Shows a loading screen that waits for the server's change-name reply.
-            UIAssetLoading.main.StartLoading(UIAssetLoading.LoadingType.NetMsgLoading, NetMsg.MsgType.MSG_GAME_GS2C_CHANGE_NAME);
+            UIAssetLoading.main.StartLoading(UIAssetLoading.LoadingType.NetMsgLoading, NetMsg.MsgType.GS2C_CHANGE_CHAR_NAME_RETURN);
             User.main.ChangeCharName(strCharName);
         }
     }

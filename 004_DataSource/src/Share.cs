@@ -283,7 +283,7 @@ public class Share : MonoBehaviour
         if (bLogin)
         {
             NetMsg.C2GSShareNotifyData notify = new NetMsg.C2GSShareNotifyData();
-            User.main.SendData(notify, NetMsg.MsgType.MSG_GAME_C2GS_SHARE_NOTIFY);
+            User.main.SendData(notify, (int)NetMsg.MsgType.C2GS_SHARE_NOTIFY);
         }
     }
 }

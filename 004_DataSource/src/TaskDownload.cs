@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kernel;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Carrot;
 
 [RequireComponent(typeof(TerrainWalker))]
 public class TerrainGravity : MonoBehaviour

@@ -46,6 +46,31 @@ public class TerrainRaycast : MonoBehaviour
 
     public List<RaycastHit> hitInfo = new List<RaycastHit>();
 
+    /// <summary>
+    /// Casts a sphere from the start position down along the walker's up direction. The nearest
+    /// hit gives the ground point and its normal; with no ground below, the point falls to the
+    /// deep-space height and the up direction stays the walker's.
+    /// </summary>
+    public void Raycast(out Vector3 hitPoint, out Vector3 upward)
+    {
+        Vector3 up = this.upward;
+        RaycastHit[] hits = Physics.SphereCastAll(GetStartPosition(), raidus * bodyScale, -up, castDistance, raycastMask);
+        if (hits.Length == 0)
+        {
+            hitPoint = this.transform.position;
+            hitPoint.y = deepSpaceY;
+            upward = up;
+            return;
+        }
+        RaycastHit nearest = hits[0];
+        foreach (RaycastHit hit in hits)
+        {
+            if (hit.distance < nearest.distance) nearest = hit;
+        }
+        hitPoint = nearest.point;
+        upward = nearest.normal;
+    }
+
    
 
     void OnDrawGizmos()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Modules.WorldSplines;
 
 /// <summary>
 /// 地形的沿着样条移动

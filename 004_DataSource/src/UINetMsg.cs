@@ -88,7 +88,7 @@ public class UINetMsg : MonoBehaviour
     /// </summary>
     public void GameLogin()
     {
-        UIAssetLoading.main.StartLoading(UIAssetLoading.LoadingType.GameLoading, MsgType.None);
+        UIAssetLoading.main.StartLoading(UIAssetLoading.LoadingType.GameLoading, MsgType.INVALID_MSG);
         openNetStartTime = Time.realtimeSinceStartup;
         GameLoginStart = true;
 
@@ -159,15 +159,15 @@ public class UINetMsg : MonoBehaviour
     {
         switch (nMsgType)
         {
-            case (int)NetMsg.MsgDefaultDefine.GS2CSyncCharInfo:
+            case (int)NetMsg.MsgType.GS2C_SYNC_CHARINFO:
                 User.main.LoadLogonAward();
                 Debug.Log("GS2C_SYNC_CHARINFO>>>>>>>>>>>>>>>>>>>>>>>>>");
                 break;
 
-            case (int)NetMsg.MsgDefaultDefine.GS2CSystemNoticeNotify:
+            case (int)NetMsg.MsgType.GS2C_SYSTEM_NOTICE_NOTIFY:
                 Debug.Log("GS2C_SYSTEM_NOTICE_NOTIFY>>>>>>>>>>>>>>>>>>>>>>>>>");
                 break;
-            case (int)NetMsg.MsgDefaultDefine.GS2CLoadLogonAwardReturn:
+            case (int)NetMsg.MsgType.GS2C_LOAD_LOGON_AWARD_RETURN:
                 Debug.Log("GS2C_LOAD_LOGON_AWARD_RETURN>>>>>>>>>>>>>>>>>>>>>>>>>");
                 // The first argument is the result code; zero opens the logon award window and any
                 // other value opens the system notice.

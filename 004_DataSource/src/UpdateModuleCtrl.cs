@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kernel;
 
 /// <summary>
 /// Empty placeholder with no behaviour.

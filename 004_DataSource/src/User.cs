@@ -4,13 +4,13 @@ using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using EasyNet;
+using Debug = UnityEngine.Debug;
 using DataSource;
 using DataSource.Items;
 using NetWork;
 
 using NetMsg;
 using Serializer;
-using NetMsgSGSerializer;
 using ProtoBuf.Meta;
 
 public class User : MonoBehaviour
@@ -461,7 +461,7 @@ public class User : MonoBehaviour
                 {
                     // Go to golden shop
                     LocalData data = new LocalData(ENUM_UI_PARAM.E_UI_SHOP_TAB_PAGE_INT);
-                    data.SetInt((int)ShopTabPage.GOLD);
+                    data.SetInt((int)shop_ui.TabDefine.E_GOLD_PAGE);
                     SingleBehaviour<UINavigation>.main.Open("/shop");
                 }, null
                 );
@@ -471,7 +471,7 @@ public class User : MonoBehaviour
                 {
                     // Go to diamond shop
                     LocalData data = new LocalData(ENUM_UI_PARAM.E_UI_SHOP_TAB_PAGE_INT);
-                    data.SetInt((int)ShopTabPage.DIAMOND);
+                    data.SetInt((int)shop_ui.TabDefine.E_DIAMOND_PAGE);
                     SingleBehaviour<UINavigation>.main.Open("/shop");
                 }, null
                 );
@@ -846,7 +846,7 @@ public class User : MonoBehaviour
         loginData.os = 0;
         loginData.equipid = Model;
         loginData.channel = CDataMngr.GetConfig().ChannelName;
-        SendData(loginData, (int)PB_MSG_TYPE.MSG_C2GS_LOGIN);
+        SendData(loginData, (int)MsgType.C2GS_USER_LOGIN);
     }
 
     public void LoginReturn(int nDBID)
@@ -861,35 +861,35 @@ public class User : MonoBehaviour
     {
         C2GSLoadMailData mail = new C2GSLoadMailData();
         mail.dbid = 0;
-        SendData(mail, (int)PB_MSG_TYPE.MSG_C2GS_LOAD_MAIL_DATA);
+        SendData(mail, (int)MsgType.C2GS_LOAD_MAIL);
     }
 
     public void LoadWeekdayActivity()
     {
         C2GSQueryWeekdayActivityData data = new C2GSQueryWeekdayActivityData();
         data.dbid = 0;
-        SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_LOAD_WEEKDAY_ACTIVITY);
+        SendData(data, (int)MsgType.C2GS_QUERY_WEEKDAY_ACTIVITY);
     }
 
     public void GetMail(Int64 mailid)
     {
         C2GSGetMailData getMail = new C2GSGetMailData();
         getMail.mailid = mailid;
-        SendData(getMail, (int)PB_MSG_TYPE.MSG_C2GS_GET_MAIL_DATA);
+        SendData(getMail, (int)MsgType.C2GS_GET_MAIL);
     }
 
     public void LoadLogonAward()
     {
         C2GSLoadLogonAwardData data = new C2GSLoadLogonAwardData();
         data.dbid = 0;
-        SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_LOAD_LOGON_AWARD);
+        SendData(data, (int)MsgType.C2GS_LOAD_LOGON_AWARD);
     }
 
     public void ApplyLogonAward()
     {
         C2GSApplyLogonAwardData data = new C2GSApplyLogonAwardData();
         data.dbid = 0;
-        SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_APPLY_LOGON_DATA);
+        SendData(data, (int)MsgType.C2GS_APPLY_LOGON_AWARD);
     }
 
     public void NotifyConsumeItem(DataSource.Items.ItemPair itemPair)
@@ -899,7 +899,7 @@ public class User : MonoBehaviour
             C2GSConsumeItemNotifyData data = new C2GSConsumeItemNotifyData();
             data.pid = itemPair.pid;
             data.nCount = itemPair.count;
-            SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_NOTIFY_CONSUME_ITEM);
+            SendData(data, (int)MsgType.C2GS_COUSUME_ITEM_NOTIFY);
         }
     }
 
@@ -907,21 +907,21 @@ public class User : MonoBehaviour
     {
         C2GSRunMeterOnceNotifyData data = new C2GSRunMeterOnceNotifyData();
         data.nCount = nMeter;
-        SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_NOTIFY_RUN_METER);
+        SendData(data, (int)MsgType.C2GS_RUNONCE_METER_NOTIFY);
     }
 
     public void NotifyRunOnceScore(int nScore)
     {
         C2GSRunScoreOnceNotifyData data = new C2GSRunScoreOnceNotifyData();
         data.nCount = nScore;
-        SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_NOTIFY_RUN_SCORE);
+        SendData(data, (int)MsgType.C2GS_RUNONCE_SCORE_NOTIFY);
     }
 
     public void NotifyRunOnceGold(int nValue)
     {
         C2GSRunGoldOnceNotifyData data = new C2GSRunGoldOnceNotifyData();
         data.nCount = nValue;
-        SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_NOTIFY_RUN_GOLD);
+        SendData(data, (int)MsgType.C2GS_RUNONCE_GOLD_NOTIFY);
     }
 
     public void NotifyWeekdayCompetition(int nType, int nValue)
@@ -931,7 +931,7 @@ public class User : MonoBehaviour
         data.acttype = nType;
         data.value = nValue;
         data.roleid = currentRoleId;
-        SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_SUBMIT_WEEKDAY_DATA);
+        SendData(data, (int)MsgType.C2GS_SUBMIT_WEEKDAY_DATA);
     }
 
 
@@ -939,7 +939,7 @@ public class User : MonoBehaviour
     {
         C2GSUnlockTreasureNotifyData data = new C2GSUnlockTreasureNotifyData();
         data.pid = strPid;
-        SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_NOTIFY_UNLOCK_TREASURE);
+        SendData(data, (int)MsgType.C2GS_UNLICK_TREASURE_NOTIFY);
 
     }
 
@@ -947,7 +947,7 @@ public class User : MonoBehaviour
     {
         C2GSUnlockCharacterNotifyData data = new C2GSUnlockCharacterNotifyData();
         data.roleid = strRoleID;
-        SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_NOTIFY_UNLOCK_CHARACTER);
+        SendData(data, (int)MsgType.C2GS_UNLICK_ROLE_NOTIFY);
     }
 
     public int SendData( object msg, int msgType )
@@ -1082,7 +1082,7 @@ public class User : MonoBehaviour
     {
         C2GSQueryWeekdayRankData data = new C2GSQueryWeekdayRankData();
         data.activityid = strActivityID;
-        SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_QUERY_WEEKDAY_RANK);
+        SendData(data, (int)MsgType.C2GS_QUERY_WEEKDAY_RANK);
     }
 
     public void AddWeekdayActivityRank(WeekdayRank wdr, bool bClear)
@@ -1119,7 +1119,7 @@ public class User : MonoBehaviour
         C2GSQueryWeekdayPlayerInfoData data = new C2GSQueryWeekdayPlayerInfoData();
         data.dbid = nDBID;
         data.activityid = m_strCurWeekdayActivityID;
-        SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_QUERY_WEEKDAY_PLAYER_INFO);
+        SendData(data, (int)MsgType.C2GS_QUERY_WEEKDAY_PLAYER_INFO);
     }
 
     public void SyncSaveToServer()
@@ -1137,7 +1137,7 @@ public class User : MonoBehaviour
     {
         C2GSChangeCharNameData data = new C2GSChangeCharNameData();
         data.charname = strCharname;
-        SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_CHANGE_CHARNAME);
+        SendData(data, (int)MsgType.C2GS_CHANGE_CHAR_NAME);
     }
 
     #region systemNotice
@@ -1234,6 +1234,15 @@ public class User : MonoBehaviour
     #endregion
 
     #region sync info
+
+    /// <summary>
+    /// ClientType values as AutoLogin reads them; -1 means not chosen yet.
+    /// </summary>
+    public enum ClientTypeEnum
+    {
+        ENTER_NET_MODE = 1,
+        ENTER_SINGLE_MODE = 2,
+    }
 
     public int ClientType
     {
@@ -1479,7 +1488,7 @@ public class User : MonoBehaviour
         m_data.achieveMngr.ResetAll();
         for (int i = 0; i < alist.Count; i++)
         {
-            DataSource.AchievementData dataAch = m_data.achieveMngr.FindAchievement(alist[i].m_strAchievementid);
+            DataSource.Achievement dataAch = m_data.achieveMngr.FindAchievement(alist[i].m_strAchievementid);
             m_data.achieveMngr.UpdateAchievement(alist[i].m_strAchievementid,
                 alist[i].m_nCurPorgress,
                 (AchievementState)alist[i].m_nState);
@@ -1549,7 +1558,7 @@ public class User : MonoBehaviour
         data.currole = currentRoleId;
         data.curscene = levelData.currentLevelName;
         data.version = version;
-        SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_SAVE_CHARINFO);
+        SendData(data, (int)MsgType.C2GS_SAVE_CHARINFO);
     }
 
     public void SyncSceneInfoToServer()
@@ -1577,7 +1586,7 @@ public class User : MonoBehaviour
             C2GSSaveSceneInfoData data = new C2GSSaveSceneInfoData();
             data.version = version;
             data.info = sceneinfo;
-            SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_SAVE_SCENEINFO);
+            SendData(data, (int)MsgType.C2GS_SAVE_SCENEINFO);
         }
     }
 
@@ -1602,7 +1611,7 @@ public class User : MonoBehaviour
             C2GSSaveBuyRoleInfoData data = new C2GSSaveBuyRoleInfoData();
             data.info = roleinfo;
             data.version = version;
-            SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_SAVE_BUYROLEINFO);
+            SendData(data, (int)MsgType.C2GS_SAVE_BUYROLEINFO);
         }
     }
 
@@ -1627,7 +1636,7 @@ public class User : MonoBehaviour
             C2GSSaveShopItemInfoData data = new C2GSSaveShopItemInfoData();
             data.info = itemstrs;
             data.version = version;
-            SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_SAVE_SHOPITEMINFO);
+            SendData(data, (int)MsgType.C2GS_SAVE_SHOPITEMINFO);
         }
     }
 
@@ -1658,7 +1667,7 @@ public class User : MonoBehaviour
             C2GSSaveTreasureInfoData data = new C2GSSaveTreasureInfoData();
             data.info = treasureStr;
             data.version = version;
-            SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_SAVE_TREASUREINFO);
+            SendData(data, (int)MsgType.C2GS_SAVE_TREASUREINFO);
         }
     }
 
@@ -1671,7 +1680,7 @@ public class User : MonoBehaviour
         foreach (string strID in CDataMngr.AchievementList)
         {
             DataSource.AchievementState e = main.AchieveContainer.GetStateByID(strID);
-            if (e == DataSource.AchievementState.NONE)
+            if (e == DataSource.AchievementState.E_STATE_NOT_START)
             {
                 continue;
             }
@@ -1690,7 +1699,7 @@ public class User : MonoBehaviour
                 data.curprogress = curProgress;
                 data.totalprogress = d.m_nCondition2;
                 data.isget = isget;
-                SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_SAVE_ACHIEVEMENTINFO);
+                SendData(data, (int)MsgType.C2GS_SAVE_ACHIEVEMENTINFO);
             }
         }
     }
@@ -1721,7 +1730,7 @@ public class User : MonoBehaviour
                     data.type = (int)si.itemType;
                     data.level = si.level;
                     data.version = version;
-                    SendData(data, (int)PB_MSG_TYPE.MSG_C2GS_SAVE_ITEMINFO);
+                    SendData(data, (int)MsgType.C2GS_SAVE_ITEM);
                     break;
                 case ItemType.Counter:
                     var cou = item as CounterItem;
@@ -1731,7 +1740,7 @@ public class User : MonoBehaviour
                     data2.type = (int)cou.itemType;
                     data2.level = cou.level;
                     data2.version = version;
-                    SendData(data2, (int)PB_MSG_TYPE.MSG_C2GS_SAVE_ITEMINFO);
+                    SendData(data2, (int)MsgType.C2GS_SAVE_ITEM);
                     break;
                 case ItemType.Treasure:
                     var trea = item as Treasure;
@@ -1741,7 +1750,7 @@ public class User : MonoBehaviour
                     data3.type = (int)trea.itemType;
                     data3.level = trea.level;
                     data3.version = version;
-                    SendData(data3, (int)PB_MSG_TYPE.MSG_C2GS_SAVE_ITEMINFO);
+                    SendData(data3, (int)MsgType.C2GS_SAVE_ITEM);
                     break;
 
             }

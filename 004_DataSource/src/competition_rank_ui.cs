@@ -75,16 +75,16 @@ public class competition_rank_ui : MonoBehaviour
         switch (nMsgType)
         {
             //rank
-            case (int)NetMsg.MsgDefaultDefine.GS2CLoadWeekdayRankReturn:
+            case (int)NetMsg.MsgType.GS2C_QUERY_WEEKDAY_RANK_RETURN:
 				LoadWeekdayRankReturn();
                 break;
 
 			//player info
-		case (int)NetMsg.MsgDefaultDefine.GS2CQueryWeekdayPlayerInfoReturn:
+		case (int)NetMsg.MsgType.GS2C_QUERY_WEEKDAY_PLAYER_INFO_RETURN:
 			NetMsg.GS2CQueryWeekdayPlayerInfoReturnData playerdata = (NetMsg.GS2CQueryWeekdayPlayerInfoReturnData)args[0];
 			QueryPlayerInfoReturn(playerdata);
 			break;
-		case (int)NetMsg.MsgDefaultDefine.GS2CGetWeekdayRank:
+		case (int)NetMsg.MsgType.GS2C_MYWEEKDAY_DATA_NOTIFY:
 			// Only the personal rank and score labels are refreshed here.
 			NetWork.MyWeekdayData data = User.main.GetMyWeekdayData(m_strActivityID);
 			if (data != null)

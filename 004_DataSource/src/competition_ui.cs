@@ -57,11 +57,11 @@ public class competition_ui : MonoBehaviour
     {
         switch (nMsgType)
         {
-            case (int)MsgType.ResponseWeekdayActivity:
+            case (int)MsgType.GS2C_QUERY_WEEKDAY_ACTIVITY_RETURN:
                 LoadWeekdayReturn();
                 break;
             //setname
-            case (int)MsgType.ChangeNameRet:
+            case (int)MsgType.GS2C_CHANGE_CHAR_NAME_RETURN:
                 Debug.Log("ChangeName OKKKK!!");
                 ChangeNameReturn();
                 break;
@@ -127,7 +127,7 @@ public class competition_ui : MonoBehaviour
             {
                 // The loading overlay is tied to ResponseWeekdayActivity, which RecvMsg also uses
                 // to draw the list.
-                UIAssetLoading.main.StartLoading(UIAssetLoading.LoadingType.NetMsgLoading, MsgType.ResponseWeekdayActivity);
+                UIAssetLoading.main.StartLoading(UIAssetLoading.LoadingType.NetMsgLoading, MsgType.GS2C_QUERY_WEEKDAY_ACTIVITY_RETURN);
 
                 User.main.LoadWeekdayActivity();
                 User.main.LastQueryWeekdayTime = Time.time;

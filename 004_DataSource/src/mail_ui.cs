@@ -173,10 +173,10 @@ public class mail_ui : MonoBehaviour
     {
         switch (nMsgType)
         {
-            case NetWork.NetMsg.MSG_LOADMAIL:
+            case (int)NetMsg.MsgType.GS2C_LOAD_MAIL_RETURN:
                 LoadMailReturn();
                 break;
-            case NetWork.NetMsg.MSG_GETMAIL:
+            case (int)NetMsg.MsgType.GS2C_GET_MAIL_RETURN:
                 long mailid = (long)args[0];
                 int rewardtype = (int)args[1];
                 string rewardvalue = (string)args[2];
@@ -187,10 +187,10 @@ public class mail_ui : MonoBehaviour
                 User.main.m_mailbox.DeleteMail(mailid);
                 InitMail();
                 break;
-            case NetWork.NetMsg.MSG_NOTICE:
+            case (int)NetMsg.MsgType.GS2C_SENDNOTICE:
                 InitNotice();
                 break;
-            case NetWork.NetMsg.MSG_SYSTEMNOTICE:
+            case (int)NetMsg.MsgType.GS2C_SYSTEM_NOTICE_NOTIFY:
                 Debug.Log("~~~get system notice ");
                 InitSystemNotice();
                 break;

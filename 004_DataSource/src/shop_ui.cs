@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using DataSource;
-using DataSource.Component;
-using DataSource.Loader;
 using DataSource.Items;
 
 public class shop_ui : MonoBehaviour

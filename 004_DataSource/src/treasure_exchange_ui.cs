@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataSource.Loader;
 
 public class treasure_exchange_ui : MonoBehaviour {
     /// <summary>

@@ -183,14 +183,6 @@ namespace DataSource
         public string awardObjectIndex2;
         public string awardObjectIndex3;
     }
-    public class SceneItem
-    {
-        public string pid;
-        public int level;
-        public EffectTypeOp op;
-        public float value;
-        public ItemPair consume;
-    }
     public class SkillData
     {
         public SkillName skillEffect;//技能名称         

@@ -93,10 +93,10 @@ namespace DataSource {
 				m_percentTable = null;
 			}
 
-			// Every effect type from ABSORB_GOLD to ABSORB_ZHONGYI gets the all-item duration
+			// Every effect type from ABSORB_GOLD to EJECTER gets the all-item duration
 			// added, so that range must stay contiguous in the enum.
 			float time = m_result.Get(EffectType.ALL_ITEM_DURETIME);
-			for (EffectType type = EffectType.ABSORB_GOLD; type <= EffectType.ABSORB_ZHONGYI; ++type) {
+			for (EffectType type = EffectType.ABSORB_GOLD; type <= EffectType.EJECTER; ++type) {
 				m_result.Add(type, time);
 			}
 		}

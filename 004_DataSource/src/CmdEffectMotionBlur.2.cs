@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// The half of CmdEffectMotionBlur that the first commit lacks. The blur lasts time seconds from
+/// OnDo; drawing it (shader, blurAmount, extraBlur) is the camera's part.
+/// </summary>
+public partial class CmdEffectMotionBlur
+{
+    public bool isBlurring { get; private set; }
+
+    protected override void OnDo()
+    {
+        isBlurring = true;
+        this.WaitCall(() => isBlurring = false, time);
+    }
+}

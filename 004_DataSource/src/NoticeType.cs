@@ -1,0 +1,8 @@
+/// <summary>
+/// 公告类型
+/// </summary>
+public enum NoticeType
+{
+    NORMAL,
+    SYSTEM,
+}
