@@ -186,6 +186,7 @@ namespace UnityEngine
     public static class Resources
     {
         private static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
+        private static readonly Dictionary<string, Object> s_Added = new Dictionary<string, Object>();
 
         public static Object Load(string path)
         {
@@ -197,10 +198,31 @@ namespace UnityEngine
             return Load(path, typeof(T)) as T;
         }
 
+        // Host API (not Unity's): puts an asset into the player's Resources, as a build would. A
+        // GameObject becomes a prefab, out of the scene until it is instantiated; loading it as a
+        // component type gives that component of it.
+        public static void Add(string path, Object asset)
+        {
+            GameObject go = asset as GameObject;
+            if (go != null)
+            {
+                go.m_IsAsset = true;
+            }
+            s_Added[path] = asset;
+        }
+
         public static Object Load(string path, Type systemTypeInstance)
         {
             string key = path + "|" + systemTypeInstance.FullName;
             Object asset;
+            if (s_Added.TryGetValue(path, out asset))
+            {
+                if (asset is GameObject && typeof(Component).IsAssignableFrom(systemTypeInstance))
+                {
+                    return ((GameObject)asset).GetComponent(systemTypeInstance);
+                }
+                return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
+            }
             if (s_Loaded.TryGetValue(key, out asset) && asset)
             {
                 return asset;
@@ -227,6 +249,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             s_Loaded.Clear();
+            s_Added.Clear();
         }
     }
 

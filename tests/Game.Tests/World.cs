@@ -8,13 +8,18 @@ using Xunit;
 
 /// <summary>
 /// Puts the stand-in engine where the Launcher puts it: the shipped StreamingAssets and one
-/// persistent folder for the whole run (EasyAssets.LocalIO keeps the paths it first sees), emptied
-/// for each test.
+/// persistent folder for the whole run (EasyAssets.LocalIO and CDataMngr keep what they first
+/// see), emptied for each test. One game server stand-in serves the run; the persistent copy of
+/// data/config.xml points the client at it, as a player's own copy would.
 /// </summary>
 public static class World
 {
     public static readonly string repo = FindRepo();
     public static readonly string persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+    public static readonly string streaming = Path.Combine(repo, "004_DataSource", "StreamingAssets");
+    public static readonly GameServer.Server server = new GameServer.Server();
+    public static readonly int port = server.Start(0);
+    public static StringWriter log;
 
     static string FindRepo()
     {
@@ -25,11 +30,27 @@ public static class World
 
     public static void Reset()
     {
+        EasyNet.GSLinker.GetInstance().Finit();
         PlayerLoop.Reset();
+        log = new StringWriter();
+        Console.SetOut(TextWriter.Synchronized(log));
         if (Directory.Exists(persistent)) Directory.Delete(persistent, true);
-        Directory.CreateDirectory(persistent);
+        string config = Path.Combine(persistent, "assets", "data", "config.xml");
+        Directory.CreateDirectory(Path.GetDirectoryName(config));
+        File.WriteAllText(config, File.ReadAllText(Path.Combine(streaming, "data", "config.xml"))
+            .Replace("<Port>9950</Port>", "<Port>" + port + "</Port>"));
         Application.persistentDataPath = persistent;
-        Application.streamingAssetsPath = Path.Combine(repo, "004_DataSource", "StreamingAssets");
+        Application.streamingAssetsPath = streaming;
         Application.dataPath = Path.Combine(repo, "004_DataSource", "Assets");
+        SystemInfo.deviceUniqueIdentifier = Guid.NewGuid().ToString("N");
+    }
+
+    /// <summary>
+    /// The objects of the first scene, up to the login view (as the Launcher builds them).
+    /// </summary>
+    public static void StartGame()
+    {
+        FirstScene.Build();
+        Assert.True(PlayerLoop.RunUntil(() => null != UnityEngine.Object.FindObjectOfType<UILogin>(), 10));
     }
 }
