@@ -1,7 +1,8 @@
 // Stand-in for the game server (not in the repository). A small TCP server on 127.0.0.1 that speaks
 // the client's framing (a 15-byte MsgHeaderData, then the protobuf body, both written with the
 // project's own SGSerializer) and answers each request from what the client sent before and from its
-// own data file (serverdata.json: logon awards, mails, notices, system notices, weekday activities).
+// own data file (serverdata.json: logon awards, mails, notices, system notices, weekday activities
+// with their goals: a submitted result is answered with the next goal and a notice per goal reached).
 // It keeps the save messages per dbid and sends them back on that dbid's next login; it decides no
 // game rule for the client. Every message it receives is recorded for an in-process caller.
 using System;
@@ -351,11 +352,23 @@ namespace GameServer
                             m_weekday.Add(activity, new Dictionary<int, C2GSSubmitWeekdayData>());
                         }
                         C2GSSubmitWeekdayData best = Best(activity, dbid);
+                        int before = best == null ? int.MinValue : best.value;
                         if (best == null || submit.value > best.value)
                         {
                             m_weekday[activity][dbid] = best = submit;
                         }
-                        Reply(r, 135, new GS2CLoadWeekdayUpperValueReturnData { activityid = activity, sn = (++m_submitCount).ToString(), dbid = dbid, value = best.value });
+                        // The activity's goals: the next one above the best (-1 when all are reached),
+                        // and a notice for each goal this result reached first.
+                        GS2CQueryWeekdayActivityReturnData a = m_data.weekdayactivities.Find(w => w.activityid == activity);
+                        int[] goals = a == null ? new int[0] : new[] { a.condition1, a.condition2, a.condition3 };
+                        Reply(r, 135, new GS2CLoadWeekdayUpperValueReturnData { activityid = activity, sn = (++m_submitCount).ToString(), dbid = dbid, value = goals.Where(g => g > best.value).DefaultIfEmpty(-1).First() });
+                        for (int k = 0; k < goals.Length; k++)
+                        {
+                            if (before < goals[k] && goals[k] <= best.value)
+                            {
+                                Reply(r, 132, new GS2CWeekdayActivityFulfillData { activityid = activity, progress = k + 1, title = a.title ?? string.Empty, content = "Goal " + (k + 1) + ": " + goals[k] });
+                            }
+                        }
                         break;
                     }
                 case 129:

@@ -249,6 +249,15 @@ namespace NetWork
                             }
                             break;
                         }
+                    case 132:
+                        {
+                            GS2CWeekdayActivityFulfillData req = serializer.Deserialize(memoryStream, null, typeof(GS2CWeekdayActivityFulfillData)) as GS2CWeekdayActivityFulfillData;
+                            arrayList.Add(req.activityid);
+                            arrayList.Add(req.progress);
+                            arrayList.Add(req.title);
+                            arrayList.Add(req.content);
+                            break;
+                        }
                     case 131:
                         {
                             GS2CMyWeekdayDataNotifyData req = serializer.Deserialize(memoryStream, null, typeof(GS2CMyWeekdayDataNotifyData)) as GS2CMyWeekdayDataNotifyData;
