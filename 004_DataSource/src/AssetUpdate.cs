@@ -87,8 +87,10 @@ public class AssetUpdate : SingleBehaviour<AssetUpdate> {
         StartCoroutine(UpdateGroup(SingleBehaviour<AssetConfig>.main.hasGroups));
     }
     IEnumerator UpdateGroup(AssetGroup[] allAssetGroup) {
-        if (!enableAssetDownload)
+        if (!enableAssetDownload) {
+            downloadResult = Result.Fail;
             yield break;
+        }
         List<AssetFileData.FileInfo> downloadFiles = new List<AssetFileData.FileInfo>();
         List<AssetFileData.FileInfo> fileInfos = curInfo.fileInfos;
         // A group listed twice queues its files twice.
