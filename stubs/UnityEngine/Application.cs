@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Application (Unity 4 API): the data paths (settable by the host; dataPath
 // ends in "/Assets"), the platform (Android by default, as the game targets it), Quit (stops the
-// PlayerLoop runners) and LoadLevel (destroys the roots not kept by DontDestroyOnLoad).
+// PlayerLoop runners), LoadLevel (destroys the roots not kept by DontDestroyOnLoad) and
+// LoadLevelAdditiveAsync (adds the level of a loaded scene bundle as a root of its name).
 using System.IO;
 
 namespace UnityEngine
@@ -39,6 +40,15 @@ namespace UnityEngine
 
         public static AsyncOperation LoadLevelAdditiveAsync(string levelName)
         {
+            foreach (AssetBundle bundle in AssetBundle.s_Live)
+            {
+                GameObject level = bundle.Load(levelName, typeof(GameObject)) as GameObject;
+                if (level != null)
+                {
+                    Object.Instantiate(level).name = levelName;
+                    break;
+                }
+            }
             return new AsyncOperation();
         }
     }

@@ -3,7 +3,9 @@
 // extension, case-insensitively. A text entry (.txt .xml .json .bytes .csv, or any entry asked for
 // as TextAsset) loads as a TextAsset; anything else as a blank placeholder GameObject named after
 // the entry: an inactive prefab-like asset, out of the scene until instantiated. mainAsset is the
-// entry named "mainAsset" if there is one, else the first entry. Resources.Load reads
+// entry named "mainAsset" if there is one, else the first entry. A bundle stays loaded until
+// Unload; an entry of a loaded bundle named after a level is that level's scene (scene bundles, see
+// Application.LoadLevelAdditiveAsync). Resources.Load reads
 // <dataPath>/Resources/<path>.* when present, else answers a placeholder GameObject.
 using System;
 using System.Collections.Generic;
@@ -17,6 +19,7 @@ namespace UnityEngine
     {
         private readonly List<KeyValuePair<string, byte[]>> m_Entries = new List<KeyValuePair<string, byte[]>>();
         private readonly Dictionary<string, Object> m_Loaded = new Dictionary<string, Object>();
+        internal static readonly List<AssetBundle> s_Live = new List<AssetBundle>();
 
         private AssetBundle()
         {
@@ -49,6 +52,7 @@ namespace UnityEngine
                 Debug.LogError("Error while loading AssetBundle: the data is not an asset bundle (zip)");
                 return null;
             }
+            s_Live.Add(bundle);
             return bundle;
         }
 
@@ -88,6 +92,7 @@ namespace UnityEngine
             }
             m_Loaded.Clear();
             m_Destroyed = true;
+            s_Live.Remove(this);
         }
 
         private int Find(string name)
@@ -250,6 +255,7 @@ namespace UnityEngine
         {
             s_Loaded.Clear();
             s_Added.Clear();
+            AssetBundle.s_Live.Clear();
         }
     }
 
