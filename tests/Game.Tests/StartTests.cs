@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using DataSource;
 using UnityEngine;
@@ -92,11 +93,11 @@ public class StartTests
         // The saved copy goes up at the next login (150–156 are sent once the version is above 0).
         user.info.BestScore = 777;
         user.ForceSave();
-        World.server.Received.Clear();
+        int seen = World.server.Received.Count;
         EasyNet.GSLinker.GetInstance().Finit();
         Assert.True(Login());
         PlayerLoop.RunFrames(30);
-        Assert.Contains(World.server.Received, m => m.Type == 150 && ((NetMsg.C2GSSaveCharInfoData)m.Message).bestscroe == 777);
+        Assert.Contains(World.server.Received.Skip(seen), m => m.Type == 150 && ((NetMsg.C2GSSaveCharInfoData)m.Message).bestscroe == 777);
 
         // Same player on a new device: the server's newer copy is merged on 160.
         string id = SystemInfo.deviceUniqueIdentifier;
