@@ -187,4 +187,151 @@ public class MenuProgressTests
         Assert.Equal(new[] { "Role01:1", "Role02:0" }, again.roles.Select(r => r.id + ":" + r.level));
         Assert.Equal("Role01", again.currentRoleId);
     }
+
+    /// <summary>The quest screen's four rows; each row slides out and back in with its tween.</summary>
+    static QuestView QuestScreen()
+    {
+        QuestView view = new GameObject("QuestView").AddComponent<QuestView>();
+        view.questItem = new GameObject[4];
+        for (int i = 0; i < 4; i++)
+        {
+            QuestItemView row = W<QuestItemView>(view.gameObject);
+            row.textLabel = W<UILabel>(row.gameObject);
+            row.expLabel = W<UILabel>(row.gameObject);
+            row.costLabel = W<UILabel>(row.gameObject);
+            row.costTex = W<TextureLoader>(row.gameObject).gameObject.AddComponent<UITexture>();
+            row.completeFlag = W<UISprite>(row.gameObject).gameObject;
+            row.processSprite = W<UISprite>(row.gameObject);
+            row.completeBTObj = W<UIPlaySound>(row.gameObject).gameObject;
+            TweenPosition tween = row.gameObject.AddComponent<TweenPosition>();
+            tween.enabled = false;
+            tween.eventReceiver = row.gameObject;
+            tween.callWhenFinished = "OnTweenFinished";
+            view.questItem[i] = row.gameObject;
+        }
+        return view;
+    }
+
+    static QuestManager Quests()
+    {
+        GameObject go = new GameObject("Quest");
+        go.AddComponent<GameQuest>();
+        return go.AddComponent<QuestManager>();
+    }
+
+    [Fact]
+    public void C6_QuestsFillToFourProgressAndAQuickCompleteCostsDiamondsAndGivesExpOffline()
+    {
+        World.Reset();
+        World.StartGame();
+        User user = User.main;
+        user.ClientType = (int)User.ClientTypeEnum.ENTER_SINGLE_MODE;
+        user.questContainer.AddQuest("Q005");
+        QuestManager quests = Quests();
+        QuestView view = QuestScreen();
+        PlayerLoop.RunFrames(1);
+        Assert.Equal(new[] { "Q005", "Q001", "Q002" }, quests.questList.Take(3));
+        Assert.Equal(4, quests.questList.Count);
+        QuestItemView row = view.questItem[0].GetComponent<QuestItemView>();
+        Assert.Equal("Spend 1000 gold.", row.textLabel.text);
+        Assert.Equal("EXP+30", row.expLabel.text);
+        Assert.Equal("5", row.costLabel.text);
+
+        // The magnet upgraded in the shop spends 500 gold: half of the quest.
+        Assert.True(user.itemMngr.GetSceneItemUpgradeController("Item_Magnet").Execute());
+        Assert.Equal(500, user.questContainer.GetQuest("Q005").CurValue);
+
+        row.OnQuikComplete();
+        Assert.Equal(95, user.itemMngr.Count("Money_Diamond"));
+        Assert.Equal(30, user.info.exp);
+        Assert.True(row.completeFlag.activeSelf);
+        Assert.Null(user.questContainer.GetQuest("Q005"));
+        // The row slides out and comes back with the quest that took the place of the finished one.
+        string next = user.questContainer.quests[0].QuestID;
+        Assert.True(PlayerLoop.RunUntil(() => row.textLabel.text == CDataMngr.GetString(CDataMngr.GetQuestData(next).m_strTextIndex), 5));
+        Assert.Equal(4, quests.questList.Count);
+    }
+
+    [Fact]
+    public void C6_AQuestFinishedInARunIsSubmittedWhenTheQuestScreenOpens()
+    {
+        World.Reset();
+        World.StartGame();
+        User user = User.main;
+        user.ClientType = (int)User.ClientTypeEnum.ENTER_SINGLE_MODE;
+        QuestManager quests = Quests();
+        PlayerLoop.RunFrames(1);
+
+        Game.gameState = GameState.Run;
+        user.info.AddExp(101);
+        Assert.True(user.questContainer.GetQuest("Q002").Completed);
+        Assert.Equal(1, user.info.exp);
+
+        Game.gameState = GameState.Finish;
+        Game.gameState = GameState.Menu;
+        QuestView view = QuestScreen();
+        PlayerLoop.RunFrames(1);
+        Assert.Equal(21, user.info.exp);
+        Assert.Null(user.questContainer.GetQuest("Q002"));
+        Assert.True(view.questItem[0].GetComponent<QuestItemView>().completeFlag.activeSelf);
+        Assert.All(view.questItem, row => Assert.NotEqual("", row.GetComponent<QuestItemView>().textLabel.text));
+    }
+
+    [Fact]
+    public void C6_TheFillerTakesCertainQuestsFirstThenWeightedOnesOfThePlayersLevel()
+    {
+        World.Reset();
+        World.StartGame();
+        User user = User.main;
+        QuestManager quests = Quests();
+        PlayerLoop.RunFrames(1);
+        string[] weighted = { "Q003", "Q004", "Q005", "Q006", "Q007", "Q008", "Q009", "Q011" };
+        List<string> list = quests.questList.ToList();
+        Assert.Equal(new[] { "Q001", "Q002" }, list.Take(2));
+        Assert.Subset(weighted.ToHashSet(), list.Skip(2).ToHashSet());
+        Assert.Equal(4, list.Distinct().Count());
+
+        // A certain quest is given once: its replacement is a weighted one.
+        string next = quests.GetNewQuest(0, "Q001");
+        Assert.Contains(next, weighted);
+        Assert.DoesNotContain(next, list);
+        Assert.True(user.questContainer.CheckInvalidQuest("Q001"));
+
+        // With the level-1 pool used up, a level-3 player gets the quests of level 3 only.
+        user.questContainer.quests.Clear();
+        foreach (string id in weighted)
+        {
+            user.questContainer.SetInvalidQuest(id);
+        }
+        user.info.level = 3;
+        quests.Init();
+        Assert.Equal("Q002", quests.questList[0]);
+        Assert.Equal(new[] { "Q010", "Q012" }, quests.questList.Skip(1).OrderBy(id => id));
+    }
+
+    [Fact]
+    public void C6_AQuickCompleteOnlineTakesTheServersExpAndWithoutDiamondsOffersThePackage()
+    {
+        World.Reset();
+        World.StartGame();
+        User user = User.main;
+        Assert.True(Login());
+        QuestManager quests = Quests();
+        PlayerLoop.RunFrames(1);
+
+        Assert.Equal(0, quests.VipCompleteQuest("Q001"));
+        Assert.Equal(95, user.itemMngr.Count("Money_Diamond"));
+        Assert.Equal(0, user.info.exp);
+        Assert.True(Sent<NetMsg.C2GSTaskSubmitData>(104, m => m.taskid == "Q001" && m.value == 20));
+        Assert.True(PlayerLoop.RunUntil(() => user.info.exp == 20, 5));
+
+        new GameObject("Charge").AddComponent<ChargeMngr>();
+        user.itemMngr.Remove("Money_Diamond");
+        QuestView view = QuestScreen();
+        PlayerLoop.RunFrames(1);
+        QuestItemView row = view.questItem.Select(go => go.GetComponent<QuestItemView>()).First(r => r.textLabel.text == "Reach the next player level.");
+        row.OnQuikComplete();
+        Assert.False(user.questContainer.GetQuest("Q002").Completed);
+        Assert.Contains("-------->Open UI:UIPackage", World.log.ToString());
+    }
 }
