@@ -334,4 +334,143 @@ public class MenuProgressTests
         Assert.False(user.questContainer.GetQuest("Q002").Completed);
         Assert.Contains("-------->Open UI:UIPackage", World.log.ToString());
     }
+
+    /// <summary>A texture whose file the prefab's TextureLoader fetches.</summary>
+    static UITexture Texture(GameObject parent)
+    {
+        UITexture texture = W<UITexture>(parent);
+        texture.gameObject.AddComponent<TextureLoader>();
+        return texture;
+    }
+
+    static GameObject Child(GameObject parent)
+    {
+        return W<Transform>(parent).gameObject;
+    }
+
+    static AchieveMngr Achievements()
+    {
+        GameObject go = new GameObject("Achievement");
+        go.AddComponent<GameAchievement>();
+        return go.AddComponent<AchieveMngr>();
+    }
+
+    /// <summary>The achievement list; its row prefab carries the row content under its PrefabLink.</summary>
+    static AchievementView AchievementScreen()
+    {
+        GameObject row = new GameObject("element");
+        row.AddComponent<PrefabLink>();
+        AchievementElement element = W<AchievementElement>(row);
+        GameObject go = element.gameObject;
+        element.processBarSprite = W<UISprite>(go);
+        element.processLabel = W<UILabel>(go);
+        element.rewardIconTex = Texture(go);
+        element.rewardCountLabel = W<UILabel>(go);
+        element.titleLabel = W<UILabel>(go);
+        element.descLabel = W<UILabel>(go);
+        element.iconTex = Texture(go);
+        element.NotStartObj = Child(go);
+        element.GainObj = Child(go);
+        element.CannotGainObj = Child(go);
+        element.FinishedObj = Child(go);
+        element.RewardObj = Child(go);
+        element.ProcessObj = Child(go);
+        Resources.Add("AchievementElement", row);
+
+        AchievementView view = new GameObject("AchievementView").AddComponent<AchievementView>();
+        view.elementPrefab = row;
+        view.parentObj = W<UIGrid>(view.gameObject).gameObject;
+        return view;
+    }
+
+    static AchievementElement Row(AchievementView view, string id)
+    {
+        string title = CDataMngr.GetString(CDataMngr.GetAchievementByID(id).m_strTitleIndex);
+        return view.parentObj.GetComponentsInChildren<AchievementElement>().First(e => e.titleLabel.text == title);
+    }
+
+    [Fact]
+    public void C7_AnUnlockedRoleCompletesItsAchievementAndItsRewardIsTakenFromTheList()
+    {
+        World.Reset();
+        World.StartGame();
+        User user = User.main;
+        AchieveMngr achievements = Achievements();
+        PlayerLoop.RunFrames(1);
+
+        Assert.True(user.UnlockRole("Role02"));
+        Assert.Equal(AchievementState.E_STATE_COMPLETE_NOT_GAIN_REWARD, user.AchieveContainer.GetStateByID("ACH007"));
+        Assert.Equal(2, achievements.RewardCount);
+
+        AchievementView view = AchievementScreen();
+        PlayerLoop.RunFrames(1);
+        AchievementElement row = Row(view, "ACH007");
+        Assert.Equal("1/1", row.processLabel.text);
+        Assert.Equal("1000", row.rewardCountLabel.text);
+        Assert.True(row.GainObj.activeSelf);
+        Assert.Equal(new[] { "ACH007", "ACH008", "ACH012" }, achievements.SortedList.Take(3).OrderBy(id => id));
+
+        row.GainReward();
+        Assert.Equal(2000, user.itemMngr.Count("Money_Gold"));
+        Assert.Equal(AchievementState.E_STATE_COMPLETE_GAIN_REWARD, user.AchieveContainer.GetStateByID("ACH007"));
+        Assert.Equal(1, achievements.RewardCount);
+        Assert.True(row.FinishedObj.activeSelf);
+        Assert.False(row.GainObj.activeSelf);
+    }
+
+    [Fact]
+    public void C7_SpentGoldAddsUpWhileARunsDistanceMustBeReachedInOneRun()
+    {
+        World.Reset();
+        World.StartGame();
+        User user = User.main;
+        Achievements();
+        PlayerLoop.RunFrames(1);
+
+        // ACH011: 2000 gold spent in all (magnet upgrades for 500 and 1000, a shield one for 500).
+        user.itemMngr.Add("Money_Gold", 3000);
+        Assert.True(user.itemMngr.GetSceneItemUpgradeController("Item_Magnet").Execute());
+        Assert.True(user.itemMngr.GetSceneItemUpgradeController("Item_Magnet").Execute());
+        Assert.Equal(1500, user.AchieveContainer.GetValueByID("ACH011"));
+        Assert.Equal(AchievementState.E_STATE_NOT_COMPLETE, user.AchieveContainer.GetStateByID("ACH011"));
+        Assert.True(user.itemMngr.GetSceneItemUpgradeController("Item_Shield").Execute());
+        Assert.Equal(AchievementState.E_STATE_COMPLETE_NOT_GAIN_REWARD, user.AchieveContainer.GetStateByID("ACH011"));
+
+        // ACH002: 1000 m in one run, checked every 2 s while running.
+        Odometer.Reset();
+        Game.gameState = GameState.Run;
+        Odometer.Add(600);
+        PlayerLoop.RunSeconds(2.5f);
+        Assert.Equal(AchievementState.E_STATE_NOT_START, user.AchieveContainer.GetStateByID("ACH002"));
+        Odometer.Add(500);
+        PlayerLoop.RunSeconds(2.5f);
+        Assert.Equal(AchievementState.E_STATE_COMPLETE_NOT_GAIN_REWARD, user.AchieveContainer.GetStateByID("ACH002"));
+        Odometer.Reset();
+    }
+
+    [Fact]
+    public void C7_AnAchievementRewardIsTakenOnce()
+    {
+        World.Reset();
+        World.StartGame();
+        User user = User.main;
+        AchieveMngr achievements = Achievements();
+        PlayerLoop.RunFrames(1);
+        user.UnlockRole("Role02");
+        AchievementView view = AchievementScreen();
+        PlayerLoop.RunFrames(1);
+        Row(view, "ACH007").GainReward();
+        Assert.Equal(2000, user.itemMngr.Count("Money_Gold"));
+
+        // The same unlock heard again, and the list opened again: nothing more to take.
+        user.events.NotifyRoleUnlock("Role02");
+        Assert.Equal(AchievementState.E_STATE_COMPLETE_GAIN_REWARD, user.AchieveContainer.GetStateByID("ACH007"));
+        Assert.Equal(1, achievements.RewardCount);
+        UnityEngine.Object.Destroy(view.gameObject);
+        view = AchievementScreen();
+        PlayerLoop.RunFrames(1);
+        Assert.False(Row(view, "ACH007").GainObj.activeSelf);
+        Assert.True(Row(view, "ACH007").FinishedObj.activeSelf);
+        Assert.Equal(2000, user.itemMngr.Count("Money_Gold"));
+    }
 }
