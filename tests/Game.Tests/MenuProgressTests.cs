@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using DataSource;
 using UnityEngine;
 using Xunit;
@@ -28,6 +29,48 @@ public class MenuProgressTests
             go.transform.parent = parent.transform;
         }
         return go.AddComponent<T>();
+    }
+
+    /// <summary>
+    /// A screen or row component as its prefab has it: each public widget or object field wired to
+    /// a child of its own (a texture with its TextureLoader); wire sets the rest before it wakes.
+    /// </summary>
+    static T Prefab<T>(Action<T> wire = null) where T : Component
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        T view = go.AddComponent<T>();
+        foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        {
+            if (field.FieldType == typeof(GameObject))
+            {
+                field.SetValue(view, Child(go));
+            }
+            else if (typeof(MonoBehaviour).IsAssignableFrom(field.FieldType))
+            {
+                Component widget = Child(go).AddComponent(field.FieldType);
+                if (widget is UITexture)
+                {
+                    widget.gameObject.AddComponent<TextureLoader>();
+                }
+                field.SetValue(view, widget);
+            }
+        }
+        wire?.Invoke(view);
+        go.SetActive(true);
+        return view;
+    }
+
+    /// <summary>A prefab asset: out of the scene until the game clones it.</summary>
+    static T Asset<T>(T prefab) where T : Component
+    {
+        Resources.Add(prefab.name, prefab.gameObject);
+        return prefab;
+    }
+
+    static GameObject Child(GameObject parent)
+    {
+        return W<Transform>(parent).gameObject;
     }
 
     static bool Login()
@@ -77,21 +120,12 @@ public class MenuProgressTests
 
     static MainRoleSelectView RoleSelectView()
     {
-        MainRoleSelectView view = new GameObject("MainRoleSelect").AddComponent<MainRoleSelectView>();
-        view.m_parentDot = W<UIGrid>().gameObject;
-        view.m_dotIns = W<UISprite>();
-        view.m_HighlightDot = W<UISprite>();
-        view.roleLockInfoLabel = W<UILabel>();
-        view.roleUnlockInfoLabel = W<UILabel>();
-        view.roleNameLabel = W<UILabel>();
-        view.lockRoleObj = W<TweenPosition>().gameObject;
-        view.unlockRoleObj = W<TweenPosition>().gameObject;
-        view.moneyIconTex = W<UITexture>();
-        view.moneyIconTex.gameObject.AddComponent<TextureLoader>();
-        view.moneyCounLabel = W<UILabel>();
-        view.buyLabel = W<UILabel>();
-        view.indicateRoleName = W<UISprite>();
-        return view;
+        return Prefab<MainRoleSelectView>(view =>
+        {
+            view.m_parentDot.AddComponent<UIGrid>();
+            view.lockRoleObj.AddComponent<TweenPosition>().enabled = false;
+            view.unlockRoleObj.AddComponent<TweenPosition>().enabled = false;
+        });
     }
 
     [Fact]
@@ -191,18 +225,12 @@ public class MenuProgressTests
     /// <summary>The quest screen's four rows; each row slides out and back in with its tween.</summary>
     static QuestView QuestScreen()
     {
-        QuestView view = new GameObject("QuestView").AddComponent<QuestView>();
+        QuestView view = Prefab<QuestView>();
         view.questItem = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
-            QuestItemView row = W<QuestItemView>(view.gameObject);
-            row.textLabel = W<UILabel>(row.gameObject);
-            row.expLabel = W<UILabel>(row.gameObject);
-            row.costLabel = W<UILabel>(row.gameObject);
-            row.costTex = W<TextureLoader>(row.gameObject).gameObject.AddComponent<UITexture>();
-            row.completeFlag = W<UISprite>(row.gameObject).gameObject;
-            row.processSprite = W<UISprite>(row.gameObject);
-            row.completeBTObj = W<UIPlaySound>(row.gameObject).gameObject;
+            QuestItemView row = Prefab<QuestItemView>(r => r.completeBTObj.AddComponent<UIPlaySound>());
+            row.transform.parent = view.transform;
             TweenPosition tween = row.gameObject.AddComponent<TweenPosition>();
             tween.enabled = false;
             tween.eventReceiver = row.gameObject;
@@ -335,19 +363,6 @@ public class MenuProgressTests
         Assert.Contains("-------->Open UI:UIPackage", World.log.ToString());
     }
 
-    /// <summary>A texture whose file the prefab's TextureLoader fetches.</summary>
-    static UITexture Texture(GameObject parent)
-    {
-        UITexture texture = W<UITexture>(parent);
-        texture.gameObject.AddComponent<TextureLoader>();
-        return texture;
-    }
-
-    static GameObject Child(GameObject parent)
-    {
-        return W<Transform>(parent).gameObject;
-    }
-
     static AchieveMngr Achievements()
     {
         GameObject go = new GameObject("Achievement");
@@ -355,32 +370,15 @@ public class MenuProgressTests
         return go.AddComponent<AchieveMngr>();
     }
 
-    /// <summary>The achievement list; its row prefab carries the row content under its PrefabLink.</summary>
+    /// <summary>The achievement list; its row prefab carries the row content beside its PrefabLink.</summary>
     static AchievementView AchievementScreen()
     {
-        GameObject row = new GameObject("element");
-        row.AddComponent<PrefabLink>();
-        AchievementElement element = W<AchievementElement>(row);
-        GameObject go = element.gameObject;
-        element.processBarSprite = W<UISprite>(go);
-        element.processLabel = W<UILabel>(go);
-        element.rewardIconTex = Texture(go);
-        element.rewardCountLabel = W<UILabel>(go);
-        element.titleLabel = W<UILabel>(go);
-        element.descLabel = W<UILabel>(go);
-        element.iconTex = Texture(go);
-        element.NotStartObj = Child(go);
-        element.GainObj = Child(go);
-        element.CannotGainObj = Child(go);
-        element.FinishedObj = Child(go);
-        element.RewardObj = Child(go);
-        element.ProcessObj = Child(go);
-        Resources.Add("AchievementElement", row);
-
-        AchievementView view = new GameObject("AchievementView").AddComponent<AchievementView>();
-        view.elementPrefab = row;
-        view.parentObj = W<UIGrid>(view.gameObject).gameObject;
-        return view;
+        AchievementElement row = Asset(Prefab<AchievementElement>(e => e.gameObject.AddComponent<PrefabLink>()));
+        return Prefab<AchievementView>(view =>
+        {
+            view.elementPrefab = row.gameObject;
+            view.parentObj.AddComponent<UIGrid>();
+        });
     }
 
     static AchievementElement Row(AchievementView view, string id)
@@ -472,5 +470,146 @@ public class MenuProgressTests
         Assert.False(Row(view, "ACH007").GainObj.activeSelf);
         Assert.True(Row(view, "ACH007").FinishedObj.activeSelf);
         Assert.Equal(2000, user.itemMngr.Count("Money_Gold"));
+    }
+
+    static SettingView SettingScreen()
+    {
+        return Prefab<SettingView>(view =>
+        {
+            view.chineseSimpleObj = Prefab<LanguageUnit>().gameObject;
+            view.chineseComplexObj = Prefab<LanguageUnit>().gameObject;
+            view.englishObj = Prefab<LanguageUnit>().gameObject;
+            view.japaneseObj = Prefab<LanguageUnit>().gameObject;
+            view.koreanObj = Prefab<LanguageUnit>().gameObject;
+            view.laotianObj = Prefab<LanguageUnit>().gameObject;
+        });
+    }
+
+    [Fact]
+    public void C13_SoundAndMusicSwitchesShowTheirStateStopTheirSourcesAndAreKeptInTheSave()
+    {
+        World.Reset();
+        World.StartGame();
+        User user = User.main;
+        new GameObject("Audio").AddComponent<AudioMngr>();
+        AudioSource music = W<AudioSource>();
+        music.clip = new AudioClip { name = "BGM_MainUI" };
+        music.Play();
+        AudioSource sound = W<AudioSource>();
+        sound.clip = new AudioClip { name = "jump" };
+        sound.Play();
+        SettingView view = SettingScreen();
+        PlayerLoop.RunFrames(1);
+        Assert.Equal("Sound: on", view.audioEffectLabel.text);
+        Assert.Equal("Music: on", view.audioMusicLabel.text);
+        Assert.Equal("无", view.charNameLabel.text);
+
+        view.AudioMusicOnClick();
+        Assert.Equal("Music: off", view.audioMusicLabel.text);
+        Assert.Equal("musicoff", view.audioMusicSprite.spriteName);
+        Assert.False(user.option.enableBGM);
+        Assert.False(music.isPlaying);
+        Assert.True(sound.isPlaying);
+        view.AuidoEffectOnClick();
+        Assert.Equal("Sound: off", view.audioEffectLabel.text);
+        Assert.False(sound.isPlaying);
+        Assert.Equal(0, NGUITools.soundVolume);
+
+        // The next autosave keeps them once saving is on (after the guide).
+        user.enableSave = true;
+        PlayerLoop.RunSeconds(16);
+        PlayerLoop.Reset();
+        NewUser();
+        view = SettingScreen();
+        PlayerLoop.RunFrames(1);
+        Assert.Equal("Sound: off", view.audioEffectLabel.text);
+        Assert.Equal("Music: off", view.audioMusicLabel.text);
+        NGUITools.soundVolume = 1;
+    }
+
+    [Fact]
+    public void C13_TheHelpTabListsTheHelpTable()
+    {
+        World.Reset();
+        World.StartGame();
+        SettingView view = SettingScreen();
+        HelpUnit unit = Asset(Prefab<HelpUnit>(u => u.gameObject.AddComponent<PrefabLink>()));
+        SettingHelpView help = Prefab<SettingHelpView>(h =>
+        {
+            h.transform.parent = view.helpObj.transform;
+            h.gameObject.AddComponent<UITable>();
+            h.unitPrefab = unit.gameObject;
+        });
+        PlayerLoop.RunFrames(1);
+        Assert.False(view.helpObj.activeSelf);
+
+        view.HelpOnClick();
+        PlayerLoop.RunFrames(1);
+        Assert.True(view.helpObj.activeSelf);
+        Assert.Equal("yeqianxz", view.helpTabSprite.spriteName);
+        HelpUnit[] units = help.GetComponentsInChildren<HelpUnit>();
+        Assert.Equal(CDataMngr.GetHelpList().Select(id => CDataMngr.GetString(CDataMngr.GetHelpDataByID(id).m_strTitleIndex)), units.Select(u => u.titleLabel.text));
+        Assert.Equal(CDataMngr.GetString("Help01_Text"), units[0].textLabel.text);
+    }
+
+    static UISprite[] AppIcons()
+    {
+        return Share.PACKAGE_NAME.Select(app =>
+        {
+            UISprite icon = W<UISprite>();
+            icon.gameObject.AddComponent<BoxCollider>();
+            return icon;
+        }).ToArray();
+    }
+
+    [Fact]
+    public void C13_SharingCallsTheSdkAndItsSuccessTellsTheServer()
+    {
+        World.Reset();
+        World.StartGame();
+        User user = User.main;
+        Assert.True(Login());
+        Share share = Prefab<Share>();
+        CommonMessagebox box = Prefab<CommonMessagebox>();
+        box.name = "comMessageBox";
+        UINavigationPage setting = Page("Setting");
+        UINavigationPage settingShare = Page("SettingShare", setting);
+        UINavigation.main.Open("/Setting");
+        SettingView view = SettingScreen();
+        Assert.True(PlayerLoop.RunUntil(() => UINavigation.main.m_current == setting, 5));
+        string snapshot = World.persistent + "/share.png";
+        Assert.True(PlayerLoop.RunUntil(() => System.IO.File.Exists(snapshot), 5));
+        Assert.Contains("CallStatic com.renledor.xiaoqi.XiaoQiUtil SaveImgFromPathToSDCard " + snapshot, AndroidJavaObject.calls);
+
+        // The recommendation page: apps not installed are greyed out; WeiXin shares the web page.
+        view.ShareOnClick();
+        Assert.True(PlayerLoop.RunUntil(() => UINavigation.main.m_current == settingShare, 5));
+        SettingShareInfo recommend = Prefab<SettingShareInfo>(s => s.ArrAppIconSprite = AppIcons());
+        PlayerLoop.RunFrames(1);
+        Assert.All(recommend.ArrAppIconSprite, icon => Assert.False(icon.GetComponent<BoxCollider>().enabled));
+        recommend.ShareToWeiXin();
+        string activity = "Call com.unity3d.player.UnityPlayer.currentActivity ";
+        Assert.Equal(activity + "ShareToFriendCircleWebPage " + string.Join(" ", CDataMngr.GetString("Share_Title_GameRecommend"),
+            CDataMngr.GetString("Share_Info_GameRecommend"), CDataMngr.GetString("Share_Url"), snapshot), AndroidJavaObject.calls.Last());
+
+        // The score page after a run: the score in digit sprites, the distance, the picture shared.
+        new GameObject("Score").AddComponent<GameScore>();
+        PlayerLoop.RunFrames(1);
+        GameScore.AddScore(305);
+        Game.main.RecalcSummoryInfo(1);
+        ShareSummaryInfo summary = Prefab<ShareSummaryInfo>(s =>
+        {
+            s.ArrScoreSprite = new[] { W<UISprite>(), W<UISprite>(), W<UISprite>(), W<UISprite>() };
+            s.ArrAppIconSprite = AppIcons();
+        });
+        PlayerLoop.RunFrames(1);
+        Assert.Equal(new[] { "s3", "s0", "s5", null }, summary.ArrScoreSprite.Select(d => d.spriteName));
+        summary.ShareToQQZone();
+        Assert.StartsWith(activity + "ShareToQQZone " + CDataMngr.GetString("Share_Title_GamePoint"), AndroidJavaObject.calls.Last());
+
+        // The SDK's answer.
+        share.OnShareSuccess("QQZone");
+        Assert.True(Sent<NetMsg.C2GSShareNotifyData>(140, m => true));
+        Assert.Equal("分享成功", box.msg_label.text);
     }
 }
