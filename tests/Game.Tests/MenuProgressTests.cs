@@ -612,4 +612,93 @@ public class MenuProgressTests
         Assert.True(Sent<NetMsg.C2GSShareNotifyData>(140, m => true));
         Assert.Equal("分享成功", box.msg_label.text);
     }
+
+    static MainPropertyView HomeScreen()
+    {
+        return Prefab<MainPropertyView>(view =>
+        {
+            view.newMenuObj.AddComponent<TweenPosition>().enabled = false;
+            view.popMenuObj.AddComponent<TweenPosition>().enabled = false;
+        });
+    }
+
+    [Fact]
+    public void C14_TheHomeScreenShowsBestScoreLevelMoneyExpAndBadgesAndItsMenuOpensAPage()
+    {
+        World.Reset();
+        World.StartGame();
+        User user = User.main;
+        user.info.BestScore = 1234;
+        user.SetLevelName("Level01");
+        Achievements();
+        PlayerLoop.RunFrames(1);
+        user.UnlockRole("Role02");
+        UINavigationPage quest = Page("Quest");
+
+        MainPropertyView home = HomeScreen();
+        MoneyView money = Prefab<MoneyView>();
+        ExpView exp = Prefab<ExpView>();
+        ShortcutMenuUnit unit = Asset(Prefab<ShortcutMenuUnit>());
+        CommonBgView header = Prefab<CommonBgView>(view =>
+        {
+            view.menuPrefab = unit.gameObject;
+            view.menuList.AddComponent<TweenPosition>().enabled = false;
+        });
+        PlayerLoop.RunFrames(1);
+        Assert.Equal("00001234", home.scoreLabel.text);
+        Assert.Equal("Main Street", home.sceneNameLabel.text);
+        Assert.True(home.hasAchievementRewardObj.activeSelf);
+        Assert.True(home.newMenuObj.activeSelf);
+        Assert.True(home.indicateShopObj.activeSelf);
+        Assert.False(home.indicateTreasureObj.activeSelf);
+        Assert.False(home.newMailObj.activeSelf);
+        Assert.Equal("1000", money.goldLabel.text);
+        Assert.Equal("50", money.diamondLabel.text);
+        Assert.Equal("Lv 1", exp.currentLvLabel.text);
+
+        user.itemMngr.Add("Money_Gold", 5);
+        Assert.Equal("1005", money.goldLabel.text);
+        PlayerLoop.RunSeconds(2);
+        user.info.AddExp(50);
+        Assert.Equal(string.Format("({0:P1})", 0.5f), exp.curPercentLabel.text);
+        Assert.True(PlayerLoop.RunUntil(() => exp.expBarSprite.fillAmount == 0.5f, 3));
+
+        ShortcutMenuUnit[] menu = header.menuParent.GetComponentsInChildren<ShortcutMenuUnit>();
+        Assert.Equal(new[] { "UI_Main_001", "UI_Main_010", "UI_Main_003", "Treasure_Title1", "UI_Main_002", "UI_Main_011", "UI_Main_005", "UI_Main_004" }.Select(CDataMngr.GetString),
+            menu.Select(m => m.nameLabel.text));
+        header.OnMenuClick();
+        menu[0].OnButtonClick();
+        Assert.True(PlayerLoop.RunUntil(() => UINavigation.main.m_current == quest, 5));
+    }
+
+    [Fact]
+    public void C14_BadgesFollowMailAndRewardsAtTheNextPollAndTheLevelFollowsALevelUp()
+    {
+        World.Reset();
+        World.StartGame();
+        User user = User.main;
+        Achievements();
+        PlayerLoop.RunFrames(1);
+        user.UnlockRole("Role02");
+        MainPropertyView home = HomeScreen();
+        ExpView exp = Prefab<ExpView>();
+        AchievementView list = AchievementScreen();
+        PlayerLoop.RunFrames(1);
+        Assert.True(home.hasAchievementRewardObj.activeSelf);
+
+        Row(list, "ACH007").GainReward();
+        Row(list, "ACH008").GainReward();
+        PlayerLoop.RunFrames(31);
+        Assert.False(home.hasAchievementRewardObj.activeSelf);
+        Assert.False(home.newMenuObj.activeSelf);
+
+        user.m_mailbox.UpdateMail(new NetWork.Mail { m_n64MailID = 1, m_strTitle = "Hello" });
+        PlayerLoop.RunFrames(31);
+        Assert.True(home.newMailObj.activeSelf);
+        Assert.True(home.newMenuObj.activeSelf);
+
+        user.info.AddExp(150);
+        Assert.Equal(2, user.info.level);
+        Assert.True(PlayerLoop.RunUntil(() => exp.currentLvLabel.text == "LV 2", 5));
+    }
 }
