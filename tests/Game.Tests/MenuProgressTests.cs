@@ -701,4 +701,58 @@ public class MenuProgressTests
         Assert.Equal(2, user.info.level);
         Assert.True(PlayerLoop.RunUntil(() => exp.currentLvLabel.text == "LV 2", 5));
     }
+
+    [Fact]
+    public void C15_TheGmConsoleShowsTheDeviceAndItsButtonsGrantAndReset()
+    {
+        World.Reset();
+        World.StartGame();
+        User user = User.main;
+        QuestManager quests = Quests();
+        AchieveMngr achievements = Achievements();
+        ClientGM gm = Prefab<ClientGM>();
+        PlayerLoop.RunFrames(10);
+        Assert.Equal("型号：" + SystemInfo.deviceModel + "  系统：" + SystemInfo.operatingSystem, gm.sysinfo.text);
+        Assert.Equal("未连接! ip=127.0.0.1,port=" + World.port, gm.userid.text);
+
+        gm.GetGold();
+        gm.GetDiamond();
+        gm.GetChips();
+        gm.LeveUp();
+        Assert.Equal(101000, user.itemMngr.Count("Money_Gold"));
+        Assert.Equal(100100, user.itemMngr.Count("Money_Diamond"));
+        Assert.All(Enumerable.Range(1, 11), i => Assert.Equal(1, user.itemMngr.Count("Treasure_Chip" + i)));
+        Assert.Equal(2, user.info.level);
+        Assert.True(Login());
+        PlayerLoop.RunFrames(10);
+        Assert.Equal("UID=" + user.UserID, gm.userid.text);
+
+        int magnet = user.itemMngr.Get("Item_Magnet").level;
+        Assert.True(user.itemMngr.GetSceneItemUpgradeController("Item_Magnet").Execute());
+        gm.ResetShop();
+        Assert.Equal(magnet, user.itemMngr.Get("Item_Magnet").level);
+        user.UnlockRole("Role02");
+        gm.ResetRoles();
+        Assert.False(user.GetRole("Role02").valid);
+        gm.ResetTreasure();
+        Assert.Equal(0, user.itemMngr.Count("Treasure_Chip1"));
+        gm.ResetAchieve();
+        Assert.Equal(AchievementState.E_STATE_NOT_START, user.AchieveContainer.GetStateByID("ACH007"));
+
+        user.UnlockRole("Role02");
+        gm.ResetAll();
+        Assert.Equal(1000, user.itemMngr.Count("Money_Gold"));
+        Assert.Equal(100, user.itemMngr.Count("Money_Diamond"));
+        Assert.Equal(1, user.info.level);
+        Assert.False(user.GetRole("Role02").valid);
+        Assert.Equal(new[] { "Q001", "Q002" }, quests.questList.Take(2));
+        Assert.Equal(0, achievements.RewardCount);
+        Assert.False(user.enableSave);
+
+        string save = System.IO.Path.Combine(World.persistent, "user.dat");
+        System.IO.File.Delete(save);
+        gm.CloseBeginerGuide();
+        Assert.True(user.enableSave);
+        Assert.True(System.IO.File.Exists(save));
+    }
 }
