@@ -128,6 +128,16 @@ public class MenuProgressTests
         });
     }
 
+    /// <summary>A swipe on the carousel: its drag area passes NGUI's drag messages on to the view.</summary>
+    static void Drag(MainRoleSelectView view, float dx)
+    {
+        UIDragMessage drag = view.GetComponent<UIDragMessage>() ?? view.gameObject.AddComponent<UIDragMessage>();
+        drag.DragFunc = "OnPeopleDrag";
+        drag.DragEndFunc = "OnPeopleDragEnd";
+        drag.gameObject.SendMessage("OnDrag", new Vector2(dx, 0), SendMessageOptions.DontRequireReceiver);
+        drag.gameObject.SendMessage("OnDragEnd", null, SendMessageOptions.DontRequireReceiver);
+    }
+
     [Fact]
     public void C5_DragToALockedRoleAndBuyItUnlocksItAndTellsTheServer()
     {
@@ -140,13 +150,7 @@ public class MenuProgressTests
         Assert.Equal("Role01", user.currentRoleId);
         Assert.Equal("Sprinter", view.roleNameLabel.text);
 
-        // The carousel's drag area passes NGUI's drag messages on to the view.
-        UIDragMessage drag = new GameObject("DragArea").AddComponent<UIDragMessage>();
-        drag.DragFunc = "OnPeopleDrag";
-        drag.DragEndFunc = "OnPeopleDragEnd";
-        drag.target = view.gameObject;
-        drag.gameObject.SendMessage("OnDrag", new Vector2(-8, 0), SendMessageOptions.DontRequireReceiver);
-        drag.gameObject.SendMessage("OnDragEnd", null, SendMessageOptions.DontRequireReceiver);
+        Drag(view, -8);
         Assert.Equal("Collector", view.roleNameLabel.text);
         Assert.Equal("50", view.moneyCounLabel.text);
         Assert.Equal("Role02", player.roleName);
@@ -158,15 +162,6 @@ public class MenuProgressTests
         Assert.Equal(50, user.itemMngr.Count("Money_Diamond"));
         Assert.Equal("Role02", user.currentRoleId);
         Assert.True(Sent<NetMsg.C2GSUnlockCharacterNotifyData>(111, m => m.roleid == "Role02"));
-    }
-
-    static void Drag(MainRoleSelectView view, float dx)
-    {
-        UIDragMessage drag = view.GetComponent<UIDragMessage>() ?? view.gameObject.AddComponent<UIDragMessage>();
-        drag.DragFunc = "OnPeopleDrag";
-        drag.DragEndFunc = "OnPeopleDragEnd";
-        drag.gameObject.SendMessage("OnDrag", new Vector2(dx, 0), SendMessageOptions.DontRequireReceiver);
-        drag.gameObject.SendMessage("OnDragEnd", null, SendMessageOptions.DontRequireReceiver);
     }
 
     [Fact]
