@@ -26,8 +26,7 @@ public class QuestView : MonoBehaviour {
         // Submits finished quests first so the list below reflects any replacements.
         QuestManager.main.SubmitCompletedQuest();
 		int i = 0;
-		// Assumes questItem holds at least as many entries as questList. A copy is walked, since
-		// SetItem replaces finished quests in the list.
+		// Assumes questItem holds at least as many entries as questList.
 		foreach (string str in QuestManager.main.questList.ToArray()) {
 			QuestItemView view = questItem[i].GetComponentInChildren<QuestItemView>();
             view.SetItem(i, str);
