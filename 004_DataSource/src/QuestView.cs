@@ -27,7 +27,7 @@ public class QuestView : MonoBehaviour {
         QuestManager.main.SubmitCompletedQuest();
 		int i = 0;
 		// Assumes questItem holds at least as many entries as questList.
-		foreach (string str in QuestManager.main.questList) {
+		foreach (string str in QuestManager.main.questList.ToArray()) {
 			QuestItemView view = questItem[i].GetComponentInChildren<QuestItemView>();
             view.SetItem(i, str);
             i++;
