@@ -2,6 +2,10 @@ using UnityEngine;
 
 public enum GameState
 {
+    /// <summary>
+    /// No state: the game never enters it (QuestManager tests for it).
+    /// </summary>
+    None = -1,
     Menu = 0,       //主界面
 
     Go = 1,         //准备=>奔跑

@@ -80,9 +80,9 @@ public class QuestManager : MonoBehaviour {
 				if(nCurValue >= qd.m_nCondition2)
 				{
 					CompleteQuest(qd);
-					// Submitted right away only outside a run; during a run completion is only
-					// marked, and SubmitCompletedQuest sends it later.
-					if(Game.gameState == GameState.Menu)
+					// Submitted right away only in state None, which the game never enters; so
+					// completion is only marked, and SubmitCompletedQuest sends it later, once.
+					if(Game.gameState == GameState.None)
 						SubmitCompletedData(qd.m_strQuestID);				
 				}
 			}
@@ -97,7 +97,7 @@ public class QuestManager : MonoBehaviour {
 				{
 					User.main.questContainer.UpdateQuestValue(qd.m_strQuestID, nCurValue);
 					CompleteQuest(qd);
-					if(Game.gameState == GameState.Menu)
+					if(Game.gameState == GameState.None)
 						SubmitCompletedData(qd.m_strQuestID);
 				}
 				else

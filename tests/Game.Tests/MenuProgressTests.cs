@@ -276,7 +276,7 @@ public class MenuProgressTests
     }
 
     [Fact]
-    public void C6_AQuestFinishedInARunIsSubmittedWhenTheQuestScreenOpens()
+    public void C6_AFinishedQuestGivesItsExpOnceWhenTheQuestScreenOpens()
     {
         World.Reset();
         World.StartGame();
@@ -285,13 +285,11 @@ public class MenuProgressTests
         QuestManager quests = Quests();
         PlayerLoop.RunFrames(1);
 
-        Game.gameState = GameState.Run;
+        Assert.Equal(GameState.Menu, Game.gameState);
         user.info.AddExp(101);
         Assert.True(user.questContainer.GetQuest("Q002").Completed);
         Assert.Equal(1, user.info.exp);
 
-        Game.gameState = GameState.Finish;
-        Game.gameState = GameState.Menu;
         QuestView view = QuestScreen();
         PlayerLoop.RunFrames(1);
         Assert.Equal(21, user.info.exp);
