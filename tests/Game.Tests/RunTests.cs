@@ -30,6 +30,16 @@ public class RunTests
     }
 
     /// <summary>
+    /// The view once it is up and started.
+    /// </summary>
+    static T Shown<T>() where T : Object
+    {
+        Assert.True(Until(() => null != Find<T>()));
+        PlayerLoop.RunFrames(1);
+        return Find<T>();
+    }
+
+    /// <summary>
     /// A new user in the menu: the level loaded and the home view up. The log starts here.
     /// </summary>
     static void Menu()
@@ -113,9 +123,7 @@ public class RunTests
     static RunningView Running()
     {
         Run();
-        Assert.True(Until(() => null != Find<RunningView>()));
-        PlayerLoop.RunFrames(1);
-        return Find<RunningView>();
+        return Shown<RunningView>();
     }
 
     static void Swipe(Vector2 delta)
@@ -149,6 +157,164 @@ public class RunTests
         Player.main.motion.controlMask = ControlMask.all;
         buttons.OnMoveRight();
         Assert.Equal(0, cat.stage);
+        NoExceptions();
+    }
+
+    /// <summary>
+    /// A coin of the street, as its prefab is made.
+    /// </summary>
+    static Gold Coin()
+    {
+        Gold coin = new GameObject("Gold").AddComponent<Gold>();
+        coin.body = RunWorld.Child(coin.gameObject, "Body").transform;
+        coin.powerEffectPrefab = RunWorld.assets.transform.Find("GoldPower").gameObject;
+        return coin;
+    }
+
+    /// <summary>
+    /// A pickup of the street: a trigger whose touch by the player runs the commands beside it.
+    /// </summary>
+    static GameObject Pickup(params Type[] commands)
+    {
+        GameObject go = new GameObject("Pickup");
+        go.AddComponent<BoxCollider>().isTrigger = true;
+        go.AddComponent<EventTouch>().touchTag = EventTouch.TouchTag.Player;
+        foreach (Type command in commands)
+        {
+            go.AddComponent(command);
+        }
+        return go;
+    }
+
+    /// <summary>
+    /// What the engine sends on a contact with the player's body.
+    /// </summary>
+    static void Touch(GameObject go)
+    {
+        go.SendMessage("OnTriggerEnter", Player.main.GetComponent<Collider>(), SendMessageOptions.RequireReceiver);
+    }
+
+    [Fact]
+    public void D4_PickupsFillTheBagAndTheScoreAndGivePowers()
+    {
+        Run();
+        Game game = Game.main;
+        GameScore score = GameScore.main;
+
+        int before = score.score;
+        Touch(Coin().gameObject);
+        Assert.Equal(1, game.sceneItemBag.Count("Money_Gold"));
+        Assert.Equal(before + 1, score.score);
+        Assert.Equal(1, GameMngr.goldMngr.goldAmount);
+
+        GameObject chip = Pickup(typeof(CmdAddItem), typeof(CmdAddScore));
+        chip.GetComponent<CmdAddItem>().pid = "Treasure_Chip1";
+        chip.GetComponent<CmdAddItem>().count = 1;
+        chip.GetComponent<CmdAddScore>().scorePoint = 10;
+        int chips = Count("Treasure_Chip1");
+        before = score.score;
+        Touch(chip);
+        Assert.Equal(1, game.sceneItemBag.Count("Treasure_Chip1"));
+        Assert.Equal(chips + 1, Count("Treasure_Chip1"));
+        Assert.Equal(before + 10, score.score);
+
+        GameObject rush = Pickup(typeof(CmdPlayerRush), typeof(CmdPlayerState));
+        rush.GetComponent<CmdPlayerRush>().forwardSpeed = 3;
+        rush.GetComponent<CmdPlayerState>().state = RoleState.Wallow;
+        Touch(rush);
+        Assert.Equal(RoleState.Wallow, Player.main.state);
+        PlayerLoop.RunFrames(1);
+        Assert.Equal(3, PlayerMotionOption.plusForwardSpeed);
+
+        GameObject dodge = new GameObject("Dodge");
+        dodge.AddComponent<DodgeBox>().id = "Truck";
+        Touch(dodge);
+        Assert.True(Until(() => 1 == score.GetDodgeCount("Truck"), 1));
+
+        // The shield: a wall hit is absorbed (the wall goes, the player runs on) at 7 s of shield.
+        GameObject shield = RunWorld.Prefab("Shield");
+        shield.AddComponent<PlayerEffect>().effectType = EffectType.POWER_SHIELD;
+        GameObject addShield = Pickup(typeof(CmdPlayerAddObj));
+        addShield.GetComponent<CmdPlayerAddObj>().prefab = shield;
+        Touch(addShield);
+        PlayerLoop.RunFrames(2);
+        PlayerEffect effect = Player.main.GetComponentInChildren<PlayerEffect>();
+        Assert.NotNull(effect);
+        float left = effect.time;
+        GameObject wall = new GameObject("Wall");
+        wall.layer = (int)Layer.Wall;
+        HitWall(wall);
+        PlayerLoop.RunFrames(1);
+        Assert.True(null == wall);
+        Assert.NotEqual(RoleState.Fail, Player.main.state);
+        Assert.True(effect.time < left - 6);
+        NoExceptions();
+    }
+
+    /// <summary>
+    /// What the engine sends when the player's controller runs head on into a wall.
+    /// </summary>
+    static void HitWall(GameObject wall)
+    {
+        ControllerColliderHit hit = new ControllerColliderHit { gameObject = wall, normal = -Player.main.transform.forward };
+        Player.main.gameObject.SendMessage("OnControllerColliderHit", hit, SendMessageOptions.RequireReceiver);
+    }
+
+    [Fact]
+    public void D5_EachMetreRunScoresAndTheScoreSetsGradeExpAndBox()
+    {
+        RunningView view = Running();
+        GameScore score = GameScore.main;
+        Assert.True(score.score > 0);
+        Assert.Equal((int)score.runDistance, score.score);
+
+        // 1600 m more, as the cat's odometer counts them.
+        Odometer.Add(1600);
+        PlayerLoop.RunFrames(2);
+        Assert.Equal((int)score.runDistance, score.score);
+        Assert.Equal(3, score.grade);
+        Assert.Equal("a", view.gradeSprite.spriteName);
+        Assert.Equal(score.score * User.main.runtimeUserLevel, score.scoreFinal);
+        Assert.Equal(score.baseExp + score.score / 50, score.exp);
+        Assert.Equal(0, score.levelBox);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void D6_AFallOrAWallEndsTheRunAndDiamondsReviveIt()
+    {
+        Running();
+        // The code's own fall line: with no ground under the player, it falls at once.
+        Player.main.terrainGravity.checkFallY = -8;
+        DeadView dead = Shown<DeadView>();
+        Assert.Contains("坠楼身亡", World.log.ToString());
+        Assert.Equal(GameState.Failed, Game.gameState);
+        Assert.Equal(RoleState.Fail, Player.main.state);
+        Assert.False(GameClock.main.playing);
+        Assert.Equal(CameraMode.Dead1, CameraCtrl.main.m_mode);
+        Assert.Equal("10", dead.costValueLabel.text);
+
+        dead.OnClick();
+        Assert.Equal(90, Count("Money_Diamond"));
+        Assert.Equal(GameState.Run, Game.gameState);
+        Assert.Equal(RoleState.RisingFly, Player.main.state);
+        Shown<RunningView>();
+
+        GameObject wall = new GameObject("Wall");
+        wall.layer = (int)Layer.Wall;
+        HitWall(wall);
+        Assert.Contains("撞墙失败", World.log.ToString());
+        dead = Shown<DeadView>();
+        Assert.Equal("20", dead.costValueLabel.text);
+
+        // Short of diamonds: the package prompt, and the revive clock stands still meanwhile.
+        User.main.itemMngr.Consume(new[] { new DataSource.Items.ItemPair("Money_Diamond", 80) });
+        dead.OnClick();
+        Assert.Equal(GameState.Failed, Game.gameState);
+        Assert.True(Until(() => UIViewId.UIPackage == UIViewCtrl.topLayer.viewId, 1));
+        int clock = StateGameFailed.clock;
+        PlayerLoop.RunFrames(180);
+        Assert.Equal(clock, StateGameFailed.clock);
         NoExceptions();
     }
 }

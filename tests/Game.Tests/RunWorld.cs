@@ -234,6 +234,7 @@ public static class RunWorld
         street.main = Child(streetPrefab, "Main").AddComponent<CurvySpline>();
         street.main.stageWidth = 2;
         street.artRT = Prefab("StreetArt");
+        Prefab("GoldPower");
         Child(street.main.gameObject, "P0").AddComponent<CurvySplineSegment>();
         Child(street.main.gameObject, "P1").AddComponent<CurvySplineSegment>().transform.localPosition = new Vector3(0, 0, 50);
 
