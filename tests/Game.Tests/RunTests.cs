@@ -317,4 +317,91 @@ public class RunTests
         Assert.Equal(clock, StateGameFailed.clock);
         NoExceptions();
     }
+
+    /// <summary>
+    /// The run ends against a wall and the player lets the revive clock run out (a tap on the
+    /// screen takes a second off): the level box comes up.
+    /// </summary>
+    static LevelBoxView LevelBox()
+    {
+        GameObject wall = new GameObject("Wall");
+        wall.layer = (int)Layer.Wall;
+        HitWall(wall);
+        DeadView dead = Shown<DeadView>();
+        for (int i = 0; i < StateGameFailed.failedTime; i++)
+        {
+            dead.OnScreenClick();
+        }
+        return Shown<LevelBoxView>();
+    }
+
+    [Fact]
+    public void D7_TheEarnedBoxOpensFreeAndTheNextOnesForTheirPrice()
+    {
+        Running();
+        Odometer.Add(1600);
+        PlayerLoop.RunFrames(1);
+        Assert.Equal(0, GameScore.main.levelBox);
+        LevelBoxView view = LevelBox();
+        LevelBoxElement[] boxes = view.arrLevelBoxObj.Select(o => o.GetComponent<LevelBoxElement>()).ToArray();
+
+        // Box 0 is earned: free, and its reward (a levelbox.xml row of level 0) is given.
+        int gold = Count("Money_Gold"), chips = Count("Treasure_Chip1"), exp = User.main.info.exp, level = User.main.info.level;
+        view.OnOpenClick();
+        Assert.True(boxes[0].rewardObj.activeSelf);
+        int reward = int.Parse(boxes[0].rewardCountLabel.text);
+        Assert.True(Count("Money_Gold") == gold + reward || Count("Treasure_Chip1") == chips + reward
+            || User.main.info.exp != exp || User.main.info.level != level);
+        Assert.Equal(100, Count("Money_Diamond"));
+
+        // Box 1 is beyond the earned one: opened for its force-open price of 10 diamonds.
+        User.main.itemMngr.Consume(new[] { new DataSource.Items.ItemPair("Money_Diamond", 90) });
+        view.OnOpenClick();
+        Assert.True(boxes[1].rewardObj.activeSelf);
+        Assert.True(Count("Money_Diamond") < 10);
+
+        // Box 2 costs 20 diamonds: short of them, the package prompt, and the box stays shut.
+        view.OnOpenClick();
+        Assert.False(boxes[2].rewardObj.activeSelf);
+        Assert.True(Until(() => UIViewId.UIPackage == UIViewCtrl.topLayer.viewId, 1));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void D8_TheFinishPaysTheGoldAndExpAndRecordsTheBests()
+    {
+        Running();
+        Odometer.Add(200);
+        for (int i = 0; i < 3; i++)
+        {
+            Touch(Coin().gameObject);
+        }
+        int summaries = 0;
+        Action onSummary = () => summaries++;
+        SummeryView.OnSummary += onSummary;
+        try
+        {
+            int gold = Count("Money_Gold"), exp = User.main.info.exp;
+            LevelBox().OnClose();
+            SummeryView view = Shown<SummeryView>();
+            DataSource.SummaryInfo info = Game.main.summaryInfo;
+
+            float percent = User.main.snapshot.Get(EffectType.MONEY_SUBMIT_COUNT_BY_PERCENT);
+            Assert.Equal(3 + (int)(3 * (percent - 1)), info.totalMoney.count);
+            Assert.Equal(gold + info.totalMoney.count, Count("Money_Gold"));
+            Assert.True(info.finalExp >= 4);
+            Assert.Equal(exp + info.finalExp, User.main.info.exp);
+            Assert.Equal(info.score, User.main.info.BestScore);
+            Assert.Equal(info.distance, User.main.info.BestDistance);
+            Assert.Equal(3, User.main.info.BestGold);
+            Assert.Equal(info.score.ToString(), view.scoreLabel.text);
+            Assert.Equal(1, summaries);
+            Assert.Equal(GameState.Menu, Game.gameState);
+        }
+        finally
+        {
+            SummeryView.OnSummary -= onSummary;
+        }
+        NoExceptions();
+    }
 }

@@ -212,6 +212,7 @@ public static class RunWorld
             element.rewardIconTexture = Texture(element.gameObject, "Icon");
             element.rewardCountLabel = Label(element.gameObject, "Count");
             element.rewardObj = Child(element.gameObject, "Reward");
+            element.rewardObj.SetActive(false);
             element.unknowObj = Child(element.gameObject, "Unknown");
             box.arrLevelBoxObj[i] = element.gameObject;
         }
