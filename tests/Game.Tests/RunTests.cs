@@ -21,6 +21,7 @@ public class RunTests
         {
             PlayerLoop.Frame(1f / 60);
         }
+        File.WriteAllText("/tmp/i9log.txt", World.log.ToString()); // DEBUG
         return done();
     }
 
@@ -81,7 +82,7 @@ public class RunTests
         Find<MainPropertyView>().OnStartRun();
         Assert.True(Until(() => Game.gameState == GameState.Run));
 
-        Assert.Equal("Level01", LevelMngr.main.currentLevel.name.Replace("(Clone)", ""));
+        Assert.Equal("Level01", LevelMngr.main.currentLevel.name);
         Assert.Equal(RoleState.Run, Player.main.state);
         Assert.True(GameClock.main.playing);
         float time = GameClock.main.time;
@@ -402,6 +403,118 @@ public class RunTests
         {
             SummeryView.OnSummary -= onSummary;
         }
+        NoExceptions();
+    }
+
+    [Fact]
+    public void D9_PauseStopsTimeTheCountdownResumesAndQuitGoesToTheMenu()
+    {
+        Running();
+        PlayerLoop.ApplicationPause(true);
+        Assert.Equal(GameState.Pause, Game.gameState);
+        Assert.Equal(0, Time.timeScale);
+        PauseView pause = Shown<PauseView>();
+        Assert.Equal((int)Odometer.value + "米", pause.runDistanceLabel.text);
+        Assert.Equal(GameScore.main.score.ToString(), pause.scoreLabel.text);
+        float distance = Odometer.value;
+        PlayerLoop.RunFrames(30);
+        Assert.Equal(distance, Odometer.value);
+
+        pause.PauseBack();
+        Assert.False(pause.menuGO.activeSelf);
+        pause.PauseBack();
+        Assert.True(pause.menuGO.activeSelf);
+
+        // The countdown runs on the wall clock: 3 s.
+        pause.BackToGame();
+        Assert.True(PlayerLoop.RunUntil(() => GameState.Run == Game.gameState, 5));
+        Assert.Equal(1, Time.timeScale);
+        Shown<RunningView>();
+        Assert.True(Odometer.value > distance);
+
+        int quits = 0;
+        Action onQuit = () => quits++;
+        PauseView.OnRunQuit += onQuit;
+        try
+        {
+            PlayerLoop.ApplicationPause(true);
+            Shown<PauseView>().Quit();
+        }
+        finally
+        {
+            PauseView.OnRunQuit -= onQuit;
+        }
+        Assert.Equal(1, quits);
+        Assert.Equal(GameState.Menu, Game.gameState);
+        Shown<MainPropertyView>();
+        NoExceptions();
+    }
+
+    /// <summary>
+    /// A level card of the scene-select carousel, as SelectScene fills it.
+    /// </summary>
+    static SceneInfo Card(string level)
+    {
+        GameObject go = new GameObject("Card");
+        SceneInfo card = go.AddComponent<SceneInfo>();
+        card.lockObj = RunWorld.Child(go, "Lock");
+        card.lockTextLabel = card.lockObj.AddComponent<UILabel>();
+        card.lockMoneyTex = RunWorld.Child(go, "LockMoney").AddComponent<UITexture>();
+        card.changeObj = RunWorld.Child(go, "Change");
+        card.changeTextLabel = card.changeObj.AddComponent<UILabel>();
+        card.changeMoneyTex = RunWorld.Child(go, "ChangeMoney").AddComponent<UITexture>();
+        card.downloadObj = RunWorld.Child(go, "Download");
+        card.downloadProcessSprite = card.downloadObj.AddComponent<UISprite>();
+        card.currentObj = RunWorld.Child(go, "Current");
+        card.sceneTex = RunWorld.Child(go, "Picture").AddComponent<UITexture>();
+        card.nameLabel = RunWorld.Child(go, "Name").AddComponent<UILabel>();
+        foreach (UITexture texture in go.GetComponentsInChildren<UITexture>())
+        {
+            texture.gameObject.AddComponent<TextureLoader>();
+        }
+        card.SetSceneInfo(CDataMngr.GetLevelDataByName(level));
+        return card;
+    }
+
+    [Fact]
+    public void D10_StreetsJoinAheadOfTheCatAndGatesAndCardsChangeTheLevel()
+    {
+        Menu();
+        // Level02 is locked: its card unlocks it for 500 gold.
+        SceneInfo card = Card("Level02");
+        Assert.Equal("500", card.lockTextLabel.text);
+        card.OnClick();
+        Assert.Equal(500, Count("Money_Gold"));
+        Assert.True(User.main.levelData.CheckUnlock("Level02"));
+        Assert.True(card.changeObj.activeSelf);
+
+        Find<MainPropertyView>().OnStartRun();
+        Shown<RunningView>();
+        Cat cat = Find<Cat>();
+        Street first = cat.street;
+        Vector3 end = first.GetEndPort(0).pos;
+        Assert.True(Until(() => cat.street != first));
+        Assert.True((end - cat.street.startPosition).magnitude < 0.01f);
+        Assert.Same(cat.street, StreetMngr.main.queue.GetNext(first));
+
+        // A gate leads to the other unlocked level; the run goes on there.
+        new GameObject("Bundles").AddComponent<BundleLibrary>();
+        GameObject gate = new GameObject("Gate");
+        Gate component = gate.AddComponent<Gate>();
+        RunWorld.Set(component, "m_captionParent", RunWorld.Child(gate, "Caption").transform);
+        RunWorld.Set(component, "m_gateTarget", RunWorld.Child(gate, "Target").transform);
+        PlayerLoop.RunFrames(1);
+        float distance = GameScore.main.runDistance;
+        gate.SendMessage("Do");
+        Assert.True(Until(() => "Level02" == LevelMngr.main.currentLevel.name));
+        Assert.Equal("Level02", User.main.levelData.currentLevelName);
+        Shown<RunningView>();
+        Assert.Equal(GameState.Run, Game.gameState);
+        Assert.True(GameScore.main.runDistance >= distance);
+
+        LevelMngr.main.SetLevelByName("Level01");
+        Assert.True(Until(() => "Level01" == LevelMngr.main.currentLevel.name));
+        Assert.Equal("Level01", User.main.levelData.currentLevelName);
         NoExceptions();
     }
 }
