@@ -517,4 +517,103 @@ public class RunTests
         Assert.Equal("Level01", User.main.levelData.currentLevelName);
         NoExceptions();
     }
+
+    static GuideDefine Guide(GuideID id, GuideID premise, GuideDefine.Action action)
+    {
+        return new GuideDefine { id = id, premiseId = premise, action = action, clips = new[] { RunWorld.Prefab("Clip" + id) } };
+    }
+
+    [Fact]
+    public void D11_AGuideStepPausesTheRunIsPassedBySwipingAndTheLastOneEnablesSaving()
+    {
+        Running();
+        GuideCtrl guides = GuideCtrl.main;
+        guides.library.guides = new[]
+        {
+            Guide(GuideID.MoveLeft, GuideID.None, GuideDefine.Action.GamePause),
+            Guide(GuideID.ItemUpgrade2, GuideID.MoveLeft, GuideDefine.Action.None),
+        };
+        // Street scripts: the touch starts the swipe guide; its record starts the last guide.
+        GameObject step = Pickup(typeof(CmdGuideCheck));
+        step.GetComponent<CmdGuideCheck>().id = GuideID.MoveLeft;
+        step.GetComponent<CmdGuideCheck>().autoDo = CmdGuideCheck.AutoMode.None;
+        GameObject next = new GameObject("AfterMoveLeft");
+        next.AddComponent<EventGuideRecord>();
+        next.AddComponent<CheckGuideId>().pairs = new[] { new CheckGuideId.Pair { guideId = GuideID.MoveLeft, hasRecord = true } };
+        next.AddComponent<CmdGuideCheck>().id = GuideID.ItemUpgrade2;
+        next.GetComponent<CmdGuideCheck>().autoDo = CmdGuideCheck.AutoMode.None;
+        // GuideCtrl.Next clears the active guide after telling the record, so the next one waits.
+        next.GetComponent<CmdGuideCheck>().delay = 0.1f;
+        PlayerLoop.RunFrames(1);
+
+        Touch(step);
+        Assert.Contains("当前新手指引：MoveLeft", World.log.ToString());
+        Assert.Equal(GuideID.MoveLeft, GuideCtrl.currentID);
+        Assert.Equal("ClipMoveLeft", guides.activate.transform.GetChild(0).name);
+        Assert.Equal(GameState.Pause, Game.gameState);
+        Assert.Equal(0, Time.timeScale);
+
+        Swipe(new Vector2(-20, 0));
+        Assert.True(GuideCtrl.HasRecord(GuideID.MoveLeft));
+        Assert.Equal("MoveLeft", PlayerPrefs.GetString("GuideData"));
+        Assert.Equal(GameState.Run, Game.gameState);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(-1, Find<Cat>().stage);
+
+        Assert.True(Until(() => GuideID.ItemUpgrade2 == GuideCtrl.currentID, 1));
+        Assert.False(User.main.enableSave);
+        GameObject last = new GameObject("Done");
+        last.AddComponent<CmdGuideNext>().limitId = GuideID.ItemUpgrade2;
+        last.SendMessage("Do");
+        Assert.True(User.main.enableSave);
+        User.main.Save();
+        Assert.True(File.Exists(Path.Combine(World.persistent, "user.dat")));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void D11_NamedGuidesBeginnerTipsAndTopUps()
+    {
+        Menu();
+        // The older guide: named by its object, opened once its premise is done, one clip a step.
+        new GameObject("GuideDB").AddComponent<GuideDB>();
+        GameObject viewRoot = new GameObject("GuideViews");
+        viewRoot.AddComponent<GuideViewCtrl>();
+        global::Guide intro = new GameObject("Intro").AddComponent<global::Guide>();
+        intro.clips = new[] { RunWorld.Prefab("Page1"), RunWorld.Prefab("Page2") };
+        global::Guide after = new GameObject("After").AddComponent<global::Guide>();
+        after.premise = "Intro";
+        after.clips = new GameObject[0];
+        PlayerLoop.RunFrames(2);
+        Assert.Equal("Page1", viewRoot.transform.GetChild(0).name);
+        global::Guide.NotifyNext();
+        global::Guide.NotifyNext();
+        Assert.True(GuideDB.Has("Intro"));
+        PlayerLoop.RunFrames(60);
+        Assert.Contains("[Guide]Open:After", World.log.ToString());
+        Assert.True(GuideDB.Has("After"));
+
+        // Beginner tips: numbered steps under one parent, each showing its prefab.
+        GameObject tips = new GameObject("Tips");
+        tips.AddComponent<BeginnerTips>();
+        BeginnerTipsView first = RunWorld.Child(tips, "1").AddComponent<BeginnerTipsView>();
+        BeginnerTipsView second = RunWorld.Child(tips, "2").AddComponent<BeginnerTipsView>();
+        first.prefab = second.prefab = RunWorld.Prefab("Tip");
+        tips.GetComponent<BeginnerTips>().Raise();
+        Assert.True(first.loaded);
+        first.Next();
+        PlayerLoop.RunFrames(1);
+        Assert.False(first.loaded);
+        Assert.True(second.loaded);
+
+        // The tutorial's purses: gold back up to 1000, diamonds up to 50.
+        User.main.itemMngr.Consume(new[] { new DataSource.Items.ItemPair("Money_Gold", 300), new DataSource.Items.ItemPair("Money_Diamond", 80) });
+        GameObject purse = new GameObject("Purse");
+        purse.AddComponent<GuideAddGold>();
+        purse.AddComponent<GuideAddDiamond>();
+        PlayerLoop.RunFrames(1);
+        Assert.Equal(1000, Count("Money_Gold"));
+        Assert.Equal(50, Count("Money_Diamond"));
+        NoExceptions();
+    }
 }
