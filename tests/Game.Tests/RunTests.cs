@@ -616,4 +616,63 @@ public class RunTests
         Assert.Equal(50, Count("Money_Diamond"));
         NoExceptions();
     }
+
+    [Fact]
+    public void D12_MusicFollowsTheStateAndLevelTheOptionsAreKeptAndTheCameraFollows()
+    {
+        Menu();
+        AudioSource music = Find<BGMMngr>().source;
+        PlayerLoop.RunFrames(1);
+        Assert.Equal("BGM_MainUI", music.clip.name);
+        Assert.True(music.isPlaying);
+        Assert.Equal(CameraMode.Menu, CameraCtrl.main.m_mode);
+
+        Find<MainPropertyView>().OnStartRun();
+        Assert.True(Until(() => Game.gameState == GameState.Run));
+        PlayerLoop.RunFrames(2);
+        Assert.Equal("BGM_Level01", music.clip.name);
+        Assert.Equal(CameraMode.Run, CameraCtrl.main.m_mode);
+        Assert.Equal(Player.main.transform.position, Find<CameraMotionController>().transform.position);
+
+        // The gold ladder calls for a role voice the role lacks: told only while sounds are on.
+        GameMngr.goldMngr.reward = new[] { new GoldMngr.RewardLevel { goldAmount = 1, soundType = RoleSoundType.DeadSpeaking01, reset = true } };
+        Touch(Coin().gameObject);
+        PlayerLoop.RunFrames(1);
+        Assert.Contains("找不到角色音效:DeadSpeaking01", World.log.ToString());
+        AudioMngr.enableSound = false;
+        Assert.False(User.main.option.enableSound);
+        Assert.Equal(0, NGUITools.soundVolume);
+        World.log.GetStringBuilder().Clear();
+        Touch(Coin().gameObject);
+        PlayerLoop.RunFrames(1);
+        Assert.Contains("DoReward:DeadSpeaking01", World.log.ToString());
+        Assert.DoesNotContain("找不到角色音效", World.log.ToString());
+
+        AudioMngr.enableBGM = false;
+        Assert.False(music.isPlaying);
+        Assert.False(User.main.option.enableBGM);
+        PlayerLoop.RunFrames(2);
+        Assert.False(music.isPlaying);
+        AudioMngr.enableBGM = true;
+        PlayerLoop.RunFrames(1);
+        Assert.True(music.isPlaying);
+
+        // A quake shakes its target for its time, then puts it back.
+        Transform shake = RunWorld.Child(Find<CameraCtrl>().gameObject, "Shake").transform;
+        QuakeWave wave = new GameObject("Wave").AddComponent<QuakeWave>();
+        wave.mode = QuakeWave.Mode.Sum;
+        wave.curves = new[] { new QuakeWave.Node { curve = AnimationCurve.Linear(0, 1, 1, 1) } };
+        CmdQuake quake = new GameObject("Quake").AddComponent<CmdQuake>();
+        quake.targetType = QuakeTargetType.Custom;
+        quake.customTarget = shake;
+        quake.waveX = quake.waveY = quake.waveZ = wave;
+        quake.time = 0.5f;
+        quake.gameObject.SendMessage("Do");
+        PlayerLoop.RunFrames(2);
+        Assert.Equal(new Vector3(1, 1, 1), shake.localPosition);
+        PlayerLoop.RunFrames(40);
+        Assert.Equal(Vector3.zero, shake.localPosition);
+        Assert.Null(shake.GetComponent<CameraQuake>());
+        NoExceptions();
+    }
 }

@@ -271,7 +271,10 @@ public static class RunWorld
         GameObject role = Prefab("RoleDefault");
         role.AddComponent<Animator>();
         Resources.Add("Role/RoleDefault", role);
-        Prefab("Role01").AddComponent<Animator>();
+        GameObject model = Prefab("Role01");
+        model.AddComponent<Animator>();
+        RoleSoundController.Node money = new RoleSoundController.Node { type = RoleSoundType.MoneySpeaking, clips = new[] { new AudioClip { name = "money" } } };
+        model.AddComponent<RoleSoundController>().soundTable = new[] { money };
 
         GameObject go = Root("Player");
         go.tag = "Player";
