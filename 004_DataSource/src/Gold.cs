@@ -176,7 +176,7 @@ public class Gold : MonoBehaviourEx
         // and would be destroyed with it.
         if (null != m_powerEffect)
         {
-            ObjectPool.main.Free(m_powerEffect);
+            GameObjectExtendObjectPool.Free(powerEffectPrefab, m_powerEffect);
             m_powerEffect = null;
         }
 

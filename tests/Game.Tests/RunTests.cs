@@ -21,7 +21,6 @@ public class RunTests
         {
             PlayerLoop.Frame(1f / 60);
         }
-        File.WriteAllText("/tmp/i9log.txt", World.log.ToString()); // DEBUG
         return done();
     }
 
@@ -90,6 +89,16 @@ public class RunTests
         Assert.True(GameClock.main.time > time);
         Assert.True(Odometer.value > 0);
         Assert.Contains("[GameState]Enable Run", World.log.ToString());
+
+        // Back in the menu, a scripted start (EventStart → CmdGameStart) resets and runs again.
+        Game.ctrl.ExitToMenu();
+        Shown<MainPropertyView>();
+        GameObject script = new GameObject("Start");
+        script.AddComponent<EventStart>();
+        script.AddComponent<CmdGameStart>();
+        Assert.True(Until(() => Game.gameState == GameState.Run));
+        Assert.Contains("[StartGame]", World.log.ToString());
+        Assert.True(GameClock.main.playing);
         NoExceptions();
     }
 
@@ -450,45 +459,26 @@ public class RunTests
         NoExceptions();
     }
 
-    /// <summary>
-    /// A level card of the scene-select carousel, as SelectScene fills it.
-    /// </summary>
-    static SceneInfo Card(string level)
-    {
-        GameObject go = new GameObject("Card");
-        SceneInfo card = go.AddComponent<SceneInfo>();
-        card.lockObj = RunWorld.Child(go, "Lock");
-        card.lockTextLabel = card.lockObj.AddComponent<UILabel>();
-        card.lockMoneyTex = RunWorld.Child(go, "LockMoney").AddComponent<UITexture>();
-        card.changeObj = RunWorld.Child(go, "Change");
-        card.changeTextLabel = card.changeObj.AddComponent<UILabel>();
-        card.changeMoneyTex = RunWorld.Child(go, "ChangeMoney").AddComponent<UITexture>();
-        card.downloadObj = RunWorld.Child(go, "Download");
-        card.downloadProcessSprite = card.downloadObj.AddComponent<UISprite>();
-        card.currentObj = RunWorld.Child(go, "Current");
-        card.sceneTex = RunWorld.Child(go, "Picture").AddComponent<UITexture>();
-        card.nameLabel = RunWorld.Child(go, "Name").AddComponent<UILabel>();
-        foreach (UITexture texture in go.GetComponentsInChildren<UITexture>())
-        {
-            texture.gameObject.AddComponent<TextureLoader>();
-        }
-        card.SetSceneInfo(CDataMngr.GetLevelDataByName(level));
-        return card;
-    }
-
     [Fact]
     public void D10_StreetsJoinAheadOfTheCatAndGatesAndCardsChangeTheLevel()
     {
         Menu();
-        // Level02 is locked: its card unlocks it for 500 gold.
-        SceneInfo card = Card("Level02");
+        // The carousel: Level02 is locked; its card unlocks it for 500 gold, and starting it
+        // costs 100 more, switches the level and starts the run there.
+        Find<MainPropertyView>().OnEnterSceneChange();
+        SelectScene select = Shown<SelectScene>();
+        select.OnRightClick();
+        SceneInfo card = Object.FindObjectsOfType<SceneInfo>()[1];
         Assert.Equal("500", card.lockTextLabel.text);
-        card.OnClick();
+        select.OnSceneClick();
         Assert.Equal(500, Count("Money_Gold"));
         Assert.True(User.main.levelData.CheckUnlock("Level02"));
         Assert.True(card.changeObj.activeSelf);
-
-        Find<MainPropertyView>().OnStartRun();
+        select.OnStart();
+        Assert.Equal(400, Count("Money_Gold"));
+        Assert.Equal("Level02", User.main.levelData.currentLevelName);
+        Assert.True(Until(() => GameState.Run == Game.gameState));
+        Assert.Equal("Level02", LevelMngr.main.currentLevel.name);
         Shown<RunningView>();
         Cat cat = Find<Cat>();
         Street first = cat.street;
@@ -497,7 +487,7 @@ public class RunTests
         Assert.True((end - cat.street.startPosition).magnitude < 0.01f);
         Assert.Same(cat.street, StreetMngr.main.queue.GetNext(first));
 
-        // A gate leads to the other unlocked level; the run goes on there.
+        // A gate leads to another unlocked level; the run goes on there.
         new GameObject("Bundles").AddComponent<BundleLibrary>();
         GameObject gate = new GameObject("Gate");
         Gate component = gate.AddComponent<Gate>();
@@ -506,21 +496,19 @@ public class RunTests
         PlayerLoop.RunFrames(1);
         float distance = GameScore.main.runDistance;
         gate.SendMessage("Do");
-        Assert.True(Until(() => "Level02" == LevelMngr.main.currentLevel.name));
-        Assert.Equal("Level02", User.main.levelData.currentLevelName);
+        Assert.True(Until(() => "Level01" == LevelMngr.main.currentLevel.name));
+        Assert.Equal("Level01", User.main.levelData.currentLevelName);
         Shown<RunningView>();
         Assert.Equal(GameState.Run, Game.gameState);
         Assert.True(GameScore.main.runDistance >= distance);
-
-        LevelMngr.main.SetLevelByName("Level01");
-        Assert.True(Until(() => "Level01" == LevelMngr.main.currentLevel.name));
-        Assert.Equal("Level01", User.main.levelData.currentLevelName);
         NoExceptions();
     }
 
     static GuideDefine Guide(GuideID id, GuideID premise, GuideDefine.Action action)
     {
-        return new GuideDefine { id = id, premiseId = premise, action = action, clips = new[] { RunWorld.Prefab("Clip" + id) } };
+        GameObject clip = new GameObject("Clip" + id);
+        clip.SetActive(false);
+        return new GuideDefine { id = id, premiseId = premise, action = action, clips = new[] { clip } };
     }
 
     [Fact]
@@ -674,5 +662,119 @@ public class RunTests
         Assert.Equal(Vector3.zero, shake.localPosition);
         Assert.Null(shake.GetComponent<CameraQuake>());
         NoExceptions();
+    }
+
+    /// <summary>
+    /// A user and the score keeper, without the rest of the run.
+    /// </summary>
+    static GameScore Score()
+    {
+        World.Reset();
+        GameObject go = new GameObject("User");
+        go.AddComponent<AssetConfig>().Load();
+        go.AddComponent<NetWork.GSNet>();
+        go.AddComponent<User>();
+        GameScore score = go.AddComponent<GameScore>();
+        Odometer.Reset();
+        PlayerLoop.RunFrames(1);
+        return score;
+    }
+
+    [Theory]
+    [InlineData("Role01", 0, 10)]
+    [InlineData("Role01", 2, 50)]
+    [InlineData("Role01", 9, 2048)]
+    [InlineData("Role02", 0, 0)]
+    [InlineData("Role02", 1, 20)]
+    public void RevivePriceGrowsWithTheRevivesAfterTheFreeOnes(string role, int revives, int diamonds)
+    {
+        GameScore score = Score();
+        // Role02 at level 1 brings one free revive.
+        User.main.GetRole("Role02").UpgradeWithoutConsume();
+        User.main.currentRoleId = role;
+        for (int i = 0; i < revives; i++)
+        {
+            score.AddRisingCountAndResetGameClock();
+        }
+        Assert.Equal(new DataSource.Items.ItemPair("Money_Diamond", diamonds), GameLogic.GetCurrentRisingConsume());
+    }
+
+    [Theory]
+    [InlineData(499, 0, -1)]
+    [InlineData(500, 0, -1)]
+    [InlineData(1500, 2, 0)]
+    [InlineData(4001, 6, 1)]
+    [InlineData(6000, 6, 2)]
+    public void GradeIsTheFirstZoneHoldingTheScoreAndTheBoxTheLastDistanceReached(int metres, int grade, int box)
+    {
+        GameScore score = Score();
+        Odometer.Add(metres);
+        PlayerLoop.RunFrames(1);
+        Assert.Equal(metres, score.score);
+        Assert.Equal(grade, score.grade);
+        Assert.Equal(box, score.levelBox);
+    }
+
+    [Fact]
+    public void DoubleGoldDoublesTheCoinsOfThisRound()
+    {
+        Run();
+        Touch(Pickup(typeof(CmdDoubleMoney)));
+        Gold coin = Coin();
+        PlayerLoop.RunFrames(1);
+        Touch(coin.gameObject);
+        Assert.Equal(2, Game.main.sceneItemBag.Count("Money_Gold"));
+        // A coin hit by the replicating gun pays its double setting, doubled again.
+        Gold hit = Coin();
+        hit.doubleSetting.addMoneyCount = 3;
+        hit.useDoubleMode = true;
+        Touch(hit.gameObject);
+        Assert.Equal(8, Game.main.sceneItemBag.Count("Money_Gold"));
+        PlayerLoop.RunFrames(1);
+        // The power effect of the first coin goes back to its own pool.
+        Assert.Equal(1, ObjectPoolMngr.main.pools.Single(p => p.name == "GoldPower").transform.childCount);
+
+        // The next round's flag is taken and cleared by the restart, which then ends double gold.
+        GameScore.main.Restart();
+        Assert.False(GameScore.IsDoubleGoldMode);
+        Assert.False(GameScore.nextRoundUseDoubleGoldMode);
+    }
+
+    [Fact]
+    public void AFailedCheckHoldsTheCommandAndAGuideWaitsForItsPremise()
+    {
+        GameScore score = Score();
+        GameObject bonus = new GameObject("Bonus");
+        bonus.AddComponent<BoxCollider>();
+        bonus.AddComponent<EventTouch>().mode = EventTouch.CollisionMode.Free;
+        CheckScore check = bonus.AddComponent<CheckScore>();
+        check.op = CheckComputeBase.Operate.GreaterEqual;
+        check.score = 100;
+        bonus.AddComponent<CmdAddScore>().scorePoint = 50;
+        Collider body = new GameObject("Body").AddComponent<BoxCollider>();
+        bonus.SendMessage("OnTriggerEnter", body, SendMessageOptions.RequireReceiver);
+        Assert.Equal(0, score.score);
+        GameScore.AddScore(100);
+        bonus.SendMessage("OnTriggerEnter", body, SendMessageOptions.RequireReceiver);
+        Assert.Equal(150, score.score);
+        check.not = true;
+        bonus.SendMessage("OnTriggerEnter", body, SendMessageOptions.RequireReceiver);
+        Assert.Equal(150, score.score);
+
+        GameObject go = new GameObject("Guide");
+        GuideCtrl guides = go.AddComponent<GuideCtrl>();
+        guides.library = go.AddComponent<GuideLibrary>();
+        guides.library.guides = new[] { Guide(GuideID.ItemUpgrade2, GuideID.MoveLeft, GuideDefine.Action.None) };
+        guides.flags = go.AddComponent<GuideFlags>();
+        guides.activate = new GameObject("Activate").AddComponent<GuideActivate>();
+        guides.activate.library = guides.library;
+        PlayerLoop.RunFrames(1);
+        Assert.False(GuideCtrl.Check(GuideID.ItemUpgrade2));
+        Assert.Equal(GuideID.None, GuideCtrl.currentID);
+        GuideCtrl.SetFlag(GuideID.MoveLeft, true);
+        Assert.True(GuideCtrl.Check(GuideID.ItemUpgrade2));
+        GuideCtrl.Next();
+        Assert.True(GuideCtrl.HasRecord(GuideID.ItemUpgrade2));
+        Assert.False(GuideCtrl.Check(GuideID.ItemUpgrade2));
     }
 }

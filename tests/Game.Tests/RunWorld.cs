@@ -56,6 +56,7 @@ public static class RunWorld
         Root("Gold").AddComponent<GoldMngr>().reward = new GoldMngr.RewardLevel[0];
         Root("Effects").AddComponent<PlayerEffectMngr>();
         Root("TimeScale").AddComponent<CalcTimeScale>();
+        Root("Quests").AddComponent<QuestManager>();
 
         GameObject guide = Root("Guide");
         GuideCtrl guideCtrl = guide.AddComponent<GuideCtrl>();
@@ -127,6 +128,7 @@ public static class RunWorld
         Page(root.gameObject, "Dead", "DeadView");
         Page(root.gameObject, "LevelBox");
         Page(root.gameObject, "Summary", "SummeryView");
+        Page(root.gameObject, "SceneChange", "SelectScene");
 
         MainPropertyView home = Prefab("MainPropertyView").AddComponent<MainPropertyView>();
         home.scoreLabel = Label(home.gameObject, "Score");
@@ -217,12 +219,69 @@ public static class RunWorld
             box.arrLevelBoxObj[i] = element.gameObject;
         }
 
+        BuildSceneSelect();
+
         SummeryView summary = Prefab("SummeryView").AddComponent<SummeryView>();
         summary.scoreLabel = Label(summary.gameObject, "Score");
         summary.distanceLabel = Label(summary.gameObject, "Distance");
         summary.goldLabel = Label(summary.gameObject, "Gold");
         summary.expLabel = Label(summary.gameObject, "Exp");
         summary.bestObj = Child(summary.gameObject, "Best");
+    }
+
+    /// <summary>
+    /// The level carousel: a card per level (loaded into its slot), page dots, the level's award
+    /// items and the quest list.
+    /// </summary>
+    static void BuildSceneSelect()
+    {
+        SceneInfo card = Prefab("SceneCard").AddComponent<SceneInfo>();
+        card.lockObj = Child(card.gameObject, "Lock");
+        card.lockTextLabel = Label(card.lockObj, "Cost");
+        card.lockMoneyTex = Texture(card.lockObj, "Money");
+        card.changeObj = Child(card.gameObject, "Change");
+        card.changeTextLabel = Label(card.changeObj, "Cost");
+        card.changeMoneyTex = Texture(card.changeObj, "Money");
+        card.downloadObj = Child(card.gameObject, "Download");
+        card.downloadProcessSprite = card.downloadObj.AddComponent<UISprite>();
+        card.currentObj = Child(card.gameObject, "Current");
+        card.sceneTex = Texture(card.gameObject, "Picture");
+        card.nameLabel = Label(card.gameObject, "Name");
+
+        SelectScene select = Prefab("SelectScene").AddComponent<SelectScene>();
+        select.scenePrefab = Child(select.gameObject, "Slot");
+        select.scenePrefab.SetActive(false);
+        PrefabLink link = select.scenePrefab.AddComponent<PrefabLink>();
+        link.loadMode = PrefabLink.LoadMode.None;
+        Set(link, "prefab", card.gameObject);
+        select.sceneParent = Child(select.gameObject, "Cards");
+        select.sceneParent.AddComponent<UIGrid>();
+        select.dotIns = Child(select.gameObject, "Dot").AddComponent<UISprite>();
+        select.dotIns.gameObject.SetActive(false);
+        select.dotParent = Child(select.gameObject, "Dots");
+        select.dotParent.AddComponent<UIGrid>();
+        select.highlightDot = Child(select.gameObject, "Highlight");
+        select.arrItem = new GameObject[3];
+        for (int i = 0; i < select.arrItem.Length; i++)
+        {
+            ItemInfo item = Child(select.gameObject, "Award" + i).AddComponent<ItemInfo>();
+            item.nameLabel = Label(item.gameObject, "Name");
+            item.iconTexture = Texture(item.gameObject, "Icon");
+            select.arrItem[i] = item.gameObject;
+        }
+        select.questItem = new GameObject[4];
+        for (int i = 0; i < select.questItem.Length; i++)
+        {
+            QuestItemView quest = Child(select.gameObject, "Quest" + i).AddComponent<QuestItemView>();
+            quest.textLabel = Label(quest.gameObject, "Text");
+            quest.expLabel = Label(quest.gameObject, "Exp");
+            quest.costLabel = Label(quest.gameObject, "Cost");
+            quest.costTex = Texture(quest.gameObject, "CostIcon");
+            quest.completeFlag = Child(quest.gameObject, "Complete");
+            quest.processSprite = Child(quest.gameObject, "Process").AddComponent<UISprite>();
+            quest.completeBTObj = Child(quest.gameObject, "CompleteButton");
+            select.questItem[i] = quest.gameObject;
+        }
     }
 
     /// <summary>
