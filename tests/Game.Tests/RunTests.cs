@@ -65,7 +65,6 @@ public class RunTests
     /// </summary>
     static void NoExceptions()
     {
-        File.WriteAllText("/tmp/i9log.txt", World.log.ToString());
         Assert.DoesNotContain("Exception", World.log.ToString());
     }
 
@@ -77,10 +76,7 @@ public class RunTests
     [Fact]
     public void D1_StartButtonRunsTheLoadedLevelWithTheClockGoing()
     {
-        Menu();
-        Find<MainPropertyView>().OnStartRun();
-        Assert.True(Until(() => Game.gameState == GameState.Run));
-
+        Run();
         Assert.Equal("Level01", LevelMngr.main.currentLevel.name);
         Assert.Equal(RoleState.Run, Player.main.state);
         Assert.True(GameClock.main.playing);
@@ -106,8 +102,7 @@ public class RunTests
     public void D2_SkillsPickedBeforeTheRunArePaidAndCastWhenItBegins()
     {
         Run();
-        Assert.True(Until(() => null != Find<ItemSelectView>()));
-        PlayerLoop.RunFrames(1);
+        Shown<ItemSelectView>();
         StartSelectItemUnit[] units = Object.FindObjectsOfType<StartSelectItemUnit>();
         Assert.Equal(2, units.Length);
         foreach (StartSelectItemUnit unit in units)
@@ -241,7 +236,7 @@ public class RunTests
         Touch(dodge);
         Assert.True(Until(() => 1 == score.GetDodgeCount("Truck"), 1));
 
-        // The shield: a wall hit is absorbed (the wall goes, the player runs on) at 7 s of shield.
+        // The shield: a wall hit is absorbed (the wall goes, the player runs on) for 7 s of shield.
         GameObject shield = RunWorld.Prefab("Shield");
         shield.AddComponent<PlayerEffect>().effectType = EffectType.POWER_SHIELD;
         GameObject addShield = Pickup(typeof(CmdPlayerAddObj));
@@ -251,9 +246,7 @@ public class RunTests
         PlayerEffect effect = Player.main.GetComponentInChildren<PlayerEffect>();
         Assert.NotNull(effect);
         float left = effect.time;
-        GameObject wall = new GameObject("Wall");
-        wall.layer = (int)Layer.Wall;
-        HitWall(wall);
+        GameObject wall = HitWall();
         PlayerLoop.RunFrames(1);
         Assert.True(null == wall);
         Assert.NotEqual(RoleState.Fail, Player.main.state);
@@ -264,10 +257,13 @@ public class RunTests
     /// <summary>
     /// What the engine sends when the player's controller runs head on into a wall.
     /// </summary>
-    static void HitWall(GameObject wall)
+    static GameObject HitWall()
     {
+        GameObject wall = new GameObject("Wall");
+        wall.layer = (int)Layer.Wall;
         ControllerColliderHit hit = new ControllerColliderHit { gameObject = wall, normal = -Player.main.transform.forward };
         Player.main.gameObject.SendMessage("OnControllerColliderHit", hit, SendMessageOptions.RequireReceiver);
+        return wall;
     }
 
     [Fact]
@@ -310,9 +306,7 @@ public class RunTests
         Assert.Equal(RoleState.RisingFly, Player.main.state);
         Shown<RunningView>();
 
-        GameObject wall = new GameObject("Wall");
-        wall.layer = (int)Layer.Wall;
-        HitWall(wall);
+        HitWall();
         Assert.Contains("撞墙失败", World.log.ToString());
         dead = Shown<DeadView>();
         Assert.Equal("20", dead.costValueLabel.text);
@@ -334,9 +328,7 @@ public class RunTests
     /// </summary>
     static LevelBoxView LevelBox()
     {
-        GameObject wall = new GameObject("Wall");
-        wall.layer = (int)Layer.Wall;
-        HitWall(wall);
+        HitWall();
         DeadView dead = Shown<DeadView>();
         for (int i = 0; i < StateGameFailed.failedTime; i++)
         {
