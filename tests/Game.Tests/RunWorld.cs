@@ -54,6 +54,7 @@ public static class RunWorld
         game.AddComponent<Game>().stateGroup = states.AddComponent<StateGroup>();
         Root("Score").AddComponent<GameScore>();
         Root("Gold").AddComponent<GoldMngr>().reward = new GoldMngr.RewardLevel[0];
+        Prefab("GoldPower");
         Root("Effects").AddComponent<PlayerEffectMngr>();
         Root("TimeScale").AddComponent<CalcTimeScale>();
         Root("Quests").AddComponent<QuestManager>();
@@ -160,6 +161,8 @@ public static class RunWorld
         unit.gameObject.SetActive(false);
         select.itemPrefab = unit.gameObject;
 
+        // The start of the run proper: the skills picked are paid and cast, and a second later
+        // the running page comes up.
         GameObject begin = Prefab("BeginRunning");
         begin.AddComponent<EventStart>();
         begin.AddComponent<CmdSkillFlush>();
@@ -167,6 +170,7 @@ public static class RunWorld
         running.pageName = "/Running";
         running.delay = 1;
 
+        // The running page: score, gold and grade, the swipe area and the buttons.
         RunningView view = Prefab("RunningView").AddComponent<RunningView>();
         view.scoreLabel = Label(view.gameObject, "Score");
         view.scoreLabel.gameObject.AddComponent<TweenScale>().enabled = false;
@@ -294,7 +298,6 @@ public static class RunWorld
         street.main = Child(streetPrefab, "Main").AddComponent<CurvySpline>();
         street.main.stageWidth = 2;
         street.artRT = Prefab("StreetArt");
-        Prefab("GoldPower");
         Child(street.main.gameObject, "P0").AddComponent<CurvySplineSegment>();
         Child(street.main.gameObject, "P1").AddComponent<CurvySplineSegment>().transform.localPosition = new Vector3(0, 0, 50);
 
