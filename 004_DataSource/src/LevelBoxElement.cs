@@ -45,10 +45,9 @@ public class LevelBoxElement : MonoBehaviour {
         rewardObj.SetActive(true);
 
         int index = 0;
-        // Random.Range with ints excludes the upper bound, so this picks from index 0 to Count-2;
-        // with one value it always picks 0.
+        // Random.Range with ints excludes the upper bound, so this picks any index of the list.
         if(lv.m_ValueList.Count > 0)
-            index = UnityEngine.Random.Range(0, lv.m_ValueList.Count - 1);
+            index = UnityEngine.Random.Range(0, lv.m_ValueList.Count);
 
         Debug.Log("lv box type=" + lv.m_nType + " item=" + lv.m_strItem);
 
