@@ -29,11 +29,6 @@ namespace UnityEngine
             get { return m_Playing != null; }
         }
 
-        public bool IsPlaying(string name)
-        {
-            return m_Playing == name;
-        }
-
         // Plays the last clip played (the default clip is not known here).
         public bool Play()
         {
@@ -154,21 +149,9 @@ namespace UnityEngine
             return m_Parameters.TryGetValue(name, out value) && value is float ? (float)value : 0f;
         }
 
-        public int GetInteger(string name)
-        {
-            object value;
-            return m_Parameters.TryGetValue(name, out value) && value is int ? (int)value : 0;
-        }
-
         public void SetLayerWeight(int layerIndex, float weight)
         {
             m_LayerWeights[layerIndex] = weight;
-        }
-
-        public float GetLayerWeight(int layerIndex)
-        {
-            float weight;
-            return m_LayerWeights.TryGetValue(layerIndex, out weight) ? weight : (layerIndex == 0 ? 1f : 0f);
         }
 
         // There is no skeleton: the animator's own transform stands for every bone, so what is

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.AudioSource and AudioClip (Unity 4 API): no sound is made; an
-// AudioSource keeps its clip, volume, mute and loop flags and whether it is playing.
+// AudioSource keeps its clip, volume and loop flag and whether it is playing.
 namespace UnityEngine
 {
     public sealed class AudioSource : Behaviour
@@ -7,8 +7,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
 
         public float volume { get; set; } = 1f;
-
-        public bool mute { get; set; }
 
         public bool loop { get; set; }
 
