@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using EasyAssets;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>
 /// Jobs B1–B6: asset export, update and loading. A folder under the persistent one plays the
@@ -172,13 +173,6 @@ public class AssetTests
         data.includeGUIDs.Add("guid-" + alias);
         data.guidToAlias["guid-" + alias] = alias;
         return data;
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go;
     }
 
     [Fact]

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using DataSource;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>
 /// Jobs C5–C7 and C13–C15: role carousel, quests, achievements, settings and share, the home
@@ -12,14 +12,6 @@ using Xunit;
 /// </summary>
 public class MenuProgressTests
 {
-    static User NewUser()
-    {
-        GameObject go = new GameObject("User");
-        go.AddComponent<AssetConfig>().Load();
-        go.AddComponent<NetWork.GSNet>();
-        return go.AddComponent<User>();
-    }
-
     /// <summary>A widget (or any component) on its own object, under parent when given.</summary>
     static T W<T>(GameObject parent = null) where T : Component
     {
@@ -31,36 +23,6 @@ public class MenuProgressTests
         return go.AddComponent<T>();
     }
 
-    /// <summary>
-    /// A screen or row component as its prefab has it: each public widget or object field wired to
-    /// a child of its own (a texture with its TextureLoader); wire sets the rest before it wakes.
-    /// </summary>
-    static T Prefab<T>(Action<T> wire = null) where T : Component
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T view = go.AddComponent<T>();
-        foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-        {
-            if (field.FieldType == typeof(GameObject))
-            {
-                field.SetValue(view, Child(go));
-            }
-            else if (typeof(MonoBehaviour).IsAssignableFrom(field.FieldType))
-            {
-                Component widget = Child(go).AddComponent(field.FieldType);
-                if (widget is UITexture)
-                {
-                    widget.gameObject.AddComponent<TextureLoader>();
-                }
-                field.SetValue(view, widget);
-            }
-        }
-        wire?.Invoke(view);
-        go.SetActive(true);
-        return view;
-    }
-
     /// <summary>A prefab asset: out of the scene until the game clones it.</summary>
     static T Asset<T>(T prefab) where T : Component
     {
@@ -68,32 +30,10 @@ public class MenuProgressTests
         return prefab;
     }
 
-    static GameObject Child(GameObject parent)
-    {
-        return W<Transform>(parent).gameObject;
-    }
-
-    static bool Login()
-    {
-        bool? result = null;
-        new GameObject("login").AddComponent<AutoLogin>().Login(ok => result = ok);
-        PlayerLoop.RunUntil(() => result.HasValue, 10);
-        return result == true;
-    }
-
     /// <summary>Whether the server stand-in gets a message of this type from this user within 5 s.</summary>
     static bool Sent<T>(int type, Func<T, bool> match)
     {
         return PlayerLoop.RunUntil(() => World.server.Received.Any(m => m.DbId == User.main.DBID && m.Type == type && match((T)m.Message)), 5);
-    }
-
-    /// <summary>A page of the navigation's page tree (scene data), under parent or the root page.</summary>
-    static UINavigationPage Page(string name, UINavigationPage parent = null)
-    {
-        UINavigationPage page = W<UINavigationPage>(null != parent ? parent.gameObject : UINavigation.main.transform.Find("Root").gameObject);
-        page.name = name;
-        page.views = new string[0];
-        return page;
     }
 
     /// <summary>
@@ -104,13 +44,10 @@ public class MenuProgressTests
     static Player MenuPlayer()
     {
         Resources.Add("Role/RoleDefault", W<Animator>().gameObject);
-        AssetStaticList list = Resources.Load<AssetStaticList>("StaticAssets");
-        list.assets = list.assets.Concat(User.roleNames.Select(id =>
+        foreach (string id in User.roleNames)
         {
-            Animator model = W<Animator>(list.gameObject);
-            model.name = id;
-            return (UnityEngine.Object)model.gameObject;
-        })).ToArray();
+            ViewAsset(id).AddComponent<Animator>();
+        }
         GameObject go = new GameObject("Player");
         go.tag = "Player";
         Player player = go.AddComponent<Player>();
@@ -566,7 +503,7 @@ public class MenuProgressTests
         CommonMessagebox box = Prefab<CommonMessagebox>();
         box.name = "comMessageBox";
         UINavigationPage setting = Page("Setting");
-        UINavigationPage settingShare = Page("SettingShare", setting);
+        UINavigationPage settingShare = Page("Setting/SettingShare");
         UINavigation.main.Open("/Setting");
         SettingView view = SettingScreen();
         Assert.True(PlayerLoop.RunUntil(() => UINavigation.main.m_current == setting, 5));

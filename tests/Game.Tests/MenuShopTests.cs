@@ -1,10 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using DataSource;
 using DataSource.Items;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>
 /// Jobs C1–C4: navigation and pop-ups, the shop, real money, treasures. Each starts from the first
@@ -12,16 +12,6 @@ using Xunit;
 /// </summary>
 public class MenuShopTests
 {
-    static int Count(string pid)
-    {
-        return User.main.itemMngr.Count(pid);
-    }
-
-    static void Press(GameObject button)
-    {
-        button.SendMessage("OnClick");
-    }
-
     [Fact]
     public void C1_PagesOpenByPathAndTheBackKeyGoesUpOrAsksToQuit()
     {
@@ -49,7 +39,7 @@ public class MenuShopTests
         PlayerLoop.RunFrames(1);
         Menu.Back();
         Assert.Equal(UIViewId.UICommonMsg, UIViewCtrl.topLayer.viewId);
-        UICommonMsg msg = Menu.Screen<UICommonMsg>(0);
+        UICommonMsg msg = Prefab<UICommonMsg>();
         PlayerLoop.RunFrames(1);
         Assert.Equal("是否退出游戏？", msg.msgLabel.text);
         msg.OnOkClick();
@@ -80,7 +70,7 @@ public class MenuShopTests
         stack.Clear(true);
         Assert.Equal(UIViewId.None, UIViewCtrl.mainLayer.viewId);
 
-        CommonMessagebox box = Menu.Screen<CommonMessagebox>(0);
+        CommonMessagebox box = Prefab<CommonMessagebox>();
         PlayerLoop.RunFrames(1);
         Assert.False(box.root_pannel.activeSelf);
         User.main.MessageBox("Not enough money.", 1);
@@ -104,8 +94,9 @@ public class MenuShopTests
     {
         World.Reset();
         Menu.Start();
-        Menu.Blank("Role01", "Role02");
-        Assert.True(Menu.Login());
+        ViewAsset("Role01");
+        ViewAsset("Role02");
+        Assert.True(Login());
         shop_ui shop = Menu.Shop();
         PlayerLoop.RunFrames(1);
 
@@ -166,7 +157,7 @@ public class MenuShopTests
             Assert.Equal("6", row.money_count.text);
             Press(row.buy_button);
             Assert.Equal(UIViewId.UICommonMsg, UIViewCtrl.topLayer.viewId);
-            UICommonMsg msg = Menu.Screen<UICommonMsg>(0);
+            UICommonMsg msg = Prefab<UICommonMsg>();
             PlayerLoop.RunFrames(1);
             Assert.Equal("当前版本不能支付!", msg.msgLabel.text);
             Assert.Equal(90, Count("Money_Diamond"));
@@ -218,7 +209,7 @@ public class MenuShopTests
     {
         World.Reset();
         Menu.Start();
-        Assert.True(Menu.Login());
+        Assert.True(Login());
         User.main.itemMngr.Add("Treasure_Chip1", 4);
         PlayerPrefs.SetString(Menu.RefreshTime, DateTime.Now.ToString());
         for (int i = 0; i < 3; i++)
@@ -270,9 +261,10 @@ public class MenuShopTests
     {
         World.Reset();
         Menu.Start();
-        Menu.Blank("Role01", "Role02");
+        ViewAsset("Role01");
+        ViewAsset("Role02");
         User.main.itemMngr.Consume(new ItemPair("Money_Gold", 1000), new ItemPair("Money_Diamond", 95));
-        CommonMessagebox box = Menu.Screen<CommonMessagebox>(0);
+        CommonMessagebox box = Prefab<CommonMessagebox>();
         shop_ui shop = Menu.Shop();
         PlayerLoop.RunFrames(1);
         ui_shopitem row = shop.items[0].GetComponent<ui_shopitem>();
@@ -312,7 +304,8 @@ public class MenuShopTests
     {
         World.Reset();
         Menu.Start();
-        Menu.Blank("Role01", "Role02");
+        ViewAsset("Role01");
+        ViewAsset("Role02");
         Assert.True(User.main.UnlockRole("Role02"));
         Assert.False(User.main.UnlockRole("Role02"));
         Assert.Equal(50, Count("Money_Diamond"));
@@ -385,45 +378,13 @@ static class Menu
     public static UINavigation Start(params string[] pages)
     {
         World.StartGame();
-        UINavigation nav = SingleBehaviour<UINavigation>.main;
-        Transform root = nav.transform.Find("Root");
         foreach (string path in pages)
         {
-            int slash = path.LastIndexOf('/');
-            string name = path.Substring(slash + 1);
-            GameObject page = new GameObject(name);
-            page.transform.parent = slash < 0 ? root : root.Find(path.Substring(0, slash));
-            page.AddComponent<UINavigationPage>().views = new[] { name + "View" };
-            Blank(name + "View");
+            string name = path.Substring(path.LastIndexOf('/') + 1);
+            Page(path, name + "View");
+            ViewAsset(name + "View");
         }
-        return nav;
-    }
-
-    /// <summary>
-    /// Blank prefabs for the given aliases in the StaticAssets list.
-    /// </summary>
-    public static void Blank(params string[] aliases)
-    {
-        AssetStaticList list = (AssetStaticList)Resources.Load("StaticAssets", typeof(AssetStaticList));
-        List<UnityEngine.Object> assets = new List<UnityEngine.Object>(list.assets);
-        foreach (string alias in aliases)
-        {
-            GameObject go = new GameObject(alias);
-            go.transform.parent = list.transform;
-            assets.Add(go);
-        }
-        list.assets = assets.ToArray();
-    }
-
-    /// <summary>
-    /// Online, as AutoLogin makes it before a notice to the server.
-    /// </summary>
-    public static bool Login()
-    {
-        bool? result = null;
-        new GameObject("login").AddComponent<AutoLogin>().Login(ok => result = ok);
-        PlayerLoop.RunUntil(() => result.HasValue, 10);
-        return result == true;
+        return UINavigation.main;
     }
 
     /// <summary>
@@ -431,10 +392,10 @@ static class Menu
     /// </summary>
     public static shop_ui Shop()
     {
-        shop_ui shop = Screen<shop_ui>(4, typeof(UIPanel), typeof(TextureLoader), typeof(BoxCollider));
+        shop_ui shop = Prefab<shop_ui>(null, 4, typeof(UIPanel), typeof(TextureLoader), typeof(BoxCollider));
         for (int i = 0; i < shop.items.Length; i++)
         {
-            ui_shopitem row = Screen<ui_shopitem>(4, typeof(TextureLoader), typeof(BoxCollider));
+            ui_shopitem row = Prefab<ui_shopitem>(null, 4, typeof(TextureLoader), typeof(BoxCollider));
             row.transform.parent = shop.view.transform;
             shop.items[i] = row.gameObject;
         }
@@ -445,7 +406,7 @@ static class Menu
 
     static GameObject RolePrefab()
     {
-        GameObject prefab = Prefab(new GameObject("role"));
+        GameObject prefab = Linked(new GameObject("role"));
         GameObject model = new GameObject("model");
         model.transform.parent = prefab.transform;
         model.AddComponent<RoomController>();
@@ -456,7 +417,7 @@ static class Menu
     /// <summary>
     /// A prefab: inactive until a copy is made and shown, and linked.
     /// </summary>
-    static GameObject Prefab(GameObject go)
+    static GameObject Linked(GameObject go)
     {
         go.SetActive(false);
         go.AddComponent<PrefabLink>();
@@ -469,10 +430,10 @@ static class Menu
     /// </summary>
     public static package_ui Package()
     {
-        package_ui package = Screen<package_ui>(5, typeof(TextureLoader));
+        package_ui package = Prefab<package_ui>(null, 5, typeof(TextureLoader));
         for (int i = 0; i < 4; i++)
         {
-            package.ItemGroup[i] = Screen<package_Item_Group>(i + 2, typeof(TextureLoader)).gameObject;
+            package.ItemGroup[i] = Prefab<package_Item_Group>(null, i + 2, typeof(TextureLoader)).gameObject;
         }
         package.test_pay_button.transform.parent = package.test_pay_ui.transform;
         return package;
@@ -490,20 +451,20 @@ static class Menu
     /// </summary>
     public static treasure_ui Treasure()
     {
-        treasure_ui screen = Screen<treasure_ui>(4, typeof(UIPanel));
+        treasure_ui screen = Prefab<treasure_ui>(null, 4, typeof(UIPanel));
         screen.prefeb_4mask = TreasureRowPrefab(4);
         screen.prefeb_9mask = TreasureRowPrefab(9);
         screen.prefeb_16mask = TreasureRowPrefab(16);
         for (int i = 0; i < 3; i++)
         {
-            screen.exchange[i] = Screen<treasure_exchange_ui>(0, typeof(TextureLoader), typeof(BoxCollider)).gameObject;
+            screen.exchange[i] = Prefab<treasure_exchange_ui>(null, 0, typeof(TextureLoader), typeof(BoxCollider)).gameObject;
         }
         return screen;
     }
 
     static GameObject TreasureRowPrefab(int chips)
     {
-        return Prefab(Screen<treasure_item_ui>(chips, typeof(UITexture), typeof(TextureLoader), typeof(BoxCollider)).gameObject);
+        return Linked(Prefab<treasure_item_ui>(null, chips, typeof(UITexture), typeof(TextureLoader), typeof(BoxCollider)).gameObject);
     }
 
     /// <summary>
@@ -524,37 +485,5 @@ static class Menu
         PlayerLoop.RunFrames(1);
         Input.SetKey(KeyCode.Escape, false);
         PlayerLoop.RunFrames(1);
-    }
-
-    /// <summary>
-    /// A screen component on its GameObject with the widgets its prefab sets: a child per public
-    /// field it declares, named after the field; a widget field gets its widget, a GameObject field
-    /// a child with the given parts, an array that many of them. Start runs on the next frame.
-    /// </summary>
-    public static T Screen<T>(int arrays, params Type[] parts) where T : MonoBehaviour
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        T screen = go.AddComponent<T>();
-        foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-        {
-            Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
-            if (null != field.GetValue(screen) || (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type)))
-            {
-                continue;
-            }
-            Array widgets = Array.CreateInstance(type, field.FieldType.IsArray ? arrays : 1);
-            for (int i = 0; i < widgets.Length; i++)
-            {
-                GameObject child = new GameObject(field.Name + (field.FieldType.IsArray ? i.ToString() : ""));
-                child.transform.parent = go.transform;
-                foreach (Type part in type == typeof(GameObject) ? parts : new[] { type })
-                {
-                    child.AddComponent(part);
-                }
-                widgets.SetValue(type == typeof(GameObject) ? child : (object)child.GetComponent(type), i);
-            }
-            field.SetValue(screen, field.FieldType.IsArray ? widgets : widgets.GetValue(0));
-        }
-        return screen;
     }
 }

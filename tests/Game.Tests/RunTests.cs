@@ -4,6 +4,7 @@ using System.Linq;
 using DataSource;
 using UnityEngine;
 using Xunit;
+using static World;
 using Object = UnityEngine.Object;
 
 /// <summary>
@@ -66,11 +67,6 @@ public class RunTests
     static void NoExceptions()
     {
         Assert.DoesNotContain("Exception", World.log.ToString());
-    }
-
-    static int Count(string pid)
-    {
-        return User.main.itemMngr.Count(pid);
     }
 
     [Fact]
@@ -171,7 +167,7 @@ public class RunTests
     static Gold Coin()
     {
         Gold coin = new GameObject("Gold").AddComponent<Gold>();
-        coin.body = RunWorld.Child(coin.gameObject, "Body").transform;
+        coin.body = Child(coin.gameObject, "Body").transform;
         coin.powerEffectPrefab = RunWorld.assets.transform.Find("GoldPower").gameObject;
         return coin;
     }
@@ -483,8 +479,8 @@ public class RunTests
         new GameObject("Bundles").AddComponent<BundleLibrary>();
         GameObject gate = new GameObject("Gate");
         Gate component = gate.AddComponent<Gate>();
-        RunWorld.Set(component, "m_captionParent", RunWorld.Child(gate, "Caption").transform);
-        RunWorld.Set(component, "m_gateTarget", RunWorld.Child(gate, "Target").transform);
+        RunWorld.Set(component, "m_captionParent", Child(gate, "Caption").transform);
+        RunWorld.Set(component, "m_gateTarget", Child(gate, "Target").transform);
         PlayerLoop.RunFrames(1);
         float distance = GameScore.main.runDistance;
         gate.SendMessage("Do");
@@ -576,8 +572,8 @@ public class RunTests
         // Beginner tips: numbered steps under one parent, each showing its prefab.
         GameObject tips = new GameObject("Tips");
         tips.AddComponent<BeginnerTips>();
-        BeginnerTipsView first = RunWorld.Child(tips, "1").AddComponent<BeginnerTipsView>();
-        BeginnerTipsView second = RunWorld.Child(tips, "2").AddComponent<BeginnerTipsView>();
+        BeginnerTipsView first = Child(tips, "1").AddComponent<BeginnerTipsView>();
+        BeginnerTipsView second = Child(tips, "2").AddComponent<BeginnerTipsView>();
         first.prefab = second.prefab = RunWorld.Prefab("Tip");
         tips.GetComponent<BeginnerTips>().Raise();
         Assert.True(first.loaded);
@@ -638,7 +634,7 @@ public class RunTests
         Assert.True(music.isPlaying);
 
         // A quake shakes its target for its time, then puts it back.
-        Transform shake = RunWorld.Child(Find<CameraCtrl>().gameObject, "Shake").transform;
+        Transform shake = Child(Find<CameraCtrl>().gameObject, "Shake").transform;
         QuakeWave wave = new GameObject("Wave").AddComponent<QuakeWave>();
         wave.mode = QuakeWave.Mode.Sum;
         wave.curves = new[] { new QuakeWave.Node { curve = AnimationCurve.Linear(0, 1, 1, 1) } };

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using static World;
 
 /// <summary>
 /// The run's world, which the game keeps in scene data and prefabs that are not in the repository,
@@ -403,13 +404,6 @@ public static class RunWorld
         UITexture texture = Child(parent, name).AddComponent<UITexture>();
         texture.gameObject.AddComponent<TextureLoader>().uiTexture = texture;
         return texture;
-    }
-
-    public static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go;
     }
 
     /// <summary>

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using DataSource;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
+using static World;
 
 /// <summary>
 /// Jobs C8–C12: the menu screens the game server feeds (mail, notices, logon award, weekday
@@ -19,7 +19,7 @@ public class ServerMenuTests
     {
         Screens.Login();
         mail_ui inbox = Screens.Inbox();
-        Screens.Press(inbox.buttons[2]);
+        Press(inbox.buttons[2]);
         Assert.True(Screens.Wait(() => inbox.mailroot.GetComponentsInChildren<mailitem_ui>().Length == 4));
         mailitem_ui welcome = inbox.mailroot.GetComponentsInChildren<mailitem_ui>().Single(m => m.title_label.text == "Welcome");
         Assert.Equal("500", welcome.rewardvalue_label.text);
@@ -28,8 +28,8 @@ public class ServerMenuTests
 
         // A double tap: the server has removed the mail by the second claim, which fails (mailid -1).
         int gold = User.main.itemMngr.Count("Money_Gold");
-        Screens.Press(welcome.GetMailButton);
-        Screens.Press(welcome.GetMailButton);
+        Press(welcome.GetMailButton);
+        Press(welcome.GetMailButton);
         Assert.True(Screens.Wait(() => World.log.ToString().Contains("getmail error!!")));
         PlayerLoop.RunFrames(1);
         Assert.Equal(gold + 500, User.main.itemMngr.Count("Money_Gold"));
@@ -42,7 +42,7 @@ public class ServerMenuTests
     {
         Screens.Login();
         mail_ui inbox = Screens.Inbox();
-        Screens.Press(inbox.buttons[2]);
+        Press(inbox.buttons[2]);
         Assert.True(Screens.Wait(() => inbox.mailroot.GetComponentsInChildren<mailitem_ui>().Length == 4));
         PlayerLoop.RunFrames(1);
         Assert.False(User.main.GetRole("Role02").valid);
@@ -51,7 +51,7 @@ public class ServerMenuTests
 
         foreach (mailitem_ui mail in inbox.mailroot.GetComponentsInChildren<mailitem_ui>().Where(m => m.title_label.text != "Welcome"))
         {
-            Screens.Press(mail.GetMailButton);
+            Press(mail.GetMailButton);
         }
         Assert.True(Screens.Wait(() => User.main.m_mailbox.GetMailCount() == 1));
         Assert.True(User.main.GetRole("Role02").valid);
@@ -62,7 +62,7 @@ public class ServerMenuTests
     [Fact]
     public void C9_TheLoginsNoticesPopUpSystemFirstAndTheInboxListsThem()
     {
-        Screens.Login(() => Screens.Fill(Screens.ViewAsset(UIViewId.UISystemNotice.ToString()).AddComponent<notice_ui>()));
+        Screens.Login(() => Fill(ViewAsset(UIViewId.UISystemNotice.ToString()).AddComponent<notice_ui>()));
         Assert.Equal("The weekly race is open.", User.main.GetNotice().Single().m_strNoticeText);
         Assert.Equal("The server is a local stand-in.", User.main.GetSystemNotice().Single().m_strNoticeText);
 
@@ -73,10 +73,10 @@ public class ServerMenuTests
         PlayerLoop.RunFrames(1);
         Assert.Equal("System notice", popup.titlelabel.text);
         Assert.Equal("The server is a local stand-in.", popup.MsgLabel.text);
-        Screens.Press(popup.IKnowButton);
+        Press(popup.IKnowButton);
         Assert.Equal("Notice", popup.titlelabel.text);
         Assert.Equal("The weekly race is open.", popup.MsgLabel.text);
-        Screens.Press(popup.IKnowButton);
+        Press(popup.IKnowButton);
         Assert.True(Screens.Wait(() => null == Object.FindObjectOfType<notice_ui>()));
 
         // The inbox opens on its notice tab; a row opens the big notice; the first tab lists the system notices.
@@ -85,11 +85,11 @@ public class ServerMenuTests
         PlayerLoop.RunFrames(1);
         noticeitem_ui row = inbox.noticeroot.GetComponentsInChildren<noticeitem_ui>()[0];
         Assert.Equal("Weekly race", row.title_label.text);
-        Screens.Press(row.ClickBar);
+        Press(row.ClickBar);
         Assert.True(inbox.BigNoticeRoot.activeSelf);
         Assert.Equal("Notice", inbox.BigNoticeRoot.GetComponent<notice_mailui>().titlelabel.text);
         Assert.Equal("The weekly race is open.", inbox.BigNoticeRoot.GetComponent<notice_mailui>().MsgLabel.text);
-        Screens.Press(inbox.buttons[0]);
+        Press(inbox.buttons[0]);
         Assert.Equal("Maintenance", inbox.systemnoticeroot.GetComponentsInChildren<noticeitem_ui>().Single().title_label.text);
     }
 
@@ -98,9 +98,8 @@ public class ServerMenuTests
     {
         Screens.Login(() =>
         {
-            LogonAwardView asset = Screens.Fill(Screens.ViewAsset(UIViewId.UILogonAward.ToString()).AddComponent<LogonAwardView>());
-            asset.arrAward = Enumerable.Range(1, 7).Select(day => Screens.Fill(Screens.Child(asset.gameObject, "Day" + day).AddComponent<LogonAwardUnit>()).gameObject).ToArray();
-            Array.ForEach(asset.arrAward, day => day.GetComponent<LogonAwardUnit>().iconTex.gameObject.AddComponent<TextureLoader>());
+            LogonAwardView asset = Fill(ViewAsset(UIViewId.UILogonAward.ToString()).AddComponent<LogonAwardView>());
+            asset.arrAward = Enumerable.Range(1, 7).Select(day => Fill(Child(asset.gameObject, "Day" + day).AddComponent<LogonAwardUnit>()).gameObject).ToArray();
         });
 
         LogonAwardView award = null;
@@ -120,7 +119,7 @@ public class ServerMenuTests
     public void C11_AContestIsListedDetailedJoinedAndItsResultSubmittedFromTheDeadView()
     {
         Screens.Login();
-        MsgPop pop = Screens.Screen<MsgPop>(p => p.popObj.AddComponent<TweenPosition>());
+        MsgPop pop = Prefab<MsgPop>(p => p.popObj.AddComponent<TweenPosition>());
         competition_ui contests = Screens.Contests();
         // Told once, on the list's last entry: one row per activity.
         Assert.True(Screens.Wait(() => contests.itemroot.GetComponentsInChildren<competition_item_ui>().Length == 2));
@@ -129,7 +128,7 @@ public class ServerMenuTests
         Assert.Equal(new[] { "Distance race", "Score race" }, items.Select(i => i.activity_title.text));
         Assert.True(contests.changename.activeSelf);
 
-        Screens.Press(items[0].info_button);
+        Press(items[0].info_button);
         competitiondetail_ui detail = null;
         Assert.True(Screens.Wait(() => null != (detail = Object.FindObjectOfType<competitiondetail_ui>())));
         PlayerLoop.RunFrames(1);
@@ -139,14 +138,14 @@ public class ServerMenuTests
 
         // The run's world: its level manager (the level is not loaded here) and, once it has ended, its score.
         new GameObject("LevelMngr").AddComponent<LevelMngr>().enabled = false;
-        Screens.Press(detail.join_button);
+        Press(detail.join_button);
         Assert.True(Single<CompetitionCtrl>.main.isCompetition);
         try
         {
             GameScore score = new GameObject("GameScore").AddComponent<GameScore>();
             score.enabled = false;
             score.runDistance = 1500;
-            DeadView dead = Screens.Screen<DeadView>(d => d.costIconTex.gameObject.AddComponent<TextureLoader>());
+            DeadView dead = Prefab<DeadView>();
             Assert.True(Screens.Wait(() => dead.DescLabel.text == "1500 m more to reach the next contest goal."));
             NetMsg.C2GSSubmitWeekdayData sent = (NetMsg.C2GSSubmitWeekdayData)World.server.Received.Last(m => m.Type == 128).Message;
             Assert.Equal(("weekday01", 0, 1500), (sent.activityid, sent.acttype, sent.value));
@@ -171,7 +170,7 @@ public class ServerMenuTests
         competition_ui contests = Screens.Contests();
         Assert.True(Screens.Wait(() => contests.itemroot.GetComponentsInChildren<competition_item_ui>().Length == 2));
         PlayerLoop.RunFrames(1);
-        Screens.Press(contests.itemroot.GetComponentsInChildren<competition_item_ui>()[1].range_button);
+        Press(contests.itemroot.GetComponentsInChildren<competition_item_ui>()[1].range_button);
 
         competition_rank_ui rank = null;
         Assert.True(Screens.Wait(() => null != (rank = Object.FindObjectOfType<competition_rank_ui>()) && rank.itemroot.transform.childCount > 0));
@@ -186,8 +185,8 @@ public class ServerMenuTests
         Assert.True(Array.IndexOf(bars, theirs) < Array.IndexOf(bars, mine));
 
         // The card shows that player's role model: art that is not in the repository, a blank placeholder.
-        Screens.ViewAsset("Role01");
-        Screens.Press(theirs.gameObject);
+        ViewAsset("Role01");
+        Press(theirs.gameObject);
         competition_info_ui info = null;
         Assert.True(Screens.Wait(() => null != (info = Object.FindObjectOfType<competition_info_ui>())));
         Assert.Equal(("Player" + first, "Score race", "20000"), (info.title_label.text, info.competition_name_label.text, info.competition_score_label.text));
@@ -218,11 +217,11 @@ public class ServerMenuTests
         Changename_UI popup = contests.changename.GetComponent<Changename_UI>();
         string[] names = File.ReadAllLines(Path.Combine(World.streaming, "data", "charname.txt"));
         Assert.Contains(popup.label_name.text, names);
-        Screens.Press(popup.button_change);
+        Press(popup.button_change);
         Assert.Contains(popup.label_name.text, names);
 
         string name = popup.label_name.text;
-        Screens.Press(popup.button_OK);
+        Press(popup.button_OK);
         Assert.True(Screens.Wait(() => !contests.changename.activeSelf));
         Assert.Equal(name, User.main.info.CharName);
         Assert.Equal(name, contests.charname_label.text);
@@ -277,32 +276,6 @@ static class Screens
         return PlayerLoop.RunUntil(done, 5);
     }
 
-    public static void Press(GameObject button)
-    {
-        button.SendMessage("OnClick");
-    }
-
-    public static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go;
-    }
-
-    public static T Fill<T>(T screen) where T : Component
-    {
-        foreach (FieldInfo f in screen.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-        {
-            Type t = f.FieldType;
-            if (null == f.GetValue(screen) && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) && !t.IsAbstract))
-            {
-                GameObject child = Child(screen.gameObject, f.Name);
-                f.SetValue(screen, t == typeof(GameObject) ? child : (object)child.AddComponent(t));
-            }
-        }
-        return screen;
-    }
-
     /// <summary>A list row's prefab: a PrefabLink with the row's script on its first child.</summary>
     public static GameObject Row<T>(GameObject owner, Action<T> setup = null) where T : Component
     {
@@ -314,28 +287,10 @@ static class Screens
         return row;
     }
 
-    /// <summary>The blank view the first scene gives this alias, or a new one.</summary>
-    public static GameObject ViewAsset(string alias)
-    {
-        AssetStaticList list = Resources.Load<AssetStaticList>("StaticAssets");
-        GameObject view = list.GetAsset<GameObject>(alias);
-        if (null == view)
-        {
-            view = Child(list.gameObject, alias);
-            list.assets = list.assets.Append(view).ToArray();
-        }
-        return view;
-    }
-
     /// <summary>A navigation page at path whose view carries screen T; returns the asset's component.</summary>
     public static T Page<T>(string path, Action<T> setup = null) where T : Component
     {
-        Transform page = UINavigation.main.transform.Find("Root");
-        foreach (string name in path.Trim('/').Split('/'))
-        {
-            page = page.Find(name) ?? Child(page.gameObject, name).AddComponent<UINavigationPage>().transform;
-        }
-        page.GetComponent<UINavigationPage>().views = new[] { "View" + path };
+        World.Page(path, "View" + path);
         T screen = ViewAsset("View" + path).AddComponent<T>();
         setup?.Invoke(screen);
         return Fill(screen);
@@ -348,17 +303,6 @@ static class Screens
         T screen = null;
         Assert.True(Wait(() => null != (screen = Object.FindObjectOfType<T>())));
         PlayerLoop.RunFrames(1);
-        return screen;
-    }
-
-    /// <summary>A scene object carrying screen T, its fields set before it wakes.</summary>
-    public static T Screen<T>(Action<T> setup = null) where T : Component
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T screen = Fill(go.AddComponent<T>());
-        setup?.Invoke(screen);
-        go.SetActive(true);
         return screen;
     }
 

@@ -5,6 +5,7 @@ using System.Reflection;
 using DataSource;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>
 /// Jobs A1–A5: the start, the tables, the user's save, the login and the local settings.
@@ -40,14 +41,6 @@ public class StartTests
         Assert.Contains("data/absent.xml load failed", World.log.ToString());
     }
 
-    static User NewUser()
-    {
-        GameObject go = new GameObject("User");
-        go.AddComponent<AssetConfig>().Load();
-        go.AddComponent<NetWork.GSNet>();
-        return go.AddComponent<User>();
-    }
-
     [Fact]
     public void A3_NewUserIsSavedAndReadBackOnlyOnceTheSaveFlagIsSet()
     {
@@ -70,14 +63,6 @@ public class StartTests
         User again = NewUser();
         Assert.Equal(1005, again.itemMngr.Count("Money_Gold"));
         Assert.Equal(1, again.version);
-    }
-
-    static bool? Login()
-    {
-        bool? result = null;
-        new GameObject("login").AddComponent<AutoLogin>().Login(ok => result = ok);
-        PlayerLoop.RunUntil(() => result.HasValue, 10);
-        return result;
     }
 
     [Fact]

@@ -10,9 +10,10 @@ using Xunit;
 /// Puts the stand-in engine where the Launcher puts it: the shipped StreamingAssets and one
 /// persistent folder for the whole run (EasyAssets.LocalIO and CDataMngr keep what they first
 /// see), emptied for each test. One game server stand-in serves the run; the persistent copy of
-/// data/config.xml points the client at it, as a player's own copy would.
+/// data/config.xml points the client at it, as a player's own copy would. The helpers the test
+/// files share sit here and, for the prefabs, in Prefabs.cs.
 /// </summary>
-public static class World
+public static partial class World
 {
     public static readonly string repo = FindRepo();
     public static readonly string persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
@@ -52,5 +53,35 @@ public static class World
     {
         FirstScene.Build();
         Assert.True(PlayerLoop.RunUntil(() => null != UnityEngine.Object.FindObjectOfType<UILogin>(), 10));
+    }
+
+    public static User NewUser()
+    {
+        GameObject go = new GameObject("User");
+        go.AddComponent<AssetConfig>().Load();
+        go.AddComponent<NetWork.GSNet>();
+        return go.AddComponent<User>();
+    }
+
+    /// <summary>
+    /// Online, as AutoLogin makes it before a notice to the server; null when it has not answered
+    /// within 10 s.
+    /// </summary>
+    public static bool? Login()
+    {
+        bool? result = null;
+        new GameObject("login").AddComponent<AutoLogin>().Login(ok => result = ok);
+        PlayerLoop.RunUntil(() => result.HasValue, 10);
+        return result;
+    }
+
+    public static int Count(string pid)
+    {
+        return User.main.itemMngr.Count(pid);
+    }
+
+    public static void Press(GameObject button)
+    {
+        button.SendMessage("OnClick");
     }
 }
