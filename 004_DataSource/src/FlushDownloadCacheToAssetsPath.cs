@@ -67,6 +67,7 @@ public class FlushDownloadCacheToAssetsPath : MonoBehaviour
                 {
                     // Overwrites an existing asset; a failing file is logged and skipped, so the
                     // rest still get copied.
+                    LocalIO.assets.GetFile(byIndex.filePath).AccessFolder();
                     File.Copy(path, path2, true);
                     Debug.Log("Copy:" + path + "=>" + path2);
                 }

@@ -145,6 +145,7 @@ public class TaskUpdateAssetsFile : ITaskBehaviour
 		else
 		{
 			Log( www.error );
+			m_resultFail ++;
 		}
 		Log( "从服务器获取索引信息...完成" );
 	}
@@ -282,6 +283,7 @@ public class TaskUpdateAssetsFile : ITaskBehaviour
 			else
 			{
 				Debug.LogError( "出错了:" + www.error );
+				m_resultFail ++;
 			}
 		}
 	}

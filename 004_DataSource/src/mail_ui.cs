@@ -316,23 +316,20 @@ public class mail_ui : MonoBehaviour
                     }
                     else
                     {
-                        // The whole reward value is used as the pid here, not the part before the
-                        // bar, so this branch only finds a treasure when the value has no bar
-                        // suffix.
-                        DataSource.TreasureData td = DataSource.CDataMngr.GetTreasureData(rewardvalue, 0);
+                        DataSource.TreasureData td = DataSource.CDataMngr.GetTreasureData(treasureflowpid, 0);
                         if (td != null)
                         {
-                            User.main.itemMngr.Add(rewardvalue, 1);
-                            itm = User.main.itemMngr.Find(rewardvalue);
+                            User.main.itemMngr.Add(treasureflowpid, 1);
+                            itm = User.main.itemMngr.Find(treasureflowpid);
                             if (null == itm)
                             {
-                                Debug.LogWarning("getmail of treasure : add treasure to mngr error, pid = " + rewardvalue);
+                                Debug.LogWarning("getmail of treasure : add treasure to mngr error, pid = " + treasureflowpid);
                             }
                             else
                             {
                                 // A newly added treasure is upgraded once right after it is added.
                                 itm.Upgrade();
-                                Debug.LogWarning("getmail of treasure : add and upgrade treasure ok, pid = " + rewardvalue);
+                                Debug.LogWarning("getmail of treasure : add and upgrade treasure ok, pid = " + treasureflowpid);
                             }
                         }
                     }

@@ -343,6 +343,25 @@ public class AssetTests
         Assert.Equal(TaskState.Fail, ctrl.tasks[3].state);
     }
 
+    [Fact]
+    public void B5_AFailedDownloadOrServerIndexIsCountedAndTheIndexIsNotWritten()
+    {
+        World.Reset();
+        Put(remote, "index.txt", Put(remote, "data/gone.txt", "gone"));
+        File.Delete(remote + "/data/gone.txt");
+        foreach (string host in new[] { remote, remote + "/absent" })
+        {
+            TaskUpdateAssetsFile update = Step("Update", null).AddComponent<TaskUpdateAssetsFile>();
+            update.remoteHost = host;
+            update.localAssetDirectory = "assets";
+            update.gameObject.SetActive(true);
+            Assert.True(PlayerLoop.RunUntil(() => update.isDone, 5));
+            Assert.Contains("失败:1", World.log.ToString());
+            Assert.False(File.Exists(assets + "/index.txt"));
+            World.log.GetStringBuilder().Clear();
+        }
+    }
+
     static string Manifest(string name, params string[] depends)
     {
         string text = "name = " + name + "\ndepends = " + depends.Length + "\n";
@@ -394,7 +413,8 @@ public class AssetTests
         // A file whose MD5 is not the expected one fails its task.
         DownloadFile wrong = new DownloadFile("file://" + remote + "/data/a.txt", "wrong.txt", "0");
         Assert.True(PlayerLoop.RunUntil(() => files.TrueForAll(f => f.state == TaskState.OK) && wrong.state == TaskState.Fail, 2));
-        Put(assets, "bundles/ui.bundle", "old");
+        // bundles/ is new to the assets; data/a.txt is overwritten.
+        Put(assets, "data/a.txt", "old");
         GameObject flush = new GameObject("Flush");
         flush.SetActive(false);
         flush.AddComponent<FlushDownloadCacheToAssetsPath>().indexFile = "index_ext.txt";

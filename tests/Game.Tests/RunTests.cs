@@ -366,6 +366,20 @@ public class RunTests
     }
 
     [Fact]
+    public void D7_EachBoxRowIsDrawnByItsWeight()
+    {
+        World.Reset();
+        object table = Activator.CreateInstance(typeof(CDataMngr).Assembly.GetType("DataSource.TableLevelBox"));
+        System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
+        string row = "<levelbox><level>0</level><type>0</type><item>{0}</item><value>1</value><forceopenconsume>Money_Diamond,5</forceopenconsume><weight>1</weight></levelbox>";
+        xml.LoadXml("<levelboxinfo>" + string.Format(row, "Money_Gold") + string.Format(row, "Treasure_Chip1") + "</levelboxinfo>");
+        table.GetType().GetMethod("Parse").Invoke(table, new object[] { xml });
+        string[] drawn = Enumerable.Range(0, 200).Select(i => ((LevelBoxData)table.GetType().GetMethod("GetByLevel").Invoke(table, new object[] { 0 })).m_strItem).ToArray();
+        Assert.Contains("Money_Gold", drawn);
+        Assert.Contains("Treasure_Chip1", drawn);
+    }
+
+    [Fact]
     public void D8_TheFinishPaysTheGoldAndExpAndRecordsTheBests()
     {
         Running();

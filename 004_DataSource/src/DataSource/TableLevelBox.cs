@@ -116,18 +116,18 @@ namespace DataSource
 				rand = UnityEngine.Random.Range(0, weight);
 				Debug.Log("lv box rand=" + rand);
 				int index = 0; // 最终掉落的index
-				// Walks the cumulative weights. With weights 3 and 5, rand 0..3 picks the first
-				// entry and 4..7 picks the second.
+				// Walks the cumulative weights. With weights 3 and 5, rand 0..2 picks the first
+				// entry and 3..7 picks the second.
 				for (int i = 0; i < list.Count; i++)
 				{
 					rand -= list[i].m_nWeight;
-					if (rand <= 0)
+					if (rand < 0)
 					{
 						index = i;
 						break;
 					}
 				}
-				// If no entry brings rand to zero or below, index stays 0 and the first entry is
+				// If no entry brings rand below zero, index stays 0 and the first entry is
 				// returned.
 				return list[index];
 			}
