@@ -6,6 +6,7 @@ using EasyAssets;
 using UnityEngine;
 using Xunit;
 using static World;
+using static Views;
 
 /// <summary>
 /// Jobs B1–B6: asset export, update and loading. A folder under the persistent one plays the
@@ -65,24 +66,22 @@ public class AssetTests
     }
 
     /// <summary>
-    /// The boot steps as the first scene chains them (ExportAssets → AssetInfoList → AssetConfig →
-    /// AssetUpdate, each "Do" waking the next), with downloads enabled; runs until the last "Do".
+    /// The first scene's boot steps (ExportAssets → AssetInfoList → AssetConfig → AssetUpdate,
+    /// each "Do" waking the next) with downloads enabled; runs until the last "Do" wakes the game.
     /// </summary>
     static AssetUpdate Boot(int retries = 3)
     {
-        GameObject done = Step("Done", null);
-        GameObject step = Step("AssetUpdate", done);
-        AssetUpdate update = step.AddComponent<AssetUpdate>();
+        PlayerLoop.Reset();
+        FirstScene.Build();
+        GameObject step = Find<ExportAssets>().gameObject;
+        while (null == step.GetComponent<AssetUpdate>())
+        {
+            step = step.GetComponent<CmdSetActive>().target;
+        }
+        AssetUpdate update = step.GetComponent<AssetUpdate>();
         update.enableAssetDownload = true;
         update.downloadErrorRetryCount = retries;
-        step = Step("AssetConfig", step);
-        step.AddComponent<AssetConfig>();
-        step = Step("AssetInfoList", step);
-        step.AddComponent<AssetInfoList>();
-        step = Step("ExportAssets", step);
-        step.AddComponent<ExportAssets>();
-        step.SetActive(true);
-        Assert.True(PlayerLoop.RunUntil(() => done.activeSelf, 10));
+        Assert.True(PlayerLoop.RunUntil(() => null != Find<Game>(), 10));
         return update;
     }
 
@@ -178,29 +177,20 @@ public class AssetTests
     [Fact]
     public void B2_LevelCardDownloadsItsGroupShowsTheLoadingViewThenSuccess()
     {
-        World.Reset();
-        Install();
+        World.StartGame();
+        // As an installed game in bundle mode has them after its start: downloads on, the config
+        // (Level02's group not here) and the server's list, which its update fetched into the cache.
+        AssetUpdate.main.enableAssetDownload = true;
+        Config(AssetGroup.Default, AssetGroup.Level01);
         RemoteInfo(("bundles/level02.assetBundle", AssetGroup.Level02));
-        PutBundles(Bundle("ui", "", UIViewId.UINetLoading.ToString()));
-        Boot();
-        GameObject ui = new GameObject("UI");
-        ui.AddComponent<UIViewCtrl>().m_topLayer = Child(ui, "Top").AddComponent<UIViewLayer>();
-        ui.AddComponent<AssetBundleMngr>();
-        ui.AddComponent<BundleDataMngr>();
-        ui.AddComponent<NetWork.GSNet>();
-        ui.AddComponent<User>();
-        SceneInfo card = Child(ui, "Level02").AddComponent<SceneInfo>();
-        card.sceneTex = card.gameObject.AddComponent<UITexture>();
-        card.nameLabel = card.gameObject.AddComponent<UILabel>();
-        card.downloadProcessSprite = card.gameObject.AddComponent<UISprite>();
-        card.lockObj = Child(card.gameObject, "Lock");
-        card.changeObj = Child(card.gameObject, "Change");
-        card.downloadObj = Child(card.gameObject, "Download");
-        PlayerLoop.RunFrames(2);
-
-        card.SetSceneInfo(DataSource.CDataMngr.GetLevelDataByName("Level02"));
+        Directory.CreateDirectory(downloads);
+        File.Copy(remote + "/Android/" + AssetInfoList.filePath, downloads + "/" + AssetInfoList.filePath);
+        Press("OnEnterSceneChange");
+        Shown<SelectScene>();
+        Press("OnRightClick");
+        SceneInfo card = Object.FindObjectsOfType<SceneInfo>()[1];
         Assert.True(card.downloadObj.activeSelf);
-        card.OnClick();
+        Press("OnSceneClick");
         Assert.True(PlayerLoop.RunUntil(() => card.downloadProcessSprite.fillAmount == 1, 5));
         string log = World.log.ToString();
         Assert.Contains("-------->Open UI:UINetLoading", log);
@@ -214,15 +204,8 @@ public class AssetTests
     [Fact]
     public void B2_UpdateViewEndsWhenDownloadsAreOff()
     {
-        World.Reset();
-        Install();
-        GameObject go = new GameObject("Update");
-        go.AddComponent<AssetConfig>();
-        go.AddComponent<AssetUpdate>();
-        UpdateAssetsView view = go.AddComponent<UpdateAssetsView>();
-        view.panel = go.AddComponent<UIPanel>();
-        view.bar = go.AddComponent<UpdateAssetsBarCtrl>();
-        view.bar.progress = 0;
+        World.StartGame();
+        UpdateAssetsView view = Find<UpdateAssetsView>();
         Assert.True(PlayerLoop.RunUntil(() => !view.enabled, 2));
         Assert.Equal(1, view.bar.progress);
         Assert.Equal(AssetUpdate.Result.Fail, AssetUpdate.main.downloadResult);
@@ -491,20 +474,11 @@ public class AssetTests
     [Fact]
     public void B6_WithoutBundlesTheAliasIsClonedFromTheStaticAssets()
     {
-        World.Reset();
-        Install();
-        File.WriteAllText(assets + "/" + AssetConfig.filePath, new AssetConfigData { useBundle = false }.ToJson());
-        GameObject list = new GameObject("StaticAssets");
-        list.AddComponent<AssetStaticList>().assets = new Object[] { Child(list, "Hud") };
-        Resources.Add("StaticAssets", list);
-        GameObject go = new GameObject("Assets");
-        go.AddComponent<AssetConfig>();
-        go.AddComponent<AssetBundleMngr>();
+        World.StartGame();
         PrefabLoader loader = new GameObject("Prefabs").AddComponent<PrefabLoader>();
-        loader.assets = new[] { "Hud" };
-
+        loader.assets = new[] { "MoneyView" };
         PlayerLoop.RunFrames(2);
-        Assert.NotNull(loader.transform.Find("Hud"));
+        Assert.NotNull(loader.transform.Find("MoneyView").GetComponent<MoneyView>());
     }
 
     [Fact]

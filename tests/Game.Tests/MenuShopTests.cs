@@ -7,42 +7,44 @@ using Xunit;
 using static World;
 
 /// <summary>
-/// Jobs C1–C4: navigation and pop-ups, the shop, real money, treasures. Each starts from the first
-/// scene (World.StartGame); the screens are built as their prefabs hold them and pressed.
+/// Jobs C1–C4: navigation and pop-ups, the shop, real money, treasures. Each starts the first
+/// scene (World.StartGame) and reaches its screens by pressing the buttons of the open views.
 /// </summary>
 public class MenuShopTests
 {
+    /// <summary>
+    /// The PlayerPrefs keys of the screens' LocalData: "ENUM_UI_PARAM." and the member.
+    /// </summary>
+    const string ShopTab = "ENUM_UI_PARAM.E_UI_SHOP_TAB_PAGE_INT";
+    const string RefreshTime = "ENUM_UI_PARAM.E_UI_TREASURE_LAST_REFRESHTIME";
+    const string Offer = "ENUM_UI_PARAM.E_UI_TREASURE_ITEMID";
+
     [Fact]
     public void C1_PagesOpenByPathAndTheBackKeyGoesUpOrAsksToQuit()
     {
-        World.Reset();
-        UINavigation nav = Menu.Start("Setting", "Setting/SettingShare");
-        new GameObject("keys").AddComponent<KeyListener>();
-        GuideCtrl guide = new GameObject("guide").AddComponent<GuideCtrl>();
-        guide.flags = guide.gameObject.AddComponent<GuideFlags>();
-        PlayerLoop.RunFrames(1);
+        StartGame();
+        UINavigation nav = UINavigation.main;
         GuideCtrl.SetFlag(GuideID.ItemUpgrade2, true);
 
-        nav.Open("/Setting");
-        PlayerLoop.RunFrames(1);
-        nav.Open("SettingShare");
-        PlayerLoop.RunFrames(1);
+        Press("OnEnterSetting");
+        Assert.True(Wait(() => "Setting" == nav.m_current.name));
+        Shown<SettingView>();
+        Press("ShareOnClick");
+        Assert.True(Wait(() => "SettingShare" == nav.m_current.name));
         Assert.Equal(3, nav.depth);
-        Assert.NotNull(nav.transform.Find("View Node/SettingShareView"));
+        Assert.NotNull(nav.transform.Find("View Node/SettingShareInfo"));
 
-        Menu.Back();
-        Assert.Equal("Setting", nav.m_current.name);
+        Back();
+        Assert.True(Wait(() => "Setting" == nav.m_current.name));
         Assert.NotNull(nav.transform.Find("View Node/SettingView"));
-        Assert.Null(nav.transform.Find("View Node/SettingShareView"));
+        Assert.Null(nav.transform.Find("View Node/SettingShareInfo"));
 
-        nav.Open("/");
-        PlayerLoop.RunFrames(1);
-        Menu.Back();
+        Home();
+        Back();
         Assert.Equal(UIViewId.UICommonMsg, UIViewCtrl.topLayer.viewId);
-        UICommonMsg msg = Prefab<UICommonMsg>();
-        PlayerLoop.RunFrames(1);
+        UICommonMsg msg = Shown<UICommonMsg>();
         Assert.Equal("是否退出游戏？", msg.msgLabel.text);
-        msg.OnOkClick();
+        Press("OnOkClick");
         Assert.True(PlayerLoop.quit);
         Assert.Equal(UIViewId.None, UIViewCtrl.topLayer.viewId);
     }
@@ -50,18 +52,23 @@ public class MenuShopTests
     [Fact]
     public void C1_PopUpsFollowTheirQueueAndStackAndTheMessageBoxLeadsToTheShop()
     {
-        World.Reset();
-        UINavigation nav = Menu.Start("shop");
+        StartGame();
+        Login();
         UIViewLayer top = UIViewCtrl.topLayer;
-        PopWindowMngr.main.PopupWindow(UIViewId.UILogonAward);
-        PlayerLoop.RunFrames(1);
+        Shown<LogonAwardView>();
         Assert.NotNull(top.transform.Find("View Node/UILogonAward"));
-        PopWindowMngr.main.Next();
-        Assert.Equal(UIViewId.UISystemNotice, top.viewId);
-        PopWindowMngr.main.Next();
+        // The day's award taken, its flag slides in and the queue moves on to the notices: the
+        // system notice, then the notice, each read; then the queue ends.
+        Press("OnApplyClick");
+        Assert.True(Wait(() => UIViewId.UISystemNotice == top.viewId));
+        Shown<notice_ui>();
+        Press("IKnowButton");
+        Press("IKnowButton");
         Assert.Equal(UIViewId.None, top.viewId);
-        Assert.Contains("-------->Close UI:UISystemNotice", World.log.ToString());
+        Assert.Contains("-------->Close UI:UISystemNotice", log.ToString());
 
+        // No press in the menu reaches the main layer's stack (a failed run pushes the level box,
+        // its close pops it): the stack's own calls.
         UIViewStack stack = UIViewCtrl.mainLayer.stack;
         stack.Push(UIViewId.UIPackage, true);
         stack.Push(UIViewId.UILevelBox, true);
@@ -70,64 +77,53 @@ public class MenuShopTests
         stack.Clear(true);
         Assert.Equal(UIViewId.None, UIViewCtrl.mainLayer.viewId);
 
-        CommonMessagebox box = Prefab<CommonMessagebox>();
-        PlayerLoop.RunFrames(1);
+        CommonMessagebox box = Find<CommonMessagebox>();
         Assert.False(box.root_pannel.activeSelf);
         User.main.MessageBox("Not enough money.", 1);
         Assert.True(box.root_pannel.activeSelf);
         Assert.True(box.nobuttonobj.activeSelf);
         Assert.Equal("Not enough money.", box.msg_label.text);
-        Press(box.yesbuttonobj);
-        PlayerLoop.RunFrames(1);
+        Press("yesbuttonobj");
         Assert.False(box.root_pannel.activeSelf);
-        Assert.Equal("shop", nav.m_current.name);
-        Assert.Equal((int)shop_ui.TabDefine.E_DIAMOND_PAGE, PlayerPrefs.GetInt(Menu.ShopTab, -1));
-    }
-
-    static bool Sent(int type, Func<object, bool> match)
-    {
-        return PlayerLoop.RunUntil(() => World.server.Received.Exists(m => m.Type == type && match(m.Message)), 5);
+        Assert.True(Wait(() => "shop" == UINavigation.main.m_current.name));
+        Assert.Equal((int)shop_ui.TabDefine.E_DIAMOND_PAGE, PlayerPrefs.GetInt(ShopTab, -1));
     }
 
     [Fact]
     public void C2_ShopUpgradesAnItemBuysGoldAndUnlocksThenEquipsARole()
     {
-        World.Reset();
-        Menu.Start();
-        ViewAsset("Role01");
-        ViewAsset("Role02");
-        Assert.True(Login());
-        shop_ui shop = Menu.Shop();
-        PlayerLoop.RunFrames(1);
+        StartGame();
+        Login();
+        Press("OnShopClicked");
+        shop_ui shop = Shown<shop_ui>();
 
         // No tab saved: the item tab; the first row upgrades the magnet with gold.
         ui_shopitem row = shop.items[0].GetComponent<ui_shopitem>();
         Assert.Equal("Magnet", row.name_label.text);
-        Press(row.buy_button);
+        Press("items0/buy_button");
         Assert.Equal(1, User.main.itemMngr.Find("Item_Magnet").level);
         Assert.Equal(500, Count("Money_Gold"));
         Assert.Equal("Magnet    Lv.1", row.name_label.text);
 
-        Press(shop.buttons[0]);
+        Press("buttons0");
         Assert.Equal("Bag of gold", row.name_label.text);
-        Press(row.buy_button);
+        Press("items0/buy_button");
         Assert.Equal(1500, Count("Money_Gold"));
         Assert.Equal(90, Count("Money_Diamond"));
-        Assert.True(Sent(113, m => ((NetMsg.C2GSConsumeItemNotifyData)m).pid == "Money_Diamond"));
+        Assert.True(Sent<NetMsg.C2GSConsumeItemNotifyData>(113, m => m.pid == "Money_Diamond"));
 
         // The role tab: the carousel dragged one place on, the second role unlocked, then equipped.
-        Press(shop.buttons[2]);
+        Press("buttons2");
         Assert.Equal("Sprinter", shop.rolenamelabel.text);
-        shop.smallroleroot.transform.position -= new Vector3(120, 0, 0);
-        shop.DropNotify(shop.smallroleroot);
+        NextRole(shop);
         Assert.Equal("Collector", shop.rolenamelabel.text);
         Assert.Equal("50", shop.rolemoneylable.text);
-        Press(shop.role_ui_button);
+        Press("role_ui_button");
         Assert.True(User.main.GetRole("Role02").valid);
         Assert.Equal(40, Count("Money_Diamond"));
         Assert.Equal("Equip", shop.equiplabel.text);
-        Assert.True(Sent(111, m => ((NetMsg.C2GSUnlockCharacterNotifyData)m).roleid == "Role02"));
-        Press(shop.role_ui_button);
+        Assert.True(Sent<NetMsg.C2GSUnlockCharacterNotifyData>(111, m => m.roleid == "Role02"));
+        Press("role_ui_button");
         Assert.Equal("Role02", User.main.currentRoleId);
         Assert.Equal("Equipped", shop.equiplabel.text);
     }
@@ -135,53 +131,54 @@ public class MenuShopTests
     [Fact]
     public void C3_RealMoneyShowsCannotPayAndOnlyAConfirmedChargeGrants()
     {
-        World.Reset();
-        UINavigation nav = Menu.Start("shop");
+        StartGame();
+        UINavigation nav = UINavigation.main;
         FieldInfo channel = typeof(Config).GetField("m_channelName", BindingFlags.NonPublic | BindingFlags.Instance);
         object shipped = channel.GetValue(CDataMngr.GetConfig());
         channel.SetValue(CDataMngr.GetConfig(), ChannelName.channel360);
         try
         {
-            shop_ui shop = Menu.Shop();
-            PlayerLoop.RunFrames(1);
+            Press("OnShopClicked");
+            shop_ui shop = Shown<shop_ui>();
             ui_shopitem row = shop.items[0].GetComponent<ui_shopitem>();
 
             // On the 360 channel a diamond purchase is reported to the SDK once it is done locally.
-            Press(shop.buttons[0]);
-            Press(row.buy_button);
+            Press("buttons0");
+            Press("items0/buy_button");
             Assert.Equal(90, Count("Money_Diamond"));
             Assert.Contains(AndroidJavaObject.calls, c => c.Contains("DoBuy (Money_Gold,1000)"));
 
             // A top-up row costs real money: the message, and no diamonds.
-            Press(shop.buttons[1]);
+            Press("buttons1");
             Assert.Equal("6", row.money_count.text);
-            Press(row.buy_button);
+            Press("items0/buy_button");
             Assert.Equal(UIViewId.UICommonMsg, UIViewCtrl.topLayer.viewId);
-            UICommonMsg msg = Prefab<UICommonMsg>();
-            PlayerLoop.RunFrames(1);
+            UICommonMsg msg = Shown<UICommonMsg>();
             Assert.Equal("当前版本不能支付!", msg.msgLabel.text);
             Assert.Equal(90, Count("Money_Diamond"));
-            msg.OnOkClick();
+            Press("OnOkClick");
         }
         finally
         {
             channel.SetValue(CDataMngr.GetConfig(), shipped);
         }
 
-        package_ui package = Menu.Package();
-        PlayerLoop.RunFrames(1);
+        Home();
+        Press("OnPackageClicked");
+        package_ui package = Shown<package_ui>();
         Assert.False(package.test_pay_ui.activeSelf);
         Assert.Equal("Starter pack", package.Title.text);
         Assert.Equal("Price: 6 (real money)", package.realMoneyLable.text);
-        Press(package.Button_get);
+        Press("Button_get");
         Assert.Equal(UIViewId.UICommonMsg, UIViewCtrl.topLayer.viewId);
         Assert.Equal(2000, Count("Money_Gold"));
         Assert.Equal(90, Count("Money_Diamond"));
 
-        ChargeMngr charge = new GameObject("charge").AddComponent<ChargeMngr>();
+        // The scene's payment manager, called as the views call it when money is short, with the
+        // test's callbacks; only a test confirms a charge.
+        ChargeMngr charge = Find<ChargeMngr>();
         charge.PrepareCharge(ChargeMngr.ChargeFormat.E_SHOP_DIAMOND);
-        PlayerLoop.RunFrames(1);
-        Assert.Equal("shop", nav.m_current.name);
+        Assert.True(Wait(() => "shop" == nav.m_current.name));
         bool paid = false;
         bool cancelled = false;
         charge.PrepareCharge(ChargeMngr.ChargeFormat.E_PACKAGE, () => paid = true, () => cancelled = true);
@@ -207,92 +204,89 @@ public class MenuShopTests
     [Fact]
     public void C4_TreasureUnlocksWithChipsIsEquippedAndTheExchangeKeepsItsOffersForTheHour()
     {
-        World.Reset();
-        Menu.Start();
-        Assert.True(Login());
+        StartGame();
+        Login();
         User.main.itemMngr.Add("Treasure_Chip1", 4);
-        PlayerPrefs.SetString(Menu.RefreshTime, DateTime.Now.ToString());
+        PlayerPrefs.SetString(RefreshTime, DateTime.Now.ToString());
         for (int i = 0; i < 3; i++)
         {
-            PlayerPrefs.SetInt(Menu.Offer + (i + 1), i + 1);
+            PlayerPrefs.SetInt(Offer + (i + 1), i + 1);
         }
-        treasure_ui screen = Menu.Treasure();
-        PlayerLoop.RunFrames(1);
+        Press("OnTreasureClicked");
+        treasure_ui screen = Shown<treasure_ui>();
 
-        treasure_item_ui wings = Menu.TreasureRow(screen, 0);
+        treasure_item_ui wings = Row(screen, 0);
         Assert.Equal("Golden Wings", wings.name_label.text);
         Assert.Equal("Chips: 4/4, ready to unlock", wings.progress_label.text);
-        Press(wings.unlockbutton);
+        PressRow(screen, 0);
         Assert.Equal(0, Count("Treasure_Chip1"));
         Assert.Equal(1, Count("Treasure_Wings"));
-        Assert.True(Sent(112, m => ((NetMsg.C2GSUnlockTreasureNotifyData)m).pid == "Treasure_Wings"));
-        wings = Menu.TreasureRow(screen, 0);
+        Assert.True(Sent<NetMsg.C2GSUnlockTreasureNotifyData>(112, m => m.pid == "Treasure_Wings"));
+        wings = Row(screen, 0);
         Assert.Equal("Equip", wings.button_label.text);
         float free = User.main.snapshot.Get(EffectType.FREE_RELIVE_COUNT);
-        Press(wings.unlockbutton);
+        PressRow(screen, 0);
         Assert.Equal("Treasure_Wings", User.main.currentRole.treasurePid);
         Assert.Equal(free + 1, User.main.snapshot.Get(EffectType.FREE_RELIVE_COUNT));
-        wings = Menu.TreasureRow(screen, 0);
+        wings = Row(screen, 0);
         Assert.Equal("Equipped on Sprinter", wings.progress_label.text);
         Assert.Equal("Equipped", wings.button_label.text);
 
         // The exchange tab shows the offers saved this hour; one exchanged is replaced by another.
-        Press(screen.buttons[1]);
+        Press("buttons1");
         treasure_exchange_ui first = screen.exchange[0].GetComponent<treasure_exchange_ui>();
         Assert.Equal("1000/500", first.leftcount_label.text);
-        Press(first.exChangeButton);
+        Press("exchange0/exChangeButton");
         Assert.Equal(500, Count("Money_Gold"));
         Assert.Equal(1, Count("Treasure_Chip1"));
-        Assert.True(PlayerPrefs.GetInt(Menu.Offer + 1, 0) > 3);
+        Assert.True(PlayerPrefs.GetInt(Offer + 1, 0) > 3);
         Assert.NotEqual(1, first.GetID());
         PlayerLoop.RunFrames(1);
         Assert.Matches("^00:[0-5][0-9]:[0-5][0-9]$", screen.CounterLabel.text);
 
         // An hour later the three offers are drawn again.
         DateTime hourAgo = DateTime.Now.AddHours(-1);
-        PlayerPrefs.SetString(Menu.RefreshTime, hourAgo.ToString());
-        Press(screen.buttons[0]);
-        Press(screen.buttons[1]);
-        Assert.True(DateTime.Parse(PlayerPrefs.GetString(Menu.RefreshTime)) > hourAgo.AddMinutes(30));
+        PlayerPrefs.SetString(RefreshTime, hourAgo.ToString());
+        Press("buttons0");
+        Press("buttons1");
+        Assert.True(DateTime.Parse(PlayerPrefs.GetString(RefreshTime)) > hourAgo.AddMinutes(30));
     }
 
     [Fact]
     public void NotEnoughMoney_TakesNothingAndLeadsToTheMissingMoney()
     {
-        World.Reset();
-        Menu.Start();
-        ViewAsset("Role01");
-        ViewAsset("Role02");
+        StartGame();
         User.main.itemMngr.Consume(new ItemPair("Money_Gold", 1000), new ItemPair("Money_Diamond", 95));
-        CommonMessagebox box = Prefab<CommonMessagebox>();
-        shop_ui shop = Menu.Shop();
-        PlayerLoop.RunFrames(1);
+        CommonMessagebox box = Find<CommonMessagebox>();
+        Press("OnShopClicked");
+        shop_ui shop = Shown<shop_ui>();
         ui_shopitem row = shop.items[0].GetComponent<ui_shopitem>();
 
         // An item upgrade: the message box, with its OK button only.
-        Press(row.buy_button);
+        Press("items0/buy_button");
         Assert.Equal(0, User.main.itemMngr.Find("Item_Magnet").level);
         Assert.True(box.root_pannel.activeSelf);
         Assert.False(box.nobuttonobj.activeSelf);
         Assert.Equal("Not enough money.", box.msg_label.text);
 
         // Gold for diamonds, and a role for diamonds: the diamond tab.
-        Press(shop.buttons[0]);
-        Press(row.buy_button);
+        Press("buttons0");
+        Press("items0/buy_button");
         Assert.Equal(0, Count("Money_Gold"));
         Assert.Equal("6", row.money_count.text);
-        Press(shop.buttons[2]);
-        shop.smallroleroot.transform.position -= new Vector3(120, 0, 0);
-        shop.DropNotify(shop.smallroleroot);
-        Press(shop.role_ui_button);
+        Press("buttons2");
+        NextRole(shop);
+        Press("role_ui_button");
         Assert.False(User.main.GetRole("Role02").valid);
         Assert.Equal(5, Count("Money_Diamond"));
         Assert.True(shop.item_tab.activeSelf);
-        Assert.Equal((int)shop_ui.TabDefine.E_DIAMOND_PAGE, PlayerPrefs.GetInt(Menu.ShopTab, -1));
+        Assert.Equal((int)shop_ui.TabDefine.E_DIAMOND_PAGE, PlayerPrefs.GetInt(ShopTab, -1));
 
         // A treasure short of chips: the message; an exchange short of gold: nothing.
-        treasure_item_ui wings = Menu.TreasureRow(Menu.Treasure(), 0);
-        Press(wings.unlockbutton);
+        Home();
+        Press("OnTreasureClicked");
+        treasure_ui screen = Shown<treasure_ui>();
+        PressRow(screen, 0);
         Assert.Equal(0, Count("Treasure_Wings"));
         Assert.Equal("Not enough chips to unlock this treasure.", box.msg_label.text);
         Assert.False(User.main.DoExchange(1));
@@ -302,30 +296,26 @@ public class MenuShopTests
     [Fact]
     public void RoleAlreadyOwned_IsEquippedAndNeverBoughtOrRaisedAgain()
     {
-        World.Reset();
-        Menu.Start();
-        ViewAsset("Role01");
-        ViewAsset("Role02");
+        StartGame();
         Assert.True(User.main.UnlockRole("Role02"));
         Assert.False(User.main.UnlockRole("Role02"));
         Assert.Equal(50, Count("Money_Diamond"));
 
         // In the shop the current role has nothing to press; another owned role is equipped free.
-        shop_ui shop = Menu.Shop();
-        PlayerLoop.RunFrames(1);
-        Press(shop.buttons[2]);
+        Press("OnShopClicked");
+        shop_ui shop = Shown<shop_ui>();
+        Press("buttons2");
         Assert.False(shop.role_ui_button.GetComponent<Collider>().enabled);
         Assert.Equal("Equipped", shop.equiplabel.text);
-        shop.smallroleroot.transform.position -= new Vector3(120, 0, 0);
-        shop.DropNotify(shop.smallroleroot);
+        NextRole(shop);
         Assert.Equal("Equip", shop.equiplabel.text);
         Assert.False(shop.rolemoneylable.enabled);
-        Press(shop.role_ui_button);
+        Press("role_ui_button");
         Assert.Equal("Role02", User.main.currentRoleId);
         Assert.Equal(50, Count("Money_Diamond"));
 
         // A confirmed package that holds the role grants the rest of it, not a second level.
-        ChargeMngr charge = new GameObject("charge").AddComponent<ChargeMngr>();
+        ChargeMngr charge = Find<ChargeMngr>();
         charge.ImmediateCharge(new ChargeItem { m_nChargeId = "ietm08", m_nChargeType = ChargeType.E_TYPE_PACKAGE });
         charge.SuccessReturn("ietm08");
         Assert.Equal(1, User.main.GetRole("Role02").level);
@@ -336,8 +326,7 @@ public class MenuShopTests
     [Fact]
     public void TreasureMovedBetweenRoles_LeavesTheOtherRoleAndItsEffectsFollowIt()
     {
-        World.Reset();
-        Menu.Start();
+        StartGame();
         User user = User.main;
         user.itemMngr.Add("Treasure_Chip1", 4);
         Assert.True(user.UnlockTreasure("Treasure_Wings"));
@@ -348,142 +337,56 @@ public class MenuShopTests
         Assert.True(user.UnlockRole("Role02"));
         user.currentRoleId = "Role02";
         float revives = user.snapshot.Get(EffectType.FREE_RELIVE_COUNT);
-        treasure_ui screen = Menu.Treasure();
-        treasure_item_ui wings = Menu.TreasureRow(screen, 0);
+        Press("OnTreasureClicked");
+        treasure_ui screen = Shown<treasure_ui>();
+        treasure_item_ui wings = Row(screen, 0);
         Assert.Equal("Equipped on Sprinter", wings.progress_label.text);
         Assert.Equal("Equip", wings.button_label.text);
-        Press(wings.unlockbutton);
+        PressRow(screen, 0);
         Assert.Equal("", user.GetRole("Role01").treasurePid);
         Assert.Equal("Treasure_Wings", user.GetRole("Role02").treasurePid);
         Assert.Equal(80, user.snapshot.Get(EffectType.REVIVE_FLY_DISTANCE));
         Assert.Equal(revives, user.snapshot.Get(EffectType.FREE_RELIVE_COUNT));
-        Assert.Equal("Equipped on Collector", Menu.TreasureRow(screen, 0).progress_label.text);
+        Assert.Equal("Equipped on Collector", Row(screen, 0).progress_label.text);
 
         user.currentRoleId = "Role01";
         Assert.Equal(0, user.snapshot.Get(EffectType.REVIVE_FLY_DISTANCE));
-    }
-}
-
-/// <summary>
-/// The first scene up to the login view, and what the menu jobs open on top of it: navigation pages
-/// (scene data, not in the repository) that list one view alias each, registered as blank prefabs
-/// the way FirstScene registers the views; and the screens, built as their prefabs hold them.
-/// </summary>
-static class Menu
-{
-    /// <summary>
-    /// pages: paths under the root page, parents first ("Setting", "Setting/SettingShare"); page
-    /// "x" lists the view "xView".
-    /// </summary>
-    public static UINavigation Start(params string[] pages)
-    {
-        World.StartGame();
-        foreach (string path in pages)
-        {
-            string name = path.Substring(path.LastIndexOf('/') + 1);
-            Page(path, name + "View");
-            ViewAsset(name + "View");
-        }
-        return UINavigation.main;
-    }
-
-    /// <summary>
-    /// The shop: four tabs, four rows, the role carousel and its role prefabs.
-    /// </summary>
-    public static shop_ui Shop()
-    {
-        shop_ui shop = Prefab<shop_ui>(null, 4, typeof(UIPanel), typeof(TextureLoader), typeof(BoxCollider));
-        for (int i = 0; i < shop.items.Length; i++)
-        {
-            ui_shopitem row = Prefab<ui_shopitem>(null, 4, typeof(TextureLoader), typeof(BoxCollider));
-            row.transform.parent = shop.view.transform;
-            shop.items[i] = row.gameObject;
-        }
-        shop.char_3dView_prefeb = RolePrefab();
-        shop.char_3dView_prefeb_big = RolePrefab();
-        return shop;
-    }
-
-    static GameObject RolePrefab()
-    {
-        GameObject prefab = Linked(new GameObject("role"));
-        GameObject model = new GameObject("model");
-        model.transform.parent = prefab.transform;
-        model.AddComponent<RoomController>();
-        model.AddComponent<uiroledata>();
-        return prefab;
-    }
-
-    /// <summary>
-    /// A prefab: inactive until a copy is made and shown, and linked.
-    /// </summary>
-    static GameObject Linked(GameObject go)
-    {
-        go.SetActive(false);
-        go.AddComponent<PrefabLink>();
-        return go;
-    }
-
-    /// <summary>
-    /// The package screen: one item group per size (2 to 5 items), the test-pay panel holding its
-    /// buttons.
-    /// </summary>
-    public static package_ui Package()
-    {
-        package_ui package = Prefab<package_ui>(null, 5, typeof(TextureLoader));
-        for (int i = 0; i < 4; i++)
-        {
-            package.ItemGroup[i] = Prefab<package_Item_Group>(null, i + 2, typeof(TextureLoader)).gameObject;
-        }
-        package.test_pay_button.transform.parent = package.test_pay_ui.transform;
-        return package;
-    }
-
-    /// <summary>
-    /// The PlayerPrefs keys of the screens' LocalData: "ENUM_UI_PARAM." and the member.
-    /// </summary>
-    public const string ShopTab = "ENUM_UI_PARAM.E_UI_SHOP_TAB_PAGE_INT";
-    public const string RefreshTime = "ENUM_UI_PARAM.E_UI_TREASURE_LAST_REFRESHTIME";
-    public const string Offer = "ENUM_UI_PARAM.E_UI_TREASURE_ITEMID";
-
-    /// <summary>
-    /// The treasure screen: its row prefabs (4, 9 and 16 chips) and the three exchange offers.
-    /// </summary>
-    public static treasure_ui Treasure()
-    {
-        treasure_ui screen = Prefab<treasure_ui>(null, 4, typeof(UIPanel));
-        screen.prefeb_4mask = TreasureRowPrefab(4);
-        screen.prefeb_9mask = TreasureRowPrefab(9);
-        screen.prefeb_16mask = TreasureRowPrefab(16);
-        for (int i = 0; i < 3; i++)
-        {
-            screen.exchange[i] = Prefab<treasure_exchange_ui>(null, 0, typeof(TextureLoader), typeof(BoxCollider)).gameObject;
-        }
-        return screen;
-    }
-
-    static GameObject TreasureRowPrefab(int chips)
-    {
-        return Linked(Prefab<treasure_item_ui>(null, chips, typeof(UITexture), typeof(TextureLoader), typeof(BoxCollider)).gameObject);
-    }
-
-    /// <summary>
-    /// The treasure row at index, once the rows rebuilt by the last press are in place.
-    /// </summary>
-    public static treasure_item_ui TreasureRow(treasure_ui screen, int index)
-    {
-        PlayerLoop.RunFrames(1);
-        return screen.itemroot.transform.GetChild(index).GetComponent<treasure_item_ui>();
     }
 
     /// <summary>
     /// The back key, pressed for one frame.
     /// </summary>
-    public static void Back()
+    static void Back()
     {
-        Input.SetKey(KeyCode.Escape, true);
+        PlayerInput.Key(KeyCode.Escape);
         PlayerLoop.RunFrames(1);
-        Input.SetKey(KeyCode.Escape, false);
+    }
+
+    /// <summary>
+    /// The shop's role carousel dragged one place on. Its dragslot moves smallroleroot by the
+    /// pointer through NGUI's camera, which the stand-in lacks (and the view has no slot): the root
+    /// is moved as the drag would, then DropNotify is called as the slot does on release.
+    /// </summary>
+    static void NextRole(shop_ui shop)
+    {
+        shop.smallroleroot.transform.position -= new Vector3(120, 0, 0);
+        shop.DropNotify(shop.smallroleroot);
+    }
+
+    /// <summary>
+    /// The treasure row at index, once the rows rebuilt by the last press are in place.
+    /// </summary>
+    static treasure_item_ui Row(treasure_ui screen, int index)
+    {
         PlayerLoop.RunFrames(1);
+        return screen.itemroot.transform.GetChild(index).GetComponentInChildren<treasure_item_ui>();
+    }
+
+    /// <summary>
+    /// A tap on the button of the treasure row at index ("0_prefeb_4mask(Clone)/item/unlockbutton").
+    /// </summary>
+    static void PressRow(treasure_ui screen, int index)
+    {
+        Press(Row(screen, index).transform.parent.name + "/item/unlockbutton");
     }
 }

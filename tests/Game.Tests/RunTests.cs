@@ -5,49 +5,22 @@ using DataSource;
 using UnityEngine;
 using Xunit;
 using static World;
+using static Views;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs D1–D12: the run, from the home view's start button to the summary, in the world of
-/// RunWorld; then the rules they rest on.
+/// Jobs D1–D12: the run, from the home view's start button to the summary, in the first scene;
+/// then the rules they rest on. The streets' art is missing: the coins, pickups, walls and scripts a
+/// run touches are made here, and their contacts sent as the engine would.
 /// </summary>
 public class RunTests
 {
-    /// <summary>
-    /// Frames of game time until done() holds; game time runs ahead of the wall clock.
-    /// </summary>
-    static bool Until(Func<bool> done, float seconds = 10)
-    {
-        for (float t = 0; t < seconds && !done(); t += 1f / 60)
-        {
-            PlayerLoop.Frame(1f / 60);
-        }
-        return done();
-    }
-
-    static T Find<T>() where T : Object
-    {
-        return Object.FindObjectOfType<T>();
-    }
-
-    /// <summary>
-    /// The view once it is up and started.
-    /// </summary>
-    static T Shown<T>() where T : Object
-    {
-        Assert.True(Until(() => null != Find<T>()));
-        PlayerLoop.RunFrames(1);
-        return Find<T>();
-    }
-
     /// <summary>
     /// A new user in the menu: the level loaded and the home view up. The log starts here.
     /// </summary>
     static void Menu()
     {
-        World.Reset();
-        RunWorld.Build();
-        Assert.True(Until(() => LevelMngr.loaded && null != Find<MainPropertyView>() && RoleState.Stand == Player.main.state));
+        World.StartGame();
         World.log.GetStringBuilder().Clear();
     }
 
@@ -57,7 +30,7 @@ public class RunTests
     static void Run()
     {
         Menu();
-        Find<MainPropertyView>().OnStartRun();
+        Press("OnStartRun");
         Assert.True(Until(() => Game.gameState == GameState.Run));
     }
 
@@ -101,11 +74,9 @@ public class RunTests
         Shown<ItemSelectView>();
         StartSelectItemUnit[] units = Object.FindObjectsOfType<StartSelectItemUnit>();
         Assert.Equal(2, units.Length);
-        foreach (StartSelectItemUnit unit in units)
-        {
-            unit.SendMessage("OnClick");
-            Assert.True(unit.selectedObj.activeSelf);
-        }
+        Press("itemPrefab[0]");
+        Press("itemPrefab[1]");
+        Assert.All(units, unit => Assert.True(unit.selectedObj.activeSelf));
         Assert.Equal(1000, Count("Money_Gold"));
 
         Assert.True(Until(() => Count("Money_Gold") < 1000));
@@ -129,20 +100,18 @@ public class RunTests
 
     static void Swipe(Vector2 delta)
     {
-        TestHand hand = Find<TestHand>();
-        hand.gameObject.SendMessage("OnDrag", delta, SendMessageOptions.RequireReceiver);
-        hand.gameObject.SendMessage("OnDragEnd", delta, SendMessageOptions.RequireReceiver);
+        Drag("dragObj", delta.x, delta.y);
     }
 
     [Fact]
     public void D3_SwipesAndButtonsSteerThePlayerWithinTheControlMask()
     {
-        RunUI buttons = Running().GetComponent<RunUI>();
+        Running();
         Cat cat = Find<Cat>();
 
         Swipe(new Vector2(-20, 3));
         Assert.Equal(-1, cat.stage);
-        buttons.OnJump();
+        Press("OnJump");
         Assert.True(Player.main.terrainGravity.m_isJump);
         Swipe(new Vector2(2, -20));
         Assert.Equal(RoleState.Wallow, Player.main.state);
@@ -153,10 +122,10 @@ public class RunTests
         control.AddComponent<CmdPlayerControl>().enable = ControlMask.none;
         control.SendMessage("Do");
         PlayerLoop.RunFrames(40);
-        buttons.OnMoveRight();
+        Press("OnMoveRight");
         Assert.Equal(-1, cat.stage);
         Player.main.motion.controlMask = ControlMask.all;
-        buttons.OnMoveRight();
+        Press("OnMoveRight");
         Assert.Equal(0, cat.stage);
         NoExceptions();
     }
@@ -168,7 +137,7 @@ public class RunTests
     {
         Gold coin = new GameObject("Gold").AddComponent<Gold>();
         coin.body = Child(coin.gameObject, "Body").transform;
-        coin.powerEffectPrefab = RunWorld.assets.transform.Find("GoldPower").gameObject;
+        coin.powerEffectPrefab = Resources.Load<AssetStaticList>("StaticAssets").GetAsset<GameObject>("GoldPower");
         return coin;
     }
 
@@ -185,14 +154,6 @@ public class RunTests
             go.AddComponent(command);
         }
         return go;
-    }
-
-    /// <summary>
-    /// What the engine sends on a contact with the player's body.
-    /// </summary>
-    static void Touch(GameObject go)
-    {
-        go.SendMessage("OnTriggerEnter", Player.main.GetComponent<Collider>(), SendMessageOptions.RequireReceiver);
     }
 
     [Fact]
@@ -233,7 +194,8 @@ public class RunTests
         Assert.True(Until(() => 1 == score.GetDodgeCount("Truck"), 1));
 
         // The shield: a wall hit is absorbed (the wall goes, the player runs on) for 7 s of shield.
-        GameObject shield = RunWorld.Prefab("Shield");
+        GameObject shield = new GameObject("Shield");
+        Resources.Add("Shield", shield);
         shield.AddComponent<PlayerEffect>().effectType = EffectType.POWER_SHIELD;
         GameObject addShield = Pickup(typeof(CmdPlayerAddObj));
         addShield.GetComponent<CmdPlayerAddObj>().prefab = shield;
@@ -248,18 +210,6 @@ public class RunTests
         Assert.NotEqual(RoleState.Fail, Player.main.state);
         Assert.True(effect.time < left - 6);
         NoExceptions();
-    }
-
-    /// <summary>
-    /// What the engine sends when the player's controller runs head on into a wall.
-    /// </summary>
-    static GameObject HitWall()
-    {
-        GameObject wall = new GameObject("Wall");
-        wall.layer = (int)Layer.Wall;
-        ControllerColliderHit hit = new ControllerColliderHit { gameObject = wall, normal = -Player.main.transform.forward };
-        Player.main.gameObject.SendMessage("OnControllerColliderHit", hit, SendMessageOptions.RequireReceiver);
-        return wall;
     }
 
     [Fact]
@@ -296,7 +246,7 @@ public class RunTests
         Assert.Equal(CameraMode.Dead1, CameraCtrl.main.m_mode);
         Assert.Equal("10", dead.costValueLabel.text);
 
-        dead.OnClick();
+        Press("DeadView");
         Assert.Equal(90, Count("Money_Diamond"));
         Assert.Equal(GameState.Run, Game.gameState);
         Assert.Equal(RoleState.RisingFly, Player.main.state);
@@ -309,7 +259,7 @@ public class RunTests
 
         // Short of diamonds: the package prompt, and the revive clock stands still meanwhile.
         User.main.itemMngr.Consume(new[] { new DataSource.Items.ItemPair("Money_Diamond", 80) });
-        dead.OnClick();
+        Press("DeadView");
         Assert.Equal(GameState.Failed, Game.gameState);
         Assert.True(Until(() => UIViewId.UIPackage == UIViewCtrl.topLayer.viewId, 1));
         int clock = StateGameFailed.clock;
@@ -325,10 +275,10 @@ public class RunTests
     static LevelBoxView LevelBox()
     {
         HitWall();
-        DeadView dead = Shown<DeadView>();
+        Shown<DeadView>();
         for (int i = 0; i < StateGameFailed.failedTime; i++)
         {
-            dead.OnScreenClick();
+            Press("OnScreenClick");
         }
         return Shown<LevelBoxView>();
     }
@@ -345,7 +295,7 @@ public class RunTests
 
         // Box 0 is earned: free, and its reward (a levelbox.xml row of level 0) is given.
         int gold = Count("Money_Gold"), chips = Count("Treasure_Chip1"), exp = User.main.info.exp, level = User.main.info.level;
-        view.OnOpenClick();
+        Press("OnOpenClick");
         Assert.True(boxes[0].rewardObj.activeSelf);
         int reward = int.Parse(boxes[0].rewardCountLabel.text);
         Assert.True(Count("Money_Gold") == gold + reward || Count("Treasure_Chip1") == chips + reward
@@ -354,12 +304,12 @@ public class RunTests
 
         // Box 1 is beyond the earned one: opened for its force-open price of 10 diamonds.
         User.main.itemMngr.Consume(new[] { new DataSource.Items.ItemPair("Money_Diamond", 90) });
-        view.OnOpenClick();
+        Press("OnOpenClick");
         Assert.True(boxes[1].rewardObj.activeSelf);
-        Assert.True(Count("Money_Diamond") < 10);
+        Assert.Contains(Count("Money_Diamond"), new[] { 0, int.Parse(boxes[1].rewardCountLabel.text) });
 
         // Box 2 costs 20 diamonds: short of them, the package prompt, and the box stays shut.
-        view.OnOpenClick();
+        Press("OnOpenClick");
         Assert.False(boxes[2].rewardObj.activeSelf);
         Assert.True(Until(() => UIViewId.UIPackage == UIViewCtrl.topLayer.viewId, 1));
         NoExceptions();
@@ -394,7 +344,8 @@ public class RunTests
         try
         {
             int gold = Count("Money_Gold"), exp = User.main.info.exp;
-            LevelBox().OnClose();
+            LevelBox();
+            Press("OnClose");
             SummeryView view = Shown<SummeryView>();
             DataSource.SummaryInfo info = Game.main.summaryInfo;
 
@@ -409,6 +360,13 @@ public class RunTests
             Assert.Equal(info.score.ToString(), view.scoreLabel.text);
             Assert.Equal(1, summaries);
             Assert.Equal(GameState.Menu, Game.gameState);
+
+            // The score's share page: the score in digit sprites, the picture shared.
+            Press("SummeryView/Share");
+            ShareSummaryInfo share = Shown<ShareSummaryInfo>();
+            Assert.Equal(info.score.ToString().Select(d => "s" + d), share.ArrScoreSprite.Take(info.score.ToString().Length).Select(d => d.spriteName));
+            Press("ShareToQQZone");
+            Assert.StartsWith("Call com.unity3d.player.UnityPlayer.currentActivity ShareToQQZone " + CDataMngr.GetString("Share_Title_GamePoint"), AndroidJavaObject.calls.Last());
         }
         finally
         {
@@ -431,13 +389,13 @@ public class RunTests
         PlayerLoop.RunFrames(30);
         Assert.Equal(distance, Odometer.value);
 
-        pause.PauseBack();
+        Press("PauseBack");
         Assert.False(pause.menuGO.activeSelf);
-        pause.PauseBack();
+        Press("PauseBack");
         Assert.True(pause.menuGO.activeSelf);
 
         // The countdown runs on the wall clock: 3 s.
-        pause.BackToGame();
+        Press("BackToGame");
         Assert.True(PlayerLoop.RunUntil(() => GameState.Run == Game.gameState, 5));
         Assert.Equal(1, Time.timeScale);
         Shown<RunningView>();
@@ -449,7 +407,8 @@ public class RunTests
         try
         {
             PlayerLoop.ApplicationPause(true);
-            Shown<PauseView>().Quit();
+            Shown<PauseView>();
+            Press("Quit");
         }
         finally
         {
@@ -467,16 +426,16 @@ public class RunTests
         Menu();
         // The carousel: Level02 is locked; its card unlocks it for 500 gold, and starting it
         // costs 100 more, switches the level and starts the run there.
-        Find<MainPropertyView>().OnEnterSceneChange();
-        SelectScene select = Shown<SelectScene>();
-        select.OnRightClick();
+        Press("OnEnterSceneChange");
+        Shown<SelectScene>();
+        Press("OnRightClick");
         SceneInfo card = Object.FindObjectsOfType<SceneInfo>()[1];
         Assert.Equal("500", card.lockTextLabel.text);
-        select.OnSceneClick();
+        Press("OnSceneClick");
         Assert.Equal(500, Count("Money_Gold"));
         Assert.True(User.main.levelData.CheckUnlock("Level02"));
         Assert.True(card.changeObj.activeSelf);
-        select.OnStart();
+        Press("OnStart");
         Assert.Equal(400, Count("Money_Gold"));
         Assert.Equal("Level02", User.main.levelData.currentLevelName);
         Assert.True(Until(() => GameState.Run == Game.gameState));
@@ -493,8 +452,8 @@ public class RunTests
         new GameObject("Bundles").AddComponent<BundleLibrary>();
         GameObject gate = new GameObject("Gate");
         Gate component = gate.AddComponent<Gate>();
-        RunWorld.Set(component, "m_captionParent", Child(gate, "Caption").transform);
-        RunWorld.Set(component, "m_gateTarget", Child(gate, "Target").transform);
+        Views.Set(component, "m_captionParent", Child(gate, "Caption").transform);
+        Views.Set(component, "m_gateTarget", Child(gate, "Target").transform);
         PlayerLoop.RunFrames(1);
         float distance = GameScore.main.runDistance;
         gate.SendMessage("Do");
@@ -506,11 +465,19 @@ public class RunTests
         NoExceptions();
     }
 
+    /// <summary>
+    /// A page of a guide, blank art out of the scene until shown.
+    /// </summary>
+    static GameObject Clip(string name)
+    {
+        GameObject clip = new GameObject(name);
+        clip.SetActive(false);
+        return clip;
+    }
+
     static GuideDefine Guide(GuideID id, GuideID premise, GuideDefine.Action action)
     {
-        GameObject clip = new GameObject("Clip" + id);
-        clip.SetActive(false);
-        return new GuideDefine { id = id, premiseId = premise, action = action, clips = new[] { clip } };
+        return new GuideDefine { id = id, premiseId = premise, action = action, clips = new[] { Clip("Clip" + id) } };
     }
 
     [Fact]
@@ -566,11 +533,9 @@ public class RunTests
     {
         Menu();
         // The older guide: named by its object, opened once its premise is done, one clip a step.
-        new GameObject("GuideDB").AddComponent<GuideDB>();
-        GameObject viewRoot = new GameObject("GuideViews");
-        viewRoot.AddComponent<GuideViewCtrl>();
+        GameObject viewRoot = Find<GuideViewCtrl>().gameObject;
         global::Guide intro = new GameObject("Intro").AddComponent<global::Guide>();
-        intro.clips = new[] { RunWorld.Prefab("Page1"), RunWorld.Prefab("Page2") };
+        intro.clips = new[] { Clip("Page1"), Clip("Page2") };
         global::Guide after = new GameObject("After").AddComponent<global::Guide>();
         after.premise = "Intro";
         after.clips = new GameObject[0];
@@ -588,7 +553,7 @@ public class RunTests
         tips.AddComponent<BeginnerTips>();
         BeginnerTipsView first = Child(tips, "1").AddComponent<BeginnerTipsView>();
         BeginnerTipsView second = Child(tips, "2").AddComponent<BeginnerTipsView>();
-        first.prefab = second.prefab = RunWorld.Prefab("Tip");
+        first.prefab = second.prefab = Clip("Tip");
         tips.GetComponent<BeginnerTips>().Raise();
         Assert.True(first.loaded);
         first.Next();
@@ -617,7 +582,7 @@ public class RunTests
         Assert.True(music.isPlaying);
         Assert.Equal(CameraMode.Menu, CameraCtrl.main.m_mode);
 
-        Find<MainPropertyView>().OnStartRun();
+        Press("OnStartRun");
         Assert.True(Until(() => Game.gameState == GameState.Run));
         PlayerLoop.RunFrames(2);
         Assert.Equal("BGM_Level01", music.clip.name);
@@ -667,19 +632,14 @@ public class RunTests
     }
 
     /// <summary>
-    /// A user and the score keeper, without the rest of the run.
+    /// The score keeper of a new user in the menu, nothing run yet.
     /// </summary>
     static GameScore Score()
     {
-        World.Reset();
-        GameObject go = new GameObject("User");
-        go.AddComponent<AssetConfig>().Load();
-        go.AddComponent<NetWork.GSNet>();
-        go.AddComponent<User>();
-        GameScore score = go.AddComponent<GameScore>();
+        World.StartGame();
         Odometer.Reset();
         PlayerLoop.RunFrames(1);
-        return score;
+        return GameScore.main;
     }
 
     [Theory]
@@ -753,7 +713,7 @@ public class RunTests
         check.op = CheckComputeBase.Operate.GreaterEqual;
         check.score = 100;
         bonus.AddComponent<CmdAddScore>().scorePoint = 50;
-        Collider body = new GameObject("Body").AddComponent<BoxCollider>();
+        Collider body = Player.main.GetComponent<Collider>();
         bonus.SendMessage("OnTriggerEnter", body, SendMessageOptions.RequireReceiver);
         Assert.Equal(0, score.score);
         GameScore.AddScore(100);
@@ -763,14 +723,7 @@ public class RunTests
         bonus.SendMessage("OnTriggerEnter", body, SendMessageOptions.RequireReceiver);
         Assert.Equal(150, score.score);
 
-        GameObject go = new GameObject("Guide");
-        GuideCtrl guides = go.AddComponent<GuideCtrl>();
-        guides.library = go.AddComponent<GuideLibrary>();
-        guides.library.guides = new[] { Guide(GuideID.ItemUpgrade2, GuideID.MoveLeft, GuideDefine.Action.None) };
-        guides.flags = go.AddComponent<GuideFlags>();
-        guides.activate = new GameObject("Activate").AddComponent<GuideActivate>();
-        guides.activate.library = guides.library;
-        PlayerLoop.RunFrames(1);
+        GuideCtrl.main.library.guides = new[] { Guide(GuideID.ItemUpgrade2, GuideID.MoveLeft, GuideDefine.Action.None) };
         Assert.False(GuideCtrl.Check(GuideID.ItemUpgrade2));
         Assert.Equal(GuideID.None, GuideCtrl.currentID);
         GuideCtrl.SetFlag(GuideID.MoveLeft, true);

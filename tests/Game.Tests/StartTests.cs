@@ -44,8 +44,8 @@ public class StartTests
     [Fact]
     public void A3_NewUserIsSavedAndReadBackOnlyOnceTheSaveFlagIsSet()
     {
-        World.Reset();
-        User user = NewUser();
+        World.StartGame();
+        User user = User.main;
         Assert.Equal(100, user.itemMngr.Count("Money_Diamond"));
         Assert.Equal(1000, user.itemMngr.Count("Money_Gold"));
         Assert.NotEmpty(user.roles);
@@ -59,62 +59,65 @@ public class StartTests
         user.Save();
         Assert.True(File.Exists(file));
 
-        PlayerLoop.Reset();
-        User again = NewUser();
-        Assert.Equal(1005, again.itemMngr.Count("Money_Gold"));
-        Assert.Equal(1, again.version);
+        World.Restart();
+        Assert.Equal(1005, User.main.itemMngr.Count("Money_Gold"));
+        Assert.Equal(1, User.main.version);
     }
 
     [Fact]
     public void A4_LoginSetsTheDbidAndASecondDeviceGetsTheKeptSave()
     {
-        World.Reset();
-        User user = NewUser();
-        Assert.True(Login());
-        Assert.True(user.IsLogin);
-        int dbid = user.DBID;
+        World.StartGame();
+        World.Login();
+        Assert.True(User.main.IsLogin);
+        int dbid = User.main.DBID;
         Assert.True(dbid > 0);
 
         // The saved copy goes up at the next login (150–156 are sent once the version is above 0).
-        user.info.BestScore = 777;
-        user.ForceSave();
+        User.main.info.BestScore = 777;
+        User.main.enableSave = true;
+        User.main.ForceSave();
         int seen = World.server.Received.Count;
-        EasyNet.GSLinker.GetInstance().Finit();
-        Assert.True(Login());
-        PlayerLoop.RunFrames(30);
+        World.Restart();
+        World.Login();
         Assert.Contains(World.server.Received.Skip(seen), m => m.Type == 150 && ((NetMsg.C2GSSaveCharInfoData)m.Message).bestscroe == 777);
 
         // Same player on a new device: the server's newer copy is merged on 160.
         string id = SystemInfo.deviceUniqueIdentifier;
         World.Reset();
         SystemInfo.deviceUniqueIdentifier = id;
-        User fresh = NewUser();
-        Assert.Equal(0, fresh.info.BestScore);
-        Assert.True(Login());
-        Assert.True(PlayerLoop.RunUntil(() => fresh.info.BestScore == 777, 5));
-        Assert.Equal(dbid, fresh.DBID);
+        World.Restart();
+        Assert.Equal(0, User.main.info.BestScore);
+        World.Login();
+        Assert.True(World.Wait(() => User.main.info.BestScore == 777));
+        Assert.Equal(dbid, User.main.DBID);
     }
 
     [Fact]
-    public void A4_OfflineModeAndNoServerAnswerFalse()
+    public void A4_WithNoServerThePromptLeadsToOfflineMode()
     {
-        World.Reset();
-        User user = NewUser();
-        user.ClientType = (int)User.ClientTypeEnum.ENTER_SINGLE_MODE;
-        Assert.False(Login());
-        Assert.False(user.net.IsConnected());
-
-        user.ClientType = (int)User.ClientTypeEnum.ENTER_NET_MODE;
+        World.StartGame();
         FieldInfo port = typeof(Config).GetField("m_port", BindingFlags.NonPublic | BindingFlags.Instance);
         port.SetValue(CDataMngr.GetConfig(), FreePort());
         try
         {
-            Assert.False(Login());
+            Press("LoginNormal");
+            Assert.True(World.Wait(() => World.log.ToString().Contains("-------->Open UI:UINetConnectPrompt"), 10));
         }
         finally
         {
             port.SetValue(CDataMngr.GetConfig(), World.port);
         }
+        Assert.False(User.main.IsLogin);
+
+        // Offline, a login answers false at once: the inbox stays unconnected and asks nothing.
+        Press("ContinueOnClick");
+        Assert.Equal((int)User.ClientTypeEnum.ENTER_SINGLE_MODE, User.main.ClientType);
+        int seen = World.server.Received.Count;
+        Press("OnEnterMail");
+        Assert.Equal("未连接！！", Shown<mail_ui>().USERID.text);
+        Assert.False(User.main.net.IsConnected());
+        Assert.Equal(seen, World.server.Received.Count);
     }
 
     static int FreePort()
@@ -131,17 +134,16 @@ public class StartTests
     [Fact]
     public void A5_LocalSettingsSurviveARestart()
     {
-        World.Reset();
+        World.StartGame();
         new LocalData(Key.Tab).SetInt(3);
-        GuideFlags flags = new GameObject("flags").AddComponent<GuideFlags>();
-        PlayerLoop.RunFrames(1);
-        flags.Add(GuideID.Welcome);
+        Find<GuideFlags>().Add(GuideID.Welcome);
+        // A new user's start clears them all: the user is kept first.
+        User.main.enableSave = true;
+        User.main.ForceSave();
 
-        PlayerLoop.Reset();
+        World.Restart();
         Assert.Equal(3, new LocalData(Key.Tab).GetInt());
-        GuideFlags again = new GameObject("flags").AddComponent<GuideFlags>();
-        PlayerLoop.RunFrames(1);
-        Assert.True(again.Has(GuideID.Welcome));
-        Assert.False(again.Has(GuideID.Fly));
+        Assert.True(Find<GuideFlags>().Has(GuideID.Welcome));
+        Assert.False(Find<GuideFlags>().Has(GuideID.Fly));
     }
 }
