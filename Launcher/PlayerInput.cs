@@ -1,12 +1,17 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
+using System.Text;
 using UnityEngine;
 
 /// <summary>
 /// The host's part of the player's input, as the device and NGUI deliver it: a tap (OnClick) or a
-/// swipe (OnDrag, OnDragEnd) on an object of the screen, and a key held for a frame. What is on the
-/// screen: the active objects of the open views (each layer's and the navigation's) and of the
-/// common UI (message box, toasts, GM console), found by name or by the end of their path.
+/// swipe (OnDrag, OnDragEnd) on an object of the screen, and a key held for a frame; and a look at
+/// the screen, as typed lines. What is on the screen: the active objects of the open views (each
+/// layer's and the navigation's) and of the common UI (message box, toasts, GM console), found by
+/// name or by the end of their path.
 /// </summary>
 public static class PlayerInput
 {
@@ -26,7 +31,7 @@ public static class PlayerInput
     }
 
     /// <summary>
-    /// The active objects on screen whose path ends with path ("buy_button", "items2/buy_button", "row[1]/OnClick").
+    /// The active objects on screen whose path ends with path ("buy_button", "items2/buy_button", "row[1]/GainReward").
     /// </summary>
     public static List<GameObject> FindAll(string path)
     {
@@ -101,5 +106,112 @@ public static class PlayerInput
         Input.SetKey(key, true);
         PlayerLoop.RunFrames(1);
         Input.SetKey(key, false);
+    }
+
+    /// <summary>
+    /// What the screen shows: each open view (the layers' and the current page's) and the common UI
+    /// as an indented tree of its active objects, with each label's text and a * on what can be
+    /// pressed.
+    /// </summary>
+    public static string Look()
+    {
+        StringBuilder text = new StringBuilder();
+        foreach (GameObject root in Screens())
+        {
+            foreach (Transform node in root.GetComponentsInChildren<Transform>().Where(t => t.name == "View Node" || t.gameObject == root && "UI Common" == root.name))
+            {
+                text.AppendLine(node.gameObject == root ? "Common:" : node.parent.name + (null != node.parent.GetComponent<UINavigation>() ? " " + Page(UINavigation.main.m_current) : "") + ":");
+                foreach (Transform view in Children(node))
+                {
+                    Tree(view, 1, text);
+                }
+            }
+        }
+        return text.ToString();
+    }
+
+    static IEnumerable<Transform> Children(Transform t)
+    {
+        return Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i)).Where(c => c.gameObject.activeSelf);
+    }
+
+    static void Tree(Transform t, int depth, StringBuilder text)
+    {
+        UILabel label = t.GetComponent<UILabel>();
+        text.Append(' ', 2 * depth).Append(Name(t)).Append(Pressable(t.gameObject) ? " *" : "")
+            .AppendLine(null != label && !string.IsNullOrEmpty(label.text) ? " \"" + label.text + "\"" : "");
+        foreach (Transform child in Children(t))
+        {
+            Tree(child, depth + 1, text);
+        }
+    }
+
+    /// <summary>
+    /// An object NGUI's tap reaches: one of its scripts takes OnClick, or its listener has onClick.
+    /// </summary>
+    static bool Pressable(GameObject go)
+    {
+        UIEventListener listener = go.GetComponent<UIEventListener>();
+        return (null != listener && null != listener.onClick) || go.GetComponents<MonoBehaviour>().Any(c => !(c is UIEventListener)
+            && null != c.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic));
+    }
+
+    /// <summary>
+    /// The page's path ("/pvp/pvp_detail").
+    /// </summary>
+    static string Page(UINavigationPage page)
+    {
+        string path = "";
+        for (Transform t = null != page ? page.transform : null; null != t && null != t.parent && null != t.parent.GetComponent<UINavigationPage>(); t = t.parent)
+        {
+            path = "/" + t.name + path;
+        }
+        return "" == path ? "/" : path;
+    }
+
+    /// <summary>
+    /// One typed line: look, press NAME, drag NAME DX DY, key KEY, wait SECONDS. Gives the seconds
+    /// to wait before the next line.
+    /// </summary>
+    public static float Do(string line)
+    {
+        string[] word = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        string error = null;
+        float seconds;
+        KeyCode key;
+        if (0 == word.Length || word[0].StartsWith("#"))
+        {
+            return 0;
+        }
+        Console.WriteLine("[input] " + line.Trim());
+        if ("look" == word[0] && 1 == word.Length)
+        {
+            Console.Write(Look());
+        }
+        else if ("press" == word[0] && 2 == word.Length)
+        {
+            Press(word[1], out error);
+        }
+        else if ("drag" == word[0] && 4 == word.Length && float.TryParse(word[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float dx) && float.TryParse(word[3], NumberStyles.Float, CultureInfo.InvariantCulture, out float dy))
+        {
+            Drag(word[1], new Vector2(dx, dy), out error);
+        }
+        else if ("key" == word[0] && 2 == word.Length && Enum.TryParse(word[1], out key))
+        {
+            Key(key);
+        }
+        else if ("wait" == word[0] && 2 == word.Length && float.TryParse(word[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+        {
+            return seconds;
+        }
+        else
+        {
+            error = "commands: look | press NAME | drag NAME DX DY | key KEY | wait SECONDS";
+        }
+        if (null != error)
+        {
+            Console.WriteLine("[input] " + error);
+        }
+        return 0;
     }
 }

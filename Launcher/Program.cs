@@ -1,12 +1,16 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 
 /// <summary>
 /// Plays the part of Unity's player with the first scene: sets the paths, builds the start
 /// objects, presses the login button once the login view is up, and runs the frame loop until
-/// Application.Quit or the time limit. The game's own Debug log goes to the console.
-/// Usage: Launcher [data folder] [seconds]
+/// Application.Quit or the time limit, acting between frames on the player's typed lines (look,
+/// press NAME, drag NAME DX DY, key KEY, wait SECONDS; see PlayerInput). The game's own Debug log
+/// goes to the console.
+/// Usage: Launcher [data folder] [seconds] &lt; typed lines
 /// </summary>
 public static class Program
 {
@@ -31,7 +35,26 @@ public static class Program
         FirstScene.Build();
         PlayerLoop.realTime = true;
         PlayerLoop.RunUntil(FirstScene.PressLogin, Math.Min(seconds, 30f));
-        PlayerLoop.RunSeconds(seconds);
+
+        // The player's lines, read as they come and acted on between frames.
+        ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
+        new Thread(() =>
+        {
+            for (string line; null != (line = Console.In.ReadLine());)
+            {
+                lines.Enqueue(line);
+            }
+        }) { IsBackground = true }.Start();
+        float next = 0;
+        string typed;
+        for (float elapsed = 0; elapsed < seconds && !PlayerLoop.quit; elapsed += 1f / 60)
+        {
+            if (elapsed >= next && lines.TryDequeue(out typed))
+            {
+                next = elapsed + PlayerInput.Do(typed);
+            }
+            PlayerLoop.RunFrames(1);
+        }
         Console.WriteLine(PlayerLoop.quit ? "[Launcher] quit" : "[Launcher] time limit reached");
     }
 }

@@ -13,16 +13,24 @@ using static World;
 public class StartTests
 {
     [Fact]
-    public void A1_LauncherReachesTheEndOfLogin()
+    public void A1_LauncherReachesTheEndOfLoginAndActsOnTypedLines()
     {
         World.Reset();
-        Program.Run(new[] { World.persistent, "4" });
+        Console.SetIn(new StringReader("wait 2\nlook\npress Nowhere\npress OnApplyClick\npress OnShopClicked\n"));
+        Program.Run(new[] { World.persistent, "5" });
         string log = World.log.ToString();
         Assert.Contains("Export>", log);
         Assert.Contains("-------->Open UI:UILogin", log);
         Assert.Contains("GS2C_LOAD_LOGON_AWARD_RETURN", log);
         Assert.Contains("-------->Open UI:UILogonAward", log);
         Assert.True(User.main.IsLogin);
+
+        // The screen looked at, a name not on it, the award view's button and the home page's.
+        Assert.Contains("Top:\n  UILogonAward\n", log);
+        Assert.Contains("      OnApplyClick *\n", log);
+        Assert.Contains("[input] Nowhere is not on screen", log);
+        Assert.Contains(World.server.Received, m => m.Type == 122 && m.DbId == User.main.DBID);
+        Assert.Contains("shop (UINavigationPage)", log);
     }
 
     [Fact]
