@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using static Views;
 
@@ -21,7 +22,7 @@ public static class FirstScene
         BuildLevels(assets);
         BuildRoles(assets);
         Views.List();
-        roots = new System.Collections.Generic.List<GameObject>();
+        roots = new List<GameObject>();
 
         GameObject ui = new GameObject("UI Root");
         UIViewCtrl viewCtrl = ui.AddComponent<UIViewCtrl>();
@@ -41,7 +42,7 @@ public static class FirstScene
 
         ui.AddComponent<UINetMsg>();
         PopWindowMngr pop = ui.AddComponent<PopWindowMngr>();
-        pop.UIViewShowQueue = new System.Collections.Generic.List<UIViewId> { UIViewId.UILogonAward, UIViewId.UISystemNotice };
+        pop.UIViewShowQueue = new List<UIViewId> { UIViewId.UILogonAward, UIViewId.UISystemNotice };
 
         // The rest sleeps until the boot steps are done: the user reads the exported files.
         GameObject game = Root("Game");
@@ -123,7 +124,7 @@ public static class FirstScene
         return true;
     }
 
-    static System.Collections.Generic.List<GameObject> roots;
+    static List<GameObject> roots;
 
     /// <summary>
     /// A scene object, asleep until the boot steps wake it.

@@ -70,7 +70,7 @@ public static class Views
     /// the field: a widget field gets its widget (a texture with its TextureLoader), a GameObject
     /// field a child carrying parts; an array field, when arrays is above 0, that many of them.
     /// </summary>
-    public static T Fill<T>(T view, int arrays = 0, params Type[] parts) where T : Component
+    static T Fill<T>(T view, int arrays = 0, params Type[] parts) where T : Component
     {
         foreach (FieldInfo field in view.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
@@ -124,19 +124,19 @@ public static class Views
     /// A list row's prefab, inactive until cloned: a PrefabLink with the row's component on its first
     /// child.
     /// </summary>
-    static GameObject Row<T>(GameObject owner, Action<T> wire = null, int arrays = 0, params Type[] parts) where T : Component
+    static GameObject Row<T>(GameObject owner, Action<T> wire) where T : Component
     {
         GameObject row = Child(owner, typeof(T).Name);
         row.SetActive(false);
         row.AddComponent<PrefabLink>();
-        Part(row, "item", wire, arrays, parts);
+        Part(row, "item", wire);
         return row;
     }
 
     /// <summary>
     /// A button child of parent named after each handler: a tap calls it on the view.
     /// </summary>
-    public static void Buttons(MonoBehaviour view, params string[] handlers)
+    static void Buttons(MonoBehaviour view, params string[] handlers)
     {
         Buttons(view.gameObject, view, handlers);
     }
