@@ -32,6 +32,7 @@ namespace EasyNet
         private byte[] m_ExitSendThreadLock = new byte[1];
         private byte[] m_ExitThreadLock = new byte[1];
 
+        private Thread m_RecvThread;
         private volatile bool m_bInit;
         private volatile bool m_IsConnected;
         private bool m_IsConnecting;
@@ -141,6 +142,7 @@ namespace EasyNet
                     Monitor.Exit(m_SendLock);
                     m_bExitRecv = false;
                     Thread RecvThread = new Thread(new ThreadStart(this.RecvThread));
+                    m_RecvThread = RecvThread;
                     RecvThread.Start();
                     m_bExitSend = false;
                     Thread SendThread = new Thread(new ThreadStart(this.SendDataThread));
@@ -221,8 +223,11 @@ namespace EasyNet
             m_bExitSend = true;
             Monitor.Enter(m_ExitThreadLock);
             Monitor.Exit(m_ExitThreadLock);
-            Monitor.Enter(m_ExitSendThreadLock);
-            Monitor.Exit(m_ExitSendThreadLock);
+            if (Thread.CurrentThread != m_RecvThread)
+            {
+                Monitor.Enter(m_ExitSendThreadLock);
+                Monitor.Exit(m_ExitSendThreadLock);
+            }
             m_bHeader = true;
             m_curMsgData = null;
             m_CurrentBuffer = null;
@@ -346,6 +351,8 @@ namespace EasyNet
             try
             {
                 int nBytesRec = m_sSocket.Receive(m_CurrentBuffer.GetBuffer(), (int)m_CurrentBuffer.Position, (int)(m_CurrentBuffer.Capacity - m_CurrentBuffer.Position), SocketFlags.None);
+                if (nBytesRec == 0 && m_CurrentBuffer.Capacity > m_CurrentBuffer.Position)
+                    throw new SocketException((int)SocketError.ConnectionReset);
                 m_CurrentBuffer.Position += nBytesRec;
             }
             catch (ArgumentNullException Err)
