@@ -36,8 +36,9 @@ public class AchievementView : MonoBehaviour {
             elementObj.transform.localPosition = Vector3.zero;
             elementObj.transform.localRotation = Quaternion.identity;
             elementObj.transform.localScale = Vector3.one;
-            // Names carry the index, e.g. "0.achievement", which keeps the grid order.
-            elementObj.name = nIdx.ToString() + ".achievement";
+            // Names carry the zero-padded index, e.g. "0000000012.achievement", which keeps the
+            // grid's order by name.
+            elementObj.name = nIdx.ToString("D10") + ".achievement";
             elementObj.GetComponent<PrefabLink>().loaded = true;
             elementObj.GetComponentInChildren<AchievementElement>().SetAchievement(strID);
             nIdx++;
