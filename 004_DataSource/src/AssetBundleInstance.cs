@@ -62,6 +62,7 @@ public class AssetBundleInstance:IDisposable{
 			yield return www;
 			if(!string.IsNullOrEmpty(www.error)){
 				Debug.LogError(www.error);
+				this.state=State.Loaded;
 				yield break;
 			}
 			this.assetBundle= www.assetBundle;
