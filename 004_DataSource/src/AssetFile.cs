@@ -230,12 +230,11 @@ public static class AssetFile
     public static AssetBundle ReadAssetBundle(string path)
     {
         byte[] bytes = ReadBytes(path);
-        AssetBundleCreateRequest request = AssetBundle.CreateFromMemory(bytes);
-        while (!request.isDone)
+        if (bytes == null)
         {
-            Thread.Sleep(1);
+            return null;
         }
-        return request.assetBundle;
+        return AssetBundle.CreateFromMemoryImmediate(bytes);
     }
 
 	/// <summary>

@@ -66,6 +66,11 @@ namespace UnityEngine
             return new AssetBundleCreateRequest(FromBytes(binary));
         }
 
+        public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
+        {
+            return FromBytes(binary);
+        }
+
         public Object mainAsset
         {
             get
