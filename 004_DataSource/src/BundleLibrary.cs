@@ -780,7 +780,7 @@ public class BundleManifestSerializer
 
     private void WriteFieldArray(StreamWriter writer, string key, int index, object obj)
     {
-        writer.WriteLine(key + "_" + index.ToString() + " = " + obj.ToString());
+        writer.WriteLine(key + "_" + index.ToString() + " = " + (obj == null ? string.Empty : obj.ToString()));
     }
 
     private void ReadField(string key, string value)
@@ -909,7 +909,6 @@ public static class FileUtility
         WWW bundlePack = new WWW(path);
         // Waits at most 5 seconds of real time, then returns whatever is there.
         float overtime = Time.realtimeSinceStartup + 5;
-        AssetBundle bundleObj = bundlePack.assetBundle;
 
         while (!bundlePack.isDone)
         {
@@ -920,6 +919,8 @@ public static class FileUtility
             }
             System.Threading.Thread.Sleep(1);
         }
+
+        AssetBundle bundleObj = bundlePack.assetBundle;
 
         if (!string.IsNullOrEmpty(bundlePack.error))
         {
