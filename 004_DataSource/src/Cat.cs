@@ -351,8 +351,16 @@ public class Cat : SingleBehaviour<Cat>
         {
             GotoBranchCenter();
         }
-        // Returns true whenever the street has a branch, even if no side matched and no spline
-        // changed.
+        // With no branch on the runner's side and none in the centre, the one the street has is
+        // taken, so the runner always goes on.
+        else if (m_street.hasRightBranch)
+        {
+            GotoBranchLeft();
+        }
+        else
+        {
+            GotoBranchRight();
+        }
         return true;
     }
 
