@@ -205,6 +205,7 @@ public class CharacterMotion : MonoBehaviourEx
     void OnDestroy()
     {
         GameEvents.OnGameRestart -= Restart;
+        enableInput = false;
         CharacterColliderHit colliderHit = GetComponent<CharacterColliderHit>();
         if (null != colliderHit)
         {
