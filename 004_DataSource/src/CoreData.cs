@@ -14,8 +14,10 @@ public class RoleTable : ISerializeData {
 			return false;
 		}
 
+		if (roles.Count != right.roles.Count)
+			return false;
 		for (var i = 0; i < right.roles.Count; ++i) {
-			if (!right.roles[i].Equals(right.roles[i]))
+			if (!roles[i].DataEquals(right.roles[i]))
 				return false;
 		}
 
