@@ -10,12 +10,20 @@ namespace DataSource {
 
 
 		/// <summary>
-		/// Compares only the number of achievements, not their contents.
+		/// Compares the number of achievements and each achievement's value and state.
 		/// </summary>
 		public bool DataEquals(object other) {
 			AchieveContainer right = other as AchieveContainer;
 			if (this.m_listAchievements.Count != right.m_listAchievements.Count) {
 				return false;
+			}
+
+			for (int i = 0; i < this.m_listAchievements.Count; ++i) {
+				Achievement pLeft = this.m_listAchievements[i];
+				Achievement pRight = right.m_listAchievements.Find(element => element.AchievementID == pLeft.AchievementID);
+				if (pRight == null || pRight.CurValue != pLeft.CurValue || pRight.State != pLeft.State) {
+					return false;
+				}
 			}
 
 			return true;
