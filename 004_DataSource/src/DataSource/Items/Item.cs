@@ -332,17 +332,17 @@ namespace DataSource.Items
 		// IUpgrade Implementation
 		public override bool canUpgrade {
 			get {
-				return (null != CDataMngr.GetSceneItemData(pid, level+1));
+				return (null != CDataMngr.GetTreasureData(pid, level+1));
 			}
 		}
 
 		public override ItemPair upgradeConsume {
 		get {
-			SceneItemData data = CDataMngr.GetSceneItemData (pid, level+1);
+			TreasureData data = CDataMngr.GetTreasureData (pid, level+1);
 			if (data == null) {
 				return ItemPair.Empty;
 			}
-			return data.upgradeConsume;
+			return data.consume;
 		}
 	}
 		
