@@ -17,6 +17,8 @@ namespace DataSource
         /// passed in is the full multiplier: 1.5 gives a bonus of half the base.
         /// </summary>
         float m_rewardMoneyPercent; //收获加倍比例,比如是1.5倍,则m_rewardMoneyPercent = 0.5f
+        [NonSerialized]
+        GameRecord? m_record;
 
         public SummaryInfo(int nScore, float fDistance, Items.ItemPair plusRewardMoney, int nExp, int nGrade, float rewardMoneyPercent)
         {
@@ -33,7 +35,7 @@ namespace DataSource
         /// </summary>
         public bool isBest
         {
-            // Reading this runs the record check again, which updates the stored bests as a side
+            // The first read runs the record check, which updates the stored bests as a side
             // effect.
             get { return this.record == GameRecord.Best; }
         }
@@ -47,6 +49,8 @@ namespace DataSource
             get
             {
                 //总评分的分析
+                if (m_record.HasValue)
+                    return m_record.Value;
                 GameRecord r = GameRecord.Normal;
 
                 //判断：最佳积分
@@ -68,6 +72,7 @@ namespace DataSource
                     User.main.info.BestGold = m_money.count;
                 }
 
+                m_record = r;
                 return r;
             }
         }
