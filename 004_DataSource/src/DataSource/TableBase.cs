@@ -361,7 +361,7 @@ namespace DataSource
             string[] tempArray = str.Split(new char[] { ',' });
             if (tempArray.Length == 2)
             {
-                output = new EffectPair((EffectTypeOp)Enum.Parse(typeof(EffectTypeOp), tempArray[0]), float.Parse(tempArray[1]));
+                output = new EffectPair((EffectTypeOp)Enum.Parse(typeof(EffectTypeOp), tempArray[0]), float.Parse(tempArray[1], System.Globalization.CultureInfo.InvariantCulture));
             }
             else
             {
@@ -428,7 +428,7 @@ namespace DataSource
 
             try
             {
-                paramIn = float.Parse(node.InnerText);
+                paramIn = float.Parse(node.InnerText, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (Exception)
             {
