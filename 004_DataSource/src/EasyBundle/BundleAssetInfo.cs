@@ -20,6 +20,8 @@ namespace EasyBundle
         {
             this.path = other.path;
             this.guid = other.guid;
+            this.m_assetNmae = other.m_assetNmae;
+            this.m_state = other.m_state;
         }
         public BundleAssetInfo(string path, string guid)
         {
