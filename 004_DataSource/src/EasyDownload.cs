@@ -241,8 +241,9 @@ public class EasyDownload : MonoBehaviour, IAsyncResult, IDownloadResult
                         this.configNow[EasyDownload.PackagesSelectTitle].SetBool(pair.Key, true);
                     }
                 });
-                // Overwrites the local config right away, before the index has been checked.
-                this.configNow.WriteTo(configOrigionFile);
+                // Keeps the merged config in the cache; the local config is written only once the
+                // update has finished.
+                this.configNow.WriteTo(EasyDownload.Context.cacheFolder.GetFile(EasyDownload.ConfigFileName));
                 success = true;
                 isDone = true;
             }
@@ -356,10 +357,11 @@ public class EasyDownload : MonoBehaviour, IAsyncResult, IDownloadResult
                     }
                 }
                 var cachedFile = EasyDownload.Context.cacheFolder.GetFile(node.filePath);
-                // A matching cached copy from an earlier interrupted run is reused instead of
-                // downloaded again, and Flush later moves it.
+                // A matching cached copy from an earlier interrupted run is still listed so Flush
+                // moves it; Download reuses it instead of downloading it again.
                 if (cachedFile.Exists && cachedFile.ComputeMD5() == node.md5Code)
                 {
+                    updateFiles.AddNode(new UpdateAssetsFileItem(node));
                     continue;
                 }
                 Debug.Log(node.ToString());
@@ -430,6 +432,12 @@ public class EasyDownload : MonoBehaviour, IAsyncResult, IDownloadResult
             for (int i = 0; i < info.updateFiles.Count; i++)
             {
                 var item = info.updateFiles.GetByIndex(i);
+                var cached = Context.cacheFolder.GetFile(item.filePath);
+                if (cached.Exists && cached.ComputeMD5() == item.md5Code)
+                {
+                    completedSize += item.fileSize;
+                    continue;
+                }
                 var download = new DownloadFile(item.filePath);
                 Debug.Log(download.ToString());
                 yield return ed.StartCoroutine(download.Run());
