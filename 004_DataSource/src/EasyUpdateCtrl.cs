@@ -59,6 +59,12 @@ public class EasyUpdateCtrl : MonoBehaviour, IAsyncResult, IDownloadResult
             {
                 yield return new WaitForEndOfFrame();
             }
+            if (!string.IsNullOrEmpty(currentModule.error))
+            {
+                isDone = true;
+                success = false;
+                yield break;
+            }
             // Each module's object is destroyed before the next one starts, so currentModule never
             // points to two.
             CreateUtility.Destroy(go);
