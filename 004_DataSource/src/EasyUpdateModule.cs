@@ -78,9 +78,10 @@ public class EasyUpdateModule : MonoBehaviour, IAsyncResult, IDownloadResult
                     if (!string.IsNullOrEmpty(www.error))
                     {
                         Debug.LogError(www.error + ", url=" + remoteAssetFile.url);
-                        // A failed file is skipped without an error flag, and its size is not
-                        // added to completedSize, so the module can still report success.
-                        continue;
+                        // A failed file ends the module with an error and no moves.
+                        isDone = true;
+                        error = www.error;
+                        yield break;
                     }
                     localFile.WriteBytes(www.bytes);
                 }
