@@ -9,9 +9,9 @@ public static class ExtendCapsuleRaycast
 	{
 		Vector3 a, b;
 
-		// Never less than the radius, so a capsule shorter than 2r still gives end points one
-		// radius apart from the centre.
-		float radiusHeight = Mathf.Max(self.height / 2, self.radius);
+		// Never less than zero, so a capsule shorter than 2r collapses to a sphere at the
+		// centre.
+		float radiusHeight = Mathf.Max(self.height / 2 - self.radius, 0f);
 
 		a = self.center;
 		a.y += radiusHeight;
