@@ -38,7 +38,7 @@ public class FreeWalker:MonoBehaviour
 
     void  CustomPathLogic()
     {
-        position = this.path.customSpline.MoveBy(ref this.m_subTF, ref this.m_direction, this.speed * this.subTimeScale * Time.deltaTime, CurvyClamping.Loop);
+        position = this.path.customSpline.MoveBy(ref this.m_subTF, ref this.m_direction, this.speed * this.subTimeScale * Time.deltaTime, CurvyClamping.Clamp);
         // Maps the sub-spline progress back into the base range; for example start 0.2, end 0.4
         // and sub 0.5 give 0.3.
         this.m_tf = this.path.start + (this.path.end - this.path.start) * this.m_subTF;
@@ -46,6 +46,7 @@ public class FreeWalker:MonoBehaviour
     void BasePathLogic()
     {
         position = this.path.baseSpline.MoveBy(ref this.m_tf, ref this.m_direction, this.speed * this.timeScale * Time.deltaTime, CurvyClamping.Loop);
+        this.m_subTF = 0;
     }
 
     void OnDrawGizmos()
