@@ -17,9 +17,9 @@ public class GridGroupMeshMaker  {
 	public void Append(GridAtlas atlas,GridGroup.Node node){
 		GridAtlas.Sprite sprite = atlas.GetSprite(node.sprite);
 		m_indexs.AddRange(new int[] { m_vertexs.Count, m_vertexs.Count + 1, m_vertexs.Count + 2, m_vertexs.Count + 3 });
-		// Halved here and again at each corner, so the quad spans half the sprite size times
-		// scale. With size 1 and scale 1, corners sit at ±0.25.
-		Vector2 size = new Vector2(sprite.size.x * node.scale.x, sprite.size.y * node.scale.y) / 2;
+		// Halved at each corner, so the quad spans the sprite size times scale. With size 1 and
+		// scale 1, corners sit at ±0.5.
+		Vector2 size = new Vector2(sprite.size.x * node.scale.x, sprite.size.y * node.scale.y);
 		Vector3[] vertexs = new Vector3[] {
 			new Vector3(-size.x / 2,0, size.y/ 2),
 			new Vector3(size.x / 2,0, size.y/ 2),
