@@ -27,14 +27,15 @@ public class LevelEntityLoader
     public event System.Action<GameObject> onLoaded;
 
     /// <summary>
-    /// m_levelId starts as string.Empty, so this check passes unless it becomes null, which would
-    /// happen after a call with a null id.
+    /// While a load is in progress no second one starts; the running load fetches the latest id
+    /// if it is asked for before its wait ends.
     /// </summary>
     public void Load(string inLevelId)
     {
-        if (m_levelId != null)
+        m_levelId = inLevelId;
+        if (m_loading == false)
         {
-            m_levelId = inLevelId;
+            m_loading = true;
             UIViewCtrl.topLayer.Show(UIViewId.UILevelLoading);
 
             // The coroutine runs on the LevelMngr, so it stops if that object is disabled or
