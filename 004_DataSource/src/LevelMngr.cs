@@ -48,8 +48,10 @@ static IEnumerator taskGotoNextLevel(LevelID levelID) {
 	CalcTimeScale.SharedData timeScaleSharedData = CalcTimeScale.sharedData;
 	Debug.Log("[Enter Level]" + levelID.ToString());
 	main.OnChangeLevelBegin();
+	Level previousLevel = main.currentLevel;
+	bool levelChanged = main.levelID != levelID;
 	main.SetLevelByID(levelID);
-	while (!loaded) yield return new WaitForEndOfFrame();
+	while (!loaded || (levelChanged && main.currentLevel == previousLevel)) yield return new WaitForEndOfFrame();
 	yield return Game.main.StartCoroutine(Game.ctrl.taskStartByGameStateCtrl(false));
 	StreetMngr.main.ResumeStart();
 	GameEvents.NotifyEnterLevel();
@@ -167,8 +169,15 @@ void LoadLevelSetting() {
 		m_levelID = firstGameLevelId;
 	}
 	else {
-		// Throws if the saved name is not a LevelID member; there is no fallback here.
-		m_levelID = (LevelID)(int)Enum.Parse(typeof(LevelID),User.main.levelData.currentLevelName);			
+		// Falls back to firstGameLevelId if the saved name is not a LevelID member.
+		try {
+			m_levelID = (LevelID)(int)Enum.Parse(typeof(LevelID),User.main.levelData.currentLevelName);
+		}
+		catch (Exception e) {
+			Debug.LogError("levelmngr LoadLevelSetting exception:" + e.StackTrace);
+			User.main.SetLevelName(firstGameLevelId.ToString());
+			m_levelID = firstGameLevelId;
+		}
 	}
 }
 /// <summary>
