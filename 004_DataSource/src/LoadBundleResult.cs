@@ -45,12 +45,13 @@ public class LoadBundleResult
         LoaderMngr.LoadVisitBegin(m_bundleName);
         yield return m_www;
 
-        if (string.IsNullOrEmpty(m_www.error))
+        // m_www is null when Unload dropped the request while it was in flight.
+        if (null != m_www && string.IsNullOrEmpty(m_www.error))
         {
             yield return m_www.assetBundle;
             m_isDone = true;
         }
-        else
+        else if (null != m_www)
         {
             Debug.LogError(m_www.error);
         }
@@ -89,14 +90,14 @@ public class LoadBundleResult
     }
 
     /// <summary>
-    /// Only acts once the request has finished. It clears the done flag and drops the request, so
-    /// later access to the bundle through this object fails.
+    /// Disposes the request, aborting it if still in flight. It clears the done flag and drops the
+    /// request, so later access to the bundle through this object fails.
     /// </summary>
     public void Unload(bool unloadAsset)
     {
-        if (null != m_www && m_www.isDone)
+        if (null != m_www)
         {
-            AssetBundle assetBundle = m_www.assetBundle;
+            AssetBundle assetBundle = m_www.isDone ? m_www.assetBundle : null;
             m_isDone = false;
             m_www.Dispose();
             m_www = null;
