@@ -38,7 +38,7 @@ public class LocalData
 
 	public bool GetBool()
 	{
-		return 0 == this.GetInt () ? false : true;
+		return 0 == PlayerPrefs.GetInt (m_key, 0) ? false : true;
 	}
 
 	public void SetBool(bool value)
