@@ -298,6 +298,10 @@ public class MainRoleSelectView : MonoBehaviour
         m_nCurrentIndex = m_listRole.FindIndex(delegate(string roleID) { if (roleID == User.main.currentRoleId) { return true; } return false; });
         CurrentShowDot(m_nCurrentIndex);
 
+        if (m_nCurrentIndex < 0)
+        {
+            return;
+        }
         SetRole();
     }
 
