@@ -64,15 +64,20 @@ namespace NetWork
         public Mail GetbyIndex(int index)
         {
             Monitor.Enter(this.m_Lock);
-            if (index >= m_MailList.Count)
+            try
+            {
+                if (index >= m_MailList.Count)
+                {
+                    return null;
+                }
+
+                Mail mail = m_MailList[index];
+                return mail;
+            }
+            finally
             {
                 Monitor.Exit(this.m_Lock);
-                return null;
             }
-
-            Mail mail = m_MailList[index];
-            Monitor.Exit(this.m_Lock);
-            return mail;
         }
 
         /// <summary>
