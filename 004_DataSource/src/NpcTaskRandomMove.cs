@@ -11,6 +11,7 @@ public class NpcTaskRandomMove : NpcTaskMove
         if (null == motionArea) {
             motionArea = FindComponent<MotionArea>();
         }
+        RandomTarget();
     }
     
     protected override void OnEnable()
