@@ -507,8 +507,8 @@ public class ObjectLayout : MonoBehaviour
             if (Application.isPlaying && null != prefab)
             {
                 // In play mode the points are computed once, except for Dynamic prefabs, which
-                // recompute each time. A later change of count does not update the cache.
-                if (null == m_cachePoints && false == prefab.CompareTag("Dynamic"))
+                // recompute each time. A later change of count recomputes the cache.
+                if ((null == m_cachePoints || m_cachePoints.Length != count) && false == prefab.CompareTag("Dynamic"))
                 {
                     m_cachePoints = CalcPoints();
                 }
