@@ -287,16 +287,15 @@ public class Player : MonoBehaviourEx
             // second.
             int i = Mathf.RoundToInt(Time.time * 10);
             bool blinkToggle = ((i & 1) != 0);
-            // m_entityCtrl is read directly, so this requires the entity controller to have been
-            // created by an earlier access.
-            if (m_entityCtrl.rendererCtrl != null)
+            // entityCtrl creates the entity controller on first use if no earlier access did.
+            if (entityCtrl.rendererCtrl != null)
             {
-                m_entityCtrl.rendererCtrl.blinkVisible = blinkToggle;
+                entityCtrl.rendererCtrl.blinkVisible = blinkToggle;
             }
         }
-        else if (m_entityCtrl.rendererCtrl != null)
+        else if (entityCtrl.rendererCtrl != null)
         {
-            m_entityCtrl.rendererCtrl.blinkVisible = true;
+            entityCtrl.rendererCtrl.blinkVisible = true;
         }
     }
 
