@@ -74,6 +74,14 @@ public class PlayerEntityCtrl
         // only after the new one exists, so no gap appears.
         var loader = AssetBundleMngr.CreateByAlias(roleName);
         yield return m_player.StartCoroutine(loader.CreateTo(m_player.transform));
+        if (roleName != m_modelName)
+        {
+            if (null != loader.instance)
+            {
+                CreateUtility.Destroy(loader.instance);
+            }
+            yield break;
+        }
         Unload();
         m_entity = loader.instance;
         OnLoaded();
