@@ -378,7 +378,9 @@ public class QuestManager : MonoBehaviour {
 					strRet = m_listRandom[i];
 					// A replaced quest that is reusable goes back into the pool with its weight,
 					// taking the place of the one just picked.
-					if(curQD == null || curQD.m_strTriggerType == DataSource.QuestTriggerType.QUEST_TRIGGER_NULL ){
+					if(curQD == null || curQD.m_strTriggerType == DataSource.QuestTriggerType.QUEST_TRIGGER_NULL ||
+					   curQD.m_strTriggerType == DataSource.QuestTriggerType.QUEST_TRIGGER_CERTAIN ||
+					   (curQD.m_strLogicType == DataSource.QuestLogicType.QUEST_ITEM_LVUP && curQD.m_nCondition2 == 7)){
 						m_listRandom.RemoveAt(i);
 						m_nTotalWeight -= qd.m_nWeight;
 					}else{
