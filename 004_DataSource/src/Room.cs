@@ -227,11 +227,10 @@ public class Room : MonoBehaviour
         }
 
         // 改变模型Layer
-        SkinnedMeshRenderer skinnedMesh = obj.GetComponentInChildren<SkinnedMeshRenderer>();
-        if (skinnedMesh != null)
+        SkinnedMeshRenderer[] skinnedMeshes = obj.GetComponentsInChildren<SkinnedMeshRenderer>();
+        foreach (SkinnedMeshRenderer skinnedMesh in skinnedMeshes)
         {
-            // Only the first SkinnedMeshRenderer found is moved to the culled layer. All
-            // MeshRenderers are moved.
+            // Every SkinnedMeshRenderer is moved to the culled layer, as are all MeshRenderers.
             skinnedMesh.gameObject.layer = LayerMask.NameToLayer("ChangeRoom");
         }
         MeshRenderer[] staticMeshes = obj.GetComponentsInChildren<MeshRenderer>();
