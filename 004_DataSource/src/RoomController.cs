@@ -175,6 +175,10 @@ public class RoomController : MonoBehaviour
         {
             // Runs every frame with easing, so changes to dir, baseY and scale follow smoothly.
             m_room.Refresh(dir, baseY, scale,true);
+            if (null == m_soundCtrl)
+            {
+                applyEnableSound();
+            }
         }
     }
 
