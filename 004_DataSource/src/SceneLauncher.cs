@@ -122,10 +122,25 @@ public class SceneLauncher : MonoBehaviour
 
         // The scene bundle must be loaded after its dependencies so the level can be found by
         // LoadLevelAdditiveAsync.
+        AssetBundle sceneBundle = null;
         using (var www = new WWW(Util.GetSceneURL(sceneName)))
         {
             yield return www;
-            UnityEngine.Object prefab = www.assetBundle.mainAsset;
+            sceneBundle = www.assetBundle;
+            if (sceneBundle == null)
+            {
+                Debug.LogError(string.Format("Scene bundle \"{0}\" could not be loaded: {1}", sceneName, www.error));
+                foreach (var b in bundles)
+                {
+                    if (b != null)
+                        b.Unload(false);
+                }
+                bundles.Clear();
+                m_currentLoadSceneName = string.Empty;
+                GameObject.Destroy(this.gameObject);
+                yield break;
+            }
+            UnityEngine.Object prefab = sceneBundle.mainAsset;
             if (null != prefab)
             {
                 prefab = null;
@@ -135,6 +150,12 @@ public class SceneLauncher : MonoBehaviour
         var async = Application.LoadLevelAdditiveAsync(sceneName);
         yield return async;
 
+        foreach (var b in bundles)
+        {
+            if (b != null)
+                b.Unload(false);
+        }
+        sceneBundle.Unload(false);
         bundles.Clear();
         m_currentLoadSceneName = string.Empty;
         if (onLoaded != null)
