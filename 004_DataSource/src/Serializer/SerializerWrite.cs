@@ -132,7 +132,7 @@ namespace Serializer
         public void Convert<T>(ref List<T> value) where T : ISerializeData, new()
         {
             // 为null时，长度为0
-            int count = (value == null) ? 0 : value.Count;
+            int count = (value == null) ? 0 : CheckListLength(value.Count, "void Convert<T>(ref List<T> value)");
 
             // 写入长度
             Convert(ref count);
