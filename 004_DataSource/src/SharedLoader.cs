@@ -87,7 +87,9 @@ public class SharedLoader : MonoBehaviour
             {
                 // Only the main bundle hands its mainAsset to the callback; dependency bundles
                 // just stay loaded.
-                callback(www.assetBundle.mainAsset);
+                var bundle = www.assetBundle;
+                callback(bundle.mainAsset);
+                bundle.Unload(false);
             }
             else
             {
