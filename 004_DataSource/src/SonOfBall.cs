@@ -30,8 +30,7 @@ public class SonOfBall : MonoBehaviour
 			floatTime = Time.time - m_floatStartTime;
 		}
 
-		// floatTime is not reset on landing, so a later jump starts from the last airborne
-		// duration.
+		// floatTime and the launch speed are reset on landing, so a later jump starts fresh.
 		float Speed = m_jumpSpeed - 9.8f * floatTime * floatTime;
 
 		Vector3 step = newDir.normalized * Speed * Time.deltaTime;
@@ -39,6 +38,8 @@ public class SonOfBall : MonoBehaviour
 		if( Move( step ) )
 		{
 			m_floatStartTime = -1;
+			floatTime = 0;
+			m_jumpSpeed = 0;
 		}
 		else if( 0 > m_floatStartTime )
 		{
