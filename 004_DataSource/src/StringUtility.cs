@@ -112,8 +112,9 @@ public static class StringUtility
 	//
 	public static string ToProjectPath( this string realPath )
 	{
+		realPath = realPath.Replace( '\\', '/' );
 		int i = realPath.IndexOf( "Assets/" );
-		string projPath = realPath.Substring( i ).Replace( '\\', '/' );
+		string projPath = ( i < 0 ) ? realPath : realPath.Substring( i );
 		return projPath;
 	}
 	//
