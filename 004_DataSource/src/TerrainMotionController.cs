@@ -12,9 +12,10 @@ public class TerrainMotionController : MonoBehaviour
         {
             // Uses the world origin as the reference point.
             Vector3 vecPointB = -transform.position;
-            // The dot product with Vector3.zero is always 0, so this getter always returns the
-            // negative distance to the origin.
-            float offsetY = Vector3.Dot(vecPointB.normalized, Vector3.zero);
+            // The dot product with Vector3.up is positive when the origin lies above the body, so
+            // this getter returns the origin's signed height, as TerrainMotion.CalcBaseY does for
+            // its hit point.
+            float offsetY = Vector3.Dot(vecPointB.normalized, Vector3.up);
             float height = vecPointB.magnitude;
             return offsetY > 0 ? height : -height;
         }
