@@ -66,9 +66,11 @@ public class TestNewMotion : MonoBehaviour
 		Vector3 up = capsule.bounds.center + upward * capsule.height / 2;
 		Vector3 bottom = capsule.bounds.center - upward * capsule.height / 2;
 
-		// Falls only while the capsule overlaps nothing. The capsule's own collider may count as
-		// an overlap.
+		// Falls only while the capsule overlaps nothing. The capsule's own collider is switched off
+		// for the check, so it is not counted as an overlap.
+		capsule.enabled = false;
 		isHit = Physics.CheckCapsule(up, bottom, capsule.radius);
+		capsule.enabled = true;
 
 		if (!isHit) {
 			Move(Step(Physics.gravity));
