@@ -52,10 +52,10 @@ public class TestNewMotion7 : MonoBehaviour
 		localPosition = ProcGravity(localPosition);
 		localPosition = ProcJump(localPosition);
 
-		// localPosition is mapped through the child's own matrix, not the parent's.
-		Vector3 targetPos = transform.localToWorldMatrix.MultiplyPoint(localPosition);
+		// localPosition is mapped through the parent's matrix, since it is a parent-space position.
+		Vector3 targetPos = transform.parent.localToWorldMatrix.MultiplyPoint(localPosition);
 
-		transform.localPosition = transform.worldToLocalMatrix.MultiplyPoint(ProcCross(targetPos));
+		transform.localPosition = transform.parent.worldToLocalMatrix.MultiplyPoint(ProcCross(targetPos));
 
 		Vector3 fixedLocalPos = transform.localPosition;
 		// Only the local Y offset is kept, so the body always stays on the parent's up axis.
@@ -84,8 +84,8 @@ public class TestNewMotion7 : MonoBehaviour
 
 	public bool floating
 	{
-		// floatingTime is negative only for the one step that OnCollisionStay pushes ahead, so
-		// this is true on all other steps.
+		// floatingTime is negative only while OnCollisionStay keeps pushing it ahead, so this is
+		// true on all other steps.
 		get { return 0 <= floatingTime; }
 	}
 
@@ -136,7 +136,7 @@ public class TestNewMotion7 : MonoBehaviour
 	{
 		if (debugUseJump) {
 			if (isJump) {
-				localPosition += upward * jumpSpeed * Time.fixedDeltaTime;
+				localPosition += transform.parent.InverseTransformDirection(upward) * jumpSpeed * Time.fixedDeltaTime;
 			}
 		}
 			
@@ -148,7 +148,7 @@ public class TestNewMotion7 : MonoBehaviour
 		if (debugUseG) {
 			if (floating) {
 				// The drop grows with airborne time: about 9.81 × t × 0.02 per step.
-				localPosition += -upward * Physics.gravity.magnitude * floatingTime * Time.fixedDeltaTime;
+				localPosition += -transform.parent.InverseTransformDirection(upward) * Physics.gravity.magnitude * floatingTime * Time.fixedDeltaTime;
 			}
 		}
 
@@ -194,9 +194,9 @@ public class TestNewMotion7 : MonoBehaviour
 
 	void OnCollisionStay()
 	{
-		// Set one step ahead, so floating stays false until contact has been missing for more than
-		// a step.
-		startFloatingTime = Time.time + Time.fixedDeltaTime;
+		// Set two steps ahead, so floating stays false on the next step and only turns true once
+		// contact has been missing for a step.
+		startFloatingTime = Time.time + 2 * Time.fixedDeltaTime;
 	}
 	
 	void OnCollisionEnter()

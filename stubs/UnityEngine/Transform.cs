@@ -84,6 +84,17 @@ namespace UnityEngine
             get { return rotation * Vector3.right; }
         }
 
+        // Directions turn with the rotation only; scale does not apply, as in Unity.
+        public Vector3 TransformDirection(Vector3 direction)
+        {
+            return rotation * direction;
+        }
+
+        public Vector3 InverseTransformDirection(Vector3 direction)
+        {
+            return Quaternion.Inverse(rotation) * direction;
+        }
+
         public Transform parent
         {
             get { return m_Parent; }
