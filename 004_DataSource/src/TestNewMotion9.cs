@@ -102,7 +102,7 @@ public class TestNewMotion9 : MonoBehaviour
 		Vector3 outworkForce = moveDirection * gForce;
 		Vector3 moveStep = outworkForce * Time.fixedDeltaTime;
 		//先检测前进方向是否有障碍物,有则进行特殊处理。
-		if( Raycast( moveStep ) == false )
+		if( Raycast( transform.TransformDirection( moveStep ) ) == false )
 		{
 			// Translate works in local space by default, so moveDirection is relative to the
 			// object's rotation.
