@@ -84,7 +84,6 @@ public class TestnewMotion6 : MonoBehaviour
 		// The mark must be advanced first because ProcMove reads markPosition.
 		markPosition = CalcMarkPosition();
 		ProcMove();
-		transform.position = markPosition;
 		ProcDirection();
 		// Velocities are zeroed so physics only supplies collision callbacks, while the position
 		// is set by hand.
