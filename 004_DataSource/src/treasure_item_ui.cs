@@ -98,8 +98,8 @@ public class treasure_item_ui : MonoBehaviour
             if (b==true)
             {
                 // The callback rebuilds every row, and this row may be among the ones destroyed.
-                // For that reason, the sound and login steps only use locals and this component's
-                // own game object.
+                // For that reason, the sound and login steps only use locals, and the login runs on
+                // its own game object so it outlives this row.
                 m_callback();
                 UIPlaySound Sounds = new UIPlaySound();
                 Sounds.audioClip = this.unlockclip;
@@ -107,8 +107,16 @@ public class treasure_item_ui : MonoBehaviour
                 // The local unlock has already succeeded. The server is told only after login
                 // completes, and when login fails it is just logged, so the local state is not
                 // rolled back.
-                AutoLogin poLogin = this.gameObject.AddComponent < AutoLogin >();
-                poLogin.Login(this.SendUnlockNotify);
+                GameObject loginObj = new GameObject("AutoLogin");
+                AutoLogin poLogin = loginObj.AddComponent < AutoLogin >();
+                poLogin.Login(delegate(bool bLogined)
+                {
+                    this.SendUnlockNotify(bLogined);
+                    if (loginObj != null)
+                    {
+                        Destroy(loginObj);
+                    }
+                });
                 
             }
             else
