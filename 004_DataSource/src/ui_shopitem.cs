@@ -138,8 +138,12 @@ public class ui_shopitem : MonoBehaviour {
             if (array[ktemp] == m_nItemID)
             {
                 Item item = User.main.itemMngr.Find(array[ktemp]);
-                // Find returns null for an unowned item (as Update allows), and this line would
-                // then throw.
+                // Find returns null for an unowned item (as Update allows); such an entry is left
+                // as it is.
+                if (item == null)
+                {
+                    continue;
+                }
                 Item nextLevelItem = item.nextLevelItem;
                 string effectStr = string.Empty;
                 string moneyID = string.Empty;
