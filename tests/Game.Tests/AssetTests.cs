@@ -261,6 +261,48 @@ public class AssetTests
     }
 
     [Fact]
+    public void B3_AFailedUpdateKeepsTheConfigAndTheNextOneMovesInWhatItHadFetched()
+    {
+        World.Reset();
+        string package = Package();
+        Put(package, "index.txt", "");
+        string config = "[AssetsServer]\nhost = file://" + remote + "\n[Packages]\nmain = True\n";
+        Put(package, "config.txt", config);
+        Put(remote, "config.txt", config + "[main]\ngame = 2\nbase = 1\n");
+        Put(remote, "index.txt", PutBundle(remote, "bundles/game.bundle", ("Game.prefab", "")) + "\n"
+            + PutBundle(remote, "bundles/base.bundle", ("Base.prefab", "")));
+        File.Move(remote + "/bundles/base.bundle", remote + "/base.bundle");
+
+        EasyDownload download = new GameObject("EasyDownload").AddComponent<EasyDownload>();
+        Assert.True(PlayerLoop.RunUntil(() => download.isDone, 5));
+        Assert.False(download.success);
+        Assert.Equal(config, File.ReadAllText(assets + "/config.txt"));
+
+        File.Move(remote + "/base.bundle", remote + "/bundles/base.bundle");
+        download = new GameObject("EasyDownload").AddComponent<EasyDownload>();
+        Assert.True(PlayerLoop.RunUntil(() => download.isDone, 5));
+        Assert.True(download.success);
+        Assert.True(File.Exists(assets + "/bundles/game.bundle"));
+    }
+
+    /// <summary>
+    /// The scene's task list, run to its end: each child runs in name order once the one before
+    /// hides itself.
+    /// </summary>
+    static EasyUpdateCtrl ModuleUpdate()
+    {
+        GameObject tasks = new GameObject("Update");
+        tasks.SetActive(false);
+        Child(tasks, "1 Export").AddComponent<ExportStreamingAssets>();
+        Child(tasks, "2 Host").AddComponent<RemoteHostSetting>();
+        EasyUpdateCtrl ctrl = Child(tasks, "3 Modules").AddComponent<EasyUpdateCtrl>();
+        tasks.AddComponent<EasyTaskCtrl>();
+        tasks.SetActive(true);
+        Assert.True(PlayerLoop.RunUntil(() => ctrl.isDone, 5));
+        return ctrl;
+    }
+
+    [Fact]
     public void B4_ModuleUpdateFetchesTheChangedFilesOfEnabledModules()
     {
         World.Reset();
@@ -271,21 +313,29 @@ public class AssetTests
             + Put(remote, "bundles/l1.bundle", "l1"));
         Put(remote, "modules/level02.txt", Put(remote, "bundles/l2.bundle", "l2"));
 
-        // The scene's task list: each child runs in name order once the one before hides itself.
-        GameObject tasks = new GameObject("Update");
-        tasks.SetActive(false);
-        Child(tasks, "1 Export").AddComponent<ExportStreamingAssets>();
-        Child(tasks, "2 Host").AddComponent<RemoteHostSetting>();
-        EasyUpdateCtrl ctrl = Child(tasks, "3 Modules").AddComponent<EasyUpdateCtrl>();
-        tasks.AddComponent<EasyTaskCtrl>();
-        tasks.SetActive(true);
-        Assert.True(PlayerLoop.RunUntil(() => ctrl.isDone, 5));
+        EasyUpdateCtrl ctrl = ModuleUpdate();
         Assert.True(ctrl.success);
         Assert.Equal("b", File.ReadAllText(assets + "/data/b.txt"));
         Assert.Equal("a2", File.ReadAllText(assets + "/data/a.txt"));
         Assert.Equal("l1", File.ReadAllText(assets + "/bundles/l1.bundle"));
         Assert.False(File.Exists(assets + "/bundles/l2.bundle"));
         Assert.DoesNotContain("data/b.txt", World.log.ToString());
+    }
+
+    [Fact]
+    public void B4_AFileThatFailsEndsTheUpdateWithItsErrorAndNothingIsMovedIn()
+    {
+        World.Reset();
+        string package = Package();
+        Put(package, "index.txt", "");
+        Put(package, "update.txt", "[AssetsServer]\nhost = file://" + remote + "\n[Modules]\nlevel01 = True\n");
+        Put(remote, "modules/level01.txt", Put(remote, "bundles/a.bundle", "a") + "\n" + Put(remote, "bundles/b.bundle", "b"));
+        File.Delete(remote + "/bundles/b.bundle");
+
+        EasyUpdateCtrl ctrl = ModuleUpdate();
+        Assert.False(ctrl.success);
+        Assert.NotEmpty(ctrl.error);
+        Assert.False(File.Exists(assets + "/bundles/a.bundle"));
     }
 
     [Fact]

@@ -38,13 +38,14 @@ public class ProtocolTests
     }
 
     [Fact]
-    public void GSLinkerSendsAndReadsFramedMessagesAndSurvivesIdleTimeout()
+    public void GSLinkerSendsAndReadsFramedMessagesSurvivesIdleTimeoutAndDropsWhenTheServerCloses()
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
         GSLinker linker = new GSLinker();
-        Assert.True(linker.Init("127.0.0.1", port, null, null));
+        int dropped = 0;
+        Assert.True(linker.Init("127.0.0.1", port, (code, message) => dropped = code, null));
         using (Socket peer = listener.AcceptSocket())
         {
             for (int i = 0; i < 100 && !linker.IsConnect(); i++) Thread.Sleep(20);
@@ -74,6 +75,10 @@ public class ProtocolTests
             GS2CLoadLogonAwardReturnData r = (GS2CLoadLogonAwardReturnData)sg.Deserialize(new MemoryStream(reply.data), null, typeof(GS2CLoadLogonAwardReturnData));
             Assert.Equal(3, r.day);
         }
+        // The server closed the connection: the client drops it and says so.
+        for (int i = 0; i < 100 && dropped == 0; i++) Thread.Sleep(20);
+        Assert.NotEqual(0, dropped);
+        Assert.False(linker.IsConnect());
         linker.Finit();
         listener.Stop();
     }

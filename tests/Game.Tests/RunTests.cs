@@ -358,6 +358,7 @@ public class RunTests
             Assert.Equal(info.distance, User.main.info.BestDistance);
             Assert.Equal(3, User.main.info.BestGold);
             Assert.Equal(info.score.ToString(), view.scoreLabel.text);
+            Assert.True(view.bestObj.activeSelf);
             Assert.Equal(1, summaries);
             Assert.Equal(GameState.Menu, Game.gameState);
 
@@ -367,6 +368,11 @@ public class RunTests
             Assert.Equal(info.score.ToString().Select(d => "s" + d), share.ArrScoreSprite.Take(info.score.ToString().Length).Select(d => d.spriteName));
             Press("ShareToQQZone");
             Assert.StartsWith("Call com.unity3d.player.UnityPlayer.currentActivity ShareToQQZone " + CDataMngr.GetString("Share_Title_GamePoint"), AndroidJavaObject.calls.Last());
+
+            // Back from the share page, the summary still shows the record.
+            Press("Close");
+            Assert.True(Wait(() => "Summary" == UINavigation.main.m_current.name));
+            Assert.True(Shown<SummeryView>().bestObj.activeSelf);
         }
         finally
         {
@@ -458,6 +464,8 @@ public class RunTests
         float distance = GameScore.main.runDistance;
         gate.SendMessage("Do");
         Assert.True(Until(() => "Level01" == LevelMngr.main.currentLevel.name));
+        // The run goes on only once the new level is there.
+        Assert.True(Until(() => log.ToString().LastIndexOf("OnLoaded():") < log.ToString().LastIndexOf("OnChangeLevelEnd")));
         Assert.Equal("Level01", User.main.levelData.currentLevelName);
         Shown<RunningView>();
         Assert.Equal(GameState.Run, Game.gameState);

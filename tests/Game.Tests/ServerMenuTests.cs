@@ -54,7 +54,8 @@ public class ServerMenuTests
         Assert.True(Wait(() => User.main.m_mailbox.GetMailCount() == 1));
         Assert.True(User.main.GetRole("Role02").valid);
         Assert.Equal(exp + 100, User.main.info.exp);
-        Assert.NotNull(User.main.itemMngr.Find("Treasure_Compass"));
+        // A treasure the player lacks is added and upgraded once.
+        Assert.Equal(1, User.main.itemMngr.Find("Treasure_Compass").level);
     }
 
     [Fact]
