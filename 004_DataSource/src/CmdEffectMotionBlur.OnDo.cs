@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The half of CmdEffectMotionBlur that the first commit lacks. The blur lasts time seconds from
-/// OnDo; drawing it (shader, blurAmount, extraBlur) is the camera's part.
+/// The blur's run: it lasts time seconds from OnDo; drawing it (shader, blurAmount, extraBlur) is
+/// the camera's part.
 /// </summary>
 public partial class CmdEffectMotionBlur
 {
