@@ -168,7 +168,7 @@ namespace EasyNet
             }
         }
 
-        public bool IsFirstConnect()
+        public bool IsInitialized()
         {
             return m_bInit;
         }

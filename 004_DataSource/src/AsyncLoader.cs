@@ -45,7 +45,7 @@ public class AsyncLoader
     /// </summary>
     public event System.Action onEntityPreCreate;
 
-    public event System.Action onField;
+    public event System.Action onFailed;
 
     /// <summary>
     /// Parents the new entity under the host behaviour's own transform.
@@ -56,7 +56,7 @@ public class AsyncLoader
     }
 
     /// <summary>
-    /// Returns false and raises onField when no asset matches the type and alias. Otherwise returns
+    /// Returns false and raises onFailed when no asset matches the type and alias. Otherwise returns
     /// true once the load is started, before the entity exists.
     /// </summary>
     public bool CreateAsync(Transform parent, AssetType type, string assetAlias)
@@ -71,7 +71,7 @@ public class AsyncLoader
         }
         else
         {
-            if (null != onField) { onField(); }
+            if (null != onFailed) { onFailed(); }
         }
         return false;
     }

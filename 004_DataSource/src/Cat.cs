@@ -205,7 +205,7 @@ public class Cat : SingleBehaviour<Cat>
     void Update()
     {
         //检查断裂
-        if (false == CheckRoadOver())
+        if (false == CheckCanRun())
         {
             return;
         }
@@ -463,7 +463,7 @@ public class Cat : SingleBehaviour<Cat>
     }
 
     //检查是否可以开始赛跑
-    bool CheckRoadOver()
+    bool CheckCanRun()
     {
         return Game.gameState == GameState.Run && false == isRoadEnd;
     }

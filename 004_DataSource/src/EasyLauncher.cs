@@ -62,7 +62,7 @@ public class EasyLauncher : MonoBehaviour
     /// Loads each listed bundle from the asset folder, then clones the main asset of the last
     /// loaded bundle and raises onLoaded.
     /// </summary>
-    IEnumerator OnTask2()
+    IEnumerator OnTask()
     {
         Debug.Log("EasyLauncher");
 
@@ -97,7 +97,7 @@ public class EasyLauncher : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine(OnTask2());
+        StartCoroutine(OnTask());
     }
 
     /// <summary>

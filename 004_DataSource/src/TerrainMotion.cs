@@ -116,9 +116,8 @@ public class TerrainMotion : MonoBehaviour
 
         Quaternion rotation;
         Vector3 position;
-        // ud is the same TerrainGravity component as gravity and produces the final rotation and
-        // position.
-        ud.Logic(this, out rotation, out position);
+        // The gravity component produces the final rotation and position.
+        gravity.Logic(this, out rotation, out position);
 
         Transform player = Player.main.transform;
         if (useHitNormal)
@@ -185,8 +184,6 @@ public class TerrainMotion : MonoBehaviour
         }
         return baseY;
     }
-
-    TerrainGravity ud { get { return this.GetComponent<TerrainGravity>(); } }
 
     void OnDrawGizmos()
     {

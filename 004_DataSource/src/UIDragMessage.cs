@@ -47,10 +47,10 @@ public class UIDragMessage : MonoBehaviour
             target = gameObject;
         // GetComponentsInChildren includes the target itself and only active objects by default,
         // so inactive children get no message.
-        Transform[] abcs = target.GetComponentsInChildren<Transform>();
-        for (int i = 0, imax = abcs.Length; i < imax; ++i)
+        Transform[] children = target.GetComponentsInChildren<Transform>();
+        for (int i = 0, imax = children.Length; i < imax; ++i)
         {
-            Transform t = abcs[i];
+            Transform t = children[i];
             // DontRequireReceiver lets objects without the method be skipped without error.
             t.gameObject.SendMessage(funcName, delta, SendMessageOptions.DontRequireReceiver);
         }

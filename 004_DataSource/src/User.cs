@@ -1710,10 +1710,10 @@ public class User : MonoBehaviour
         {
             return;
         }
-        var ie2 = m_data.itemMngr.GetItemEnumerator();
-        while (ie2.MoveNext())
+        var itemEnumerator = m_data.itemMngr.GetItemEnumerator();
+        while (itemEnumerator.MoveNext())
         {
-            var item = ie2.Current as Item;
+            var item = itemEnumerator.Current as Item;
             ItemType itemType = ItemType.Other;
             if (null != item)
             {

@@ -86,12 +86,12 @@ public class mail_ui : MonoBehaviour
 
         // buttons must hold at least three entries; index 0, 1 and 2 map to the system,
         // announcement and mail tabs.
-        UIEventListener.Get(buttons[0]).onClick = ButtonClick1;
-        UIEventListener.Get(buttons[1]).onClick = ButtonClick2;
-        UIEventListener.Get(buttons[2]).onClick = ButtonClick3;
+        UIEventListener.Get(buttons[0]).onClick = OnSystemNoticeTab;
+        UIEventListener.Get(buttons[1]).onClick = OnNoticeTab;
+        UIEventListener.Get(buttons[2]).onClick = OnMailTab;
 
         // 模拟点击第二个标签
-        ButtonClick2(buttons[1]);
+        OnNoticeTab(buttons[1]);
 
         // 开始确认登陆，然后处理请求
         AutoLogin login = gameObject.AddComponent<AutoLogin>();
@@ -478,7 +478,7 @@ public class mail_ui : MonoBehaviour
             mail_count_bg.spriteName = m_count_bg_blue;
         }
     }
-    void ButtonClick1(GameObject obj)
+    void OnSystemNoticeTab(GameObject obj)
     {
         m_nTabType = 0;
         ChangeButtonUI(obj);  // 背景图片变换
@@ -490,7 +490,7 @@ public class mail_ui : MonoBehaviour
         mailroot.SetActive(false);
         ResetScrollPosition();
     }
-    void ButtonClick2(GameObject obj)
+    void OnNoticeTab(GameObject obj)
     {
         // 显示公告
         m_nTabType = 1;
@@ -502,7 +502,7 @@ public class mail_ui : MonoBehaviour
         mailroot.SetActive(false);
         ResetScrollPosition();
     }
-    void ButtonClick3(GameObject obj)
+    void OnMailTab(GameObject obj)
     {
         // 显示邮箱
         m_nTabType = 2;

@@ -50,11 +50,11 @@ public class notice_mailui : MonoBehaviour {
         {
             m_lasttime = Time.time;
             Quaternion r=light.transform.localRotation;
-            Vector3 sss;
-            sss = new Vector3();
-            sss = r.eulerAngles;
-            sss.z += 9;
-            r.eulerAngles = sss;
+            Vector3 euler;
+            euler = new Vector3();
+            euler = r.eulerAngles;
+            euler.z += 9;
+            r.eulerAngles = euler;
             light.transform.localRotation = r;
         }
     }

@@ -322,8 +322,8 @@ public class package_ui : MonoBehaviour {
         //resetPrice
         string oldmoney = m_package.m_strTextIndex;
         double nMoney = m_package.m_sConsume.count;
-        double tttd1 = Math.Round(nMoney / 100.0, 2);
-        string money = tttd1.ToString(); 
+        double priceYuan = Math.Round(nMoney / 100.0, 2);
+        string money = priceYuan.ToString(); 
         realMoneyLable.text =  CDataMngr.GetString("PackageUI_Text3") + money + CDataMngr.GetString("PackageUI_Text6");
         oldmoneyLable.text = CDataMngr.GetString(oldmoney);
 

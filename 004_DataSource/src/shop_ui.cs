@@ -73,10 +73,10 @@ public class shop_ui : MonoBehaviour
             items[i].transform.localPosition = pos;
             items[i].transform.localScale = proscale;
         }
-        UIEventListener.Get(buttons[0]).onClick = ButtonClick1;
-        UIEventListener.Get(buttons[1]).onClick = ButtonClick2;
-        UIEventListener.Get(buttons[2]).onClick = ButtonClick3;
-        UIEventListener.Get(buttons[3]).onClick = ButtonClick4;
+        UIEventListener.Get(buttons[0]).onClick = OnGoldTab;
+        UIEventListener.Get(buttons[1]).onClick = OnDiamondTab;
+        UIEventListener.Get(buttons[2]).onClick = OnRoleTab;
+        UIEventListener.Get(buttons[3]).onClick = OnItemTab;
         UIEventListener.Get(role_ui_button).onClick = RoleButtonClick;
 
 		// The saved tab index is range-checked against buttons.Length, so an out-of-range or
@@ -86,7 +86,7 @@ public class shop_ui : MonoBehaviour
 		if (iRecTab > buttons.Length || iRecTab < 0)
 		{
 			// This is the fallback page used whenever the stored tab index is rejected.
-			ButtonClick4(buttons[3]);
+			OnItemTab(buttons[3]);
 		}
 		else
 		{
@@ -95,16 +95,16 @@ public class shop_ui : MonoBehaviour
 			switch(iRecTab)
 			{
 			case (int)TabDefine.E_GOLD_PAGE:
-				ButtonClick1(buttons[iRecTab]);
+				OnGoldTab(buttons[iRecTab]);
 				break;
 			case (int)TabDefine.E_DIAMOND_PAGE:
-				ButtonClick2(buttons[iRecTab]);
+				OnDiamondTab(buttons[iRecTab]);
 				break;
 			case (int)TabDefine.E_CHAR_PAGE:
-				ButtonClick3(buttons[iRecTab]);
+				OnRoleTab(buttons[iRecTab]);
 				break;
 			case (int)TabDefine.E_ITEM_PAGE:
-				ButtonClick4(buttons[iRecTab]);
+				OnItemTab(buttons[iRecTab]);
 				break;		
 			}
 		}
@@ -248,7 +248,7 @@ public class shop_ui : MonoBehaviour
     /// Each tab handler saves its index first, so the screen reopens on the last tab the player
     /// chose.
     /// </summary>
-    void ButtonClick1(GameObject button)
+    void OnGoldTab(GameObject button)
     {
 		m_TabIndex.SetInt((int)TabDefine.E_GOLD_PAGE);
         item_tab.SetActive(true);
@@ -258,7 +258,7 @@ public class shop_ui : MonoBehaviour
         ChangeButtonUI(button);
         InitShopItemByShopType(0);
     }
-    void ButtonClick2(GameObject button)
+    void OnDiamondTab(GameObject button)
     {
 		m_TabIndex.SetInt((int)TabDefine.E_DIAMOND_PAGE);
         item_tab.SetActive(true);
@@ -273,7 +273,7 @@ public class shop_ui : MonoBehaviour
     /// The character page toggles both char_tab and char_tab2 and leaves the scroll position alone,
     /// since it uses the role carousel rather than the item list.
     /// </summary>
-    void ButtonClick3(GameObject button)
+    void OnRoleTab(GameObject button)
     {
 		m_TabIndex.SetInt((int)TabDefine.E_CHAR_PAGE);
         item_tab.SetActive(false);	
@@ -282,7 +282,7 @@ public class shop_ui : MonoBehaviour
         ChangeButtonUI(button);
         InitRoleView();
     }
-    void ButtonClick4(GameObject button)
+    void OnItemTab(GameObject button)
     {
 		m_TabIndex.SetInt((int)TabDefine.E_ITEM_PAGE);
         item_tab.SetActive(true);
@@ -413,12 +413,12 @@ public class shop_ui : MonoBehaviour
                 if (User.main.itemMngr.NotEnoughItem.CompareTo("Money_Gold") == 0)
                 {
                     nBuysomething = (int)TabDefine.E_GOLD_PAGE;
-                    ButtonClick1(buttons[0]);
+                    OnGoldTab(buttons[0]);
                 }
                 else if (User.main.itemMngr.NotEnoughItem.CompareTo("Money_Diamond") == 0)
                 {
                     nBuysomething = (int)TabDefine.E_DIAMOND_PAGE;
-                    ButtonClick2(buttons[1]);
+                    OnDiamondTab(buttons[1]);
                 }
                 else
                 {

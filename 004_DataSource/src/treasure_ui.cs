@@ -236,15 +236,15 @@ public class treasure_ui : MonoBehaviour
         m_saveitem[2] = new LocalData(ENUM_UI_PARAM.E_UI_TREASURE_ITEMID3);
         
 
-        UIEventListener.Get(buttons[0]).onClick = ButtonClick1;
-        UIEventListener.Get(buttons[1]).onClick = ButtonClick2;
+        UIEventListener.Get(buttons[0]).onClick = OnTreasureTab;
+        UIEventListener.Get(buttons[1]).onClick = OnExchangeTab;
         
 
         m_TreasureList.Clear();
         m_curExchange.Clear();
 
         // The screen always opens on the treasure tab.
-        ButtonClick1(buttons[0]);
+        OnTreasureTab(buttons[0]);
     }
 
     private void InitExchangeUI(List<DataSource.ExchangeData> ls)
@@ -447,7 +447,7 @@ public class treasure_ui : MonoBehaviour
 
     }
 
-    void ButtonClick1(GameObject obj)
+    void OnTreasureTab(GameObject obj)
     {
         m_nTabType = 0;
         
@@ -461,7 +461,7 @@ public class treasure_ui : MonoBehaviour
         InitTreasureUI();
     }
 
-    void ButtonClick2(GameObject obj)
+    void OnExchangeTab(GameObject obj)
     {
         m_nTabType = 1;
         ResetScrollPosition();

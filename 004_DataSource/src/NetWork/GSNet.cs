@@ -22,8 +22,8 @@ namespace NetWork
         {
             bool flag = GSLinker.GetInstance().IsConnect();
             if (flag)return -1;
-            bool firstFlag = GSLinker.GetInstance().IsFirstConnect();
-            if (!firstFlag)
+            bool initialized = GSLinker.GetInstance().IsInitialized();
+            if (!initialized)
             {                
                 flag = GSLinker.GetInstance().Init(IP, nPort, new NetConnection.DisConnectCallback(this.DisConnected), new NetConnection.ConnectSuccessCallback(this.HadConnect));
                 if (!flag)return -2;
