@@ -148,7 +148,7 @@ public class ChargeMngr : MonoBehaviour
                                 {
                                     if (it.m_nType == 0)
                                     {
-                                        User.main.itemMngr.Add(new ItemPair(it.m_strItem, (int)it.m_nValue));
+                                        User.main.itemMngr.Add(new ItemPair(it.m_strItem, it.m_nValue));
                                     }
                                     else if (it.m_nType == 1)
                                     {
@@ -163,7 +163,7 @@ public class ChargeMngr : MonoBehaviour
                                     }
                                     else if (it.m_nType == 2)
                                     {
-                                        User.main.info.AddExp((int)it.m_nValue);
+                                        User.main.info.AddExp(it.m_nValue);
                                     }
                                 }
 

@@ -54,7 +54,7 @@ public static class MountUtility
         Reset( emptyObject.transform );
 
         // The prefab is not instantiated here; MountObject.Start does that on its first frame.
-        MountObject mountObject  = emptyObject.AddComponent<MountObject>() as MountObject;
+        MountObject mountObject  = emptyObject.AddComponent<MountObject>();
         mountObject.boneName     = boneName;
         mountObject.prefab       = prefab;
 

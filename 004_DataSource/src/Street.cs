@@ -370,7 +370,7 @@ public class Street : MonoBehaviour
 		Gizmos.color = Color.cyan ;
         // Gizmos always show the stage 0 end, whatever stage the cat is in.
         StreetPort port = GetEndPort(0);
-        Gizmos.DrawLine(port.pos,port.pos + (Vector3)port.dir * 5);
+        Gizmos.DrawLine(port.pos,port.pos + port.dir * 5);
 		Gizmos.DrawWireSphere(port.pos , 1.0f);
 	}
 

@@ -34,7 +34,7 @@ public static class ExtendTransformGetOrCreateChild
 		{
 			return com;
 		}
-		return self.gameObject.AddComponent<T>() as T;
+		return self.gameObject.AddComponent<T>();
 	}
 	/// <summary>
 	/// 如果不存在指定类型组件,则添加

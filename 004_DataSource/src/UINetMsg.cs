@@ -76,7 +76,7 @@ public class UINetMsg : MonoBehaviour
         {
             if (m_instance == null)
             {
-                m_instance = GameObject.FindObjectOfType<UINetMsg>() as UINetMsg;
+                m_instance = GameObject.FindObjectOfType<UINetMsg>();
             }
             return m_instance;
         }

@@ -653,7 +653,7 @@ public class mail_ui : MonoBehaviour
     {
         ArrayList ret = new ArrayList();
 
-        switch ((int)nRewardType)
+        switch (nRewardType)
         {
             case(int)RewardType.ITEM:
                 string str = strRewardValue;
