@@ -85,8 +85,7 @@ public static class AssetFile
 			return persistentPath;
 		}
 		// dll下的StreamingAssets
-		string streamPath = Application.streamingAssetsPath + "/" + path;
-		return streamPath;
+		return Application.streamingAssetsPath + "/" + path;
 	}
 
 	private static bool CustomExists(string path)

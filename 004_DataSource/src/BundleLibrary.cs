@@ -319,8 +319,7 @@ public class BundleLibrary : MonoBehaviour
 
     public static string GetBundlePath(string bundleName)
     {
-        var path = GetBundlesPath() + "/" + bundleName + ".bundle";
-        return path;
+        return GetBundlesPath() + "/" + bundleName + ".bundle";
     }
 
     public static string GetRuntimeBundlePath(string bundleName)

@@ -739,14 +739,12 @@ public class CharacterMotion : MonoBehaviourEx
     public Ray GetHorizontalMoveTestRay(int dir)
     {
         Vector3 local = player.transform.localToWorldMatrix.MultiplyVector(new Vector3(dir, 0, 0));
-        Ray ray = new Ray(player.transform.position + cat.upward * player.bodyCollider.radius, local.normalized);
-        return ray;
+        return new Ray(player.transform.position + cat.upward * player.bodyCollider.radius, local.normalized);
     }
     bool HorizontalMoveTest(int dir)
     {
         int layerHorizontalMask = 1 << (int)Layer.Obstacle | 1 << (int)Layer.Wall;
-        bool result = Physics.Raycast(GetHorizontalMoveTestRay(dir), cat.spline.stageWidth, layerHorizontalMask);
-        return result;
+        return Physics.Raycast(GetHorizontalMoveTestRay(dir), cat.spline.stageWidth, layerHorizontalMask);
     }
 #endregion
 

@@ -42,8 +42,7 @@ public static class MD5
 	{
 	     // Unlike ComputeFromFile, this does not catch exceptions; null bytes throw.
 	     byte[] hash = System.Security.Cryptography.MD5.Create().ComputeHash(bytes);
-	     string hashString = ToHexStr(hash);
-	     return hashString;
+	     return ToHexStr(hash);
 	}
     static string ToHexStr(byte[] hash)
     {

@@ -11,8 +11,7 @@ public class MM_PrefabGenerator : MonoBehaviour
     {
         public static GameObject RandomCreateInstance(MM_PrefabGenerator self)
         {
-            GameObject newInstance = RandomCreateInstancePure(self);
-            return newInstance;
+            return RandomCreateInstancePure(self);
         }
         static GameObject RandomCreateInstancePure(MM_PrefabGenerator self)
         {

@@ -59,8 +59,7 @@ public class NpcTask : MonoBehaviourEx
     {
         get
         {
-            bool cmd = (m_endTime <= Time.time);
-            return cmd;
+            return (m_endTime <= Time.time);
         }
     }
 }

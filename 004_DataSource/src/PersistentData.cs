@@ -50,9 +50,7 @@ public static class PersistentData
             FileSerializer fs = new FileSerializer(GetPath(path));
             if(string.IsNullOrEmpty(fs.error))
             {
-                object readObj = fs.Read();
-
-                return readObj;
+                return fs.Read();
             }
             else
             {

@@ -114,8 +114,7 @@ public static class StringUtility
 	{
 		realPath = realPath.Replace( '\\', '/' );
 		int i = realPath.IndexOf( "Assets/" );
-		string projPath = ( i < 0 ) ? realPath : realPath.Substring( i );
-		return projPath;
+		return ( i < 0 ) ? realPath : realPath.Substring( i );
 	}
 	//
 	//	debugPath => platformPath

@@ -39,8 +39,7 @@ public class TerrainRaycast : MonoBehaviour
     /// </summary>
     Vector3 GetStartPosition()
     {
-        Vector3 position = this.transform.position + this.upward * (this.castHeight + offsetY);
-        return position;
+        return this.transform.position + this.upward * (this.castHeight + offsetY);
     }
     float offsetY { get { return GetComponent<TerrainGravity>().offsetY; } }
 

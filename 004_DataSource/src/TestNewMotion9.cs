@@ -39,8 +39,7 @@ public class TestNewMotion9 : MonoBehaviour
 				// d1 is perpendicular to both the push direction and the normal. Crossing it with
 				// the normal again projects the push direction into the surface plane.
 				Vector3 d1 = Vector3.Cross( hitDirection, normal );
-				Vector3 d2 = -Vector3.Cross( d1, normal );
-				return d2;
+				return -Vector3.Cross( d1, normal );
 			}
 		}
 		public float alphaLength

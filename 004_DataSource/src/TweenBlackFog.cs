@@ -22,8 +22,7 @@ public class TweenBlackFog : MonoBehaviour
         get{
             // Progress runs from 0 at enable to 1 after length seconds; a length of 0 gives
             // infinity at once.
-            float v = (Time.realtimeSinceStartup - m_startRealtime) / length;
-            return v;
+            return (Time.realtimeSinceStartup - m_startRealtime) / length;
         }
     }
 

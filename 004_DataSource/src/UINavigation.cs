@@ -160,8 +160,7 @@ public class UINavigation : SingleBehaviour<UINavigation>
             // Path searching
             if (null != childTrans)
             {
-                UINavigationPage page = childTrans.gameObject.GetComponent<UINavigationPage>();
-                return page;
+                return childTrans.gameObject.GetComponent<UINavigationPage>();
             }
             return null;
         }

@@ -1108,8 +1108,7 @@ public class User : MonoBehaviour
     {
         if (m_weekdayRankTable.ContainsKey(strActivityID))
         {
-            List<WeekdayRank> wdrls = (List<WeekdayRank>)m_weekdayRankTable[strActivityID];
-            return wdrls;
+            return (List<WeekdayRank>)m_weekdayRankTable[strActivityID];
         }
         return null;
     }

@@ -55,8 +55,7 @@ namespace NetWork
         }
         public int SendMsg(MsgData msg)
         {
-            int result = GSLinker.GetInstance().SendData(msg);
-            return result;
+            return GSLinker.GetInstance().SendData(msg);
         }
         private void Start()
         {
