@@ -29,14 +29,13 @@ public class AssetMngr : MonoBehaviour
 	public static GameObject GetLevel(string levelName)
 	{
 		List<GameObject> table = main.levels;
-		string modelName = levelName;
 
 		// 从本地读取当前场景数据
 		for (int i = 0; i < table.Count; ++i)
 		{
 			// 找到对应的预制体
 			GameObject level = table[i];
-			if (null != level && level.name == modelName)
+			if (null != level && level.name == levelName)
 			{
 				return level;
 			}
@@ -51,14 +50,13 @@ public class AssetMngr : MonoBehaviour
 	public static GameObject GetLevelCaption(string levelName)
 	{
 		List<GameObject> table = main.levelCaptions;
-		string panelName = levelName;
 
 		// 从本地读取当前场景数据
 		for (int i = 0; i < table.Count; ++i)
 		{
 			// 找到对应的预制体
 			GameObject level = table[i];
-			if (null != level && level.name == panelName)
+			if (null != level && level.name == levelName)
 			{
 				return level;
 			}

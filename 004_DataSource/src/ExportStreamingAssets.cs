@@ -102,8 +102,7 @@ public class ExportStreamingAssets : MonoBehaviourEx
 				yield break;
 			}
 
-			string outputPath = filePath;
-			AssetFile.WriteBytes(outputPath, www.bytes);
+			AssetFile.WriteBytes(filePath, www.bytes);
 		}
 	}
 #endregion

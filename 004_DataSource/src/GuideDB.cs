@@ -78,8 +78,7 @@ public class GuideDB : MonoBehaviour
 
     public static bool Has(string id)
     {
-        var db = main.m_guideData;
-        return db.Contains(id);
+        return main.m_guideData.Contains(id);
     }
 
     /// <summary>
