@@ -463,7 +463,7 @@ namespace EasyNet
         {
             m_curMsgData.data = m_CurrentBuffer.GetBuffer();
             Monitor.Enter(m_ReadLock);
-            if (m_curMsgData.nMsgType == 10001)
+            if (m_curMsgData.nMsgType == (int)MsgType.CONNECT_KEEP_ALIVE)
             {
                 Debug.LogWarning("ENGINE RECEIVE HEART BEAT!!!");
                 m_nRecvHeartBeatCount++;

@@ -32,7 +32,7 @@ public class AutoLogin : MonoBehaviour
                     m_bIsCallLogin = true;
                     if (User.main.ClientType == -1)
                     {
-                        User.main.ClientType = 1;
+                        User.main.ClientType = (int)User.ClientTypeEnum.ENTER_NET_MODE;
                     }
                     User.main.Login();
                 }
@@ -52,7 +52,7 @@ public class AutoLogin : MonoBehaviour
 	public void Login(LoginCallback callback)
 	{
         // Client type 2 never tries to connect and reports failure at once.
-        if (User.main.ClientType == 2)
+        if (User.main.ClientType == (int)User.ClientTypeEnum.ENTER_SINGLE_MODE)
         {
             if(callback != null)
                 callback(false);
@@ -68,7 +68,7 @@ public class AutoLogin : MonoBehaviour
 			CreateUtility.Destroy(this);
 		}
         else if(User.main.ClientType == -1 ||
-                    User.main.ClientType == 1)
+                    User.main.ClientType == (int)User.ClientTypeEnum.ENTER_NET_MODE)
 		{
 			//建立新link
 			User.main.net.OpenNet(DataSource.CDataMngr.GetConfig().IP, DataSource.CDataMngr.GetConfig().Port);
@@ -82,7 +82,7 @@ public class AutoLogin : MonoBehaviour
 	public void Login_old(LoginCallback callback)
 	{
 		if(!User.main.net.IsConnected() 
-            && (User.main.ClientType == -1 || User.main.ClientType == 1))
+            && (User.main.ClientType == -1 || User.main.ClientType == (int)User.ClientTypeEnum.ENTER_NET_MODE))
 		{
 			//建立新link
 			User.main.net.OpenNet(DataSource.CDataMngr.GetConfig().IP, DataSource.CDataMngr.GetConfig().Port);
@@ -100,7 +100,7 @@ public class AutoLogin : MonoBehaviour
 			
 			m_Startwork = true;
 		}
-        else if (User.main.ClientType == 2)
+        else if (User.main.ClientType == (int)User.ClientTypeEnum.ENTER_SINGLE_MODE)
         {
             if(callback != null)
                 callback(false);
@@ -137,7 +137,7 @@ public class AutoLogin : MonoBehaviour
 		{
 			// On this reply the save is synced to the server, success is reported, and the helper
 			// removes itself.
-			case 10003:
+			case (int)NetMsg.MsgType.GS2C_USER_LOGIN_RETURN:
 			{	
 				UpdateCharInfo();
 				

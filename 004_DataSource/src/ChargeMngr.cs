@@ -89,14 +89,14 @@ public class ChargeMngr : MonoBehaviour
             case ChargeFormat.E_SHOP_GOLD:
             {
                 LocalData data = new LocalData(ENUM_UI_PARAM.E_UI_SHOP_TAB_PAGE_INT);
-                data.SetInt(0);
+                data.SetInt((int)shop_ui.TabDefine.E_GOLD_PAGE);
                 SingleBehaviour<UINavigation>.main.Open("/shop");
                 break;
             }
             case ChargeFormat.E_SHOP_DIAMOND:
             {
                 LocalData data = new LocalData(ENUM_UI_PARAM.E_UI_SHOP_TAB_PAGE_INT);
-                data.SetInt(1);
+                data.SetInt((int)shop_ui.TabDefine.E_DIAMOND_PAGE);
                 SingleBehaviour<UINavigation>.main.Open("/shop");
                 break;
             }

@@ -42,7 +42,7 @@ public class Gold : MonoBehaviourEx
     public bool debugDestroy = false;
     public bool debugAddDestroyEffect = false;
     
-    public static InstanceLimiter.Controller effectInstanceCounter = new InstanceLimiter.Controller(5);
+    public static InstanceLimiter.Controller effectInstanceCounter = new InstanceLimiter.Controller(MaxFxCount);
     private bool m_useDoubleMode = false;
     private GameObject m_powerEffect = null;
 

@@ -373,7 +373,7 @@ public class Player : MonoBehaviourEx
         {
             // Invincibility is encoded only as the object's layer: 15 while invincible, 8
             // otherwise, so physics layer settings decide what it passes through.
-            return gameObject.layer == 15;
+            return gameObject.layer == (int)Layer.InvisiblePlayer;
         }
         set
         {
@@ -381,12 +381,12 @@ public class Player : MonoBehaviourEx
             {
                 if (value)
                 {
-                    this.gameObject.layer = 15;
+                    this.gameObject.layer = (int)Layer.InvisiblePlayer;
                     blink = true;
                 }
                 else
                 {
-                    this.gameObject.layer = 8;
+                    this.gameObject.layer = (int)Layer.Player;
                     blink = false;
                 }
             }

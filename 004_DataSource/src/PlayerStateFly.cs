@@ -153,7 +153,7 @@ public class PlayerStateFly : PlayerStateBase
     private bool FallRaycast(Vector3 p1, Vector3 p2)
     {
         // Layers 0 and 18; a ray of 12 units covers the 10 above plus 2 below the track.
-        int layerMask = 1 | (1 << 18);
+        int layerMask = 1 << (int)Layer.Default | 1 << (int)Layer.RoadSurface;
         
         float distance = 12;
         Ray ray = new Ray(p1, (p2 - p1).normalized);
@@ -187,8 +187,8 @@ public class PlayerStateFly : PlayerStateBase
 
         Vector3 dir = p2 - p1;
 
-        // 512 is bit 9, so only layer 9 counts as a wall.
-        int weightlayerMask = (1) * 512;
+        // Only the wall layer counts.
+        int weightlayerMask = 1 << (int)Layer.Wall;
 
         return Physics.SphereCast(new Ray(p1, dir.normalized), safeTestRadius, dir.magnitude, weightlayerMask);
     }

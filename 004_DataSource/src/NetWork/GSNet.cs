@@ -93,18 +93,18 @@ namespace NetWork
                 SGSerializer serializer = new SGSerializer();
                 switch (msgData.nMsgType)
                 {
-                    case 10003:
+                    case (int)MsgType.GS2C_USER_LOGIN_RETURN:
                         {
                             S2CLoginReturnData req = serializer.Deserialize(memoryStream, null, typeof(S2CLoginReturnData)) as S2CLoginReturnData;
                             User.main.LoginReturn(req.dbid);
                             arrayList.Add(0);
                             break;
                         }
-                    case 2:
+                    case (int)MsgType.GS2C_CHANGE_CHAR_NAME_RETURN:
                         {
                             GS2CChangeCharNameData req = serializer.Deserialize(memoryStream, null, typeof(GS2CChangeCharNameData)) as GS2CChangeCharNameData;
                             // A failed rename tells no handler at all.
-                            if (req.ret == 0)
+                            if (req.ret == (int)MsgRst.MsgRst_OK)
                             {
                                 User.main.info.CharName = req.username;
                                 User.main.Save();
@@ -112,13 +112,13 @@ namespace NetWork
                             }
                             break;
                         }
-                    case 134:
+                    case (int)MsgType.GS2C_QUERY_WEEKDAY_PLAYER_INFO_RETURN:
                         {
                             GS2CQueryWeekdayPlayerInfoReturnData req = serializer.Deserialize(memoryStream, null, typeof(GS2CQueryWeekdayPlayerInfoReturnData)) as GS2CQueryWeekdayPlayerInfoReturnData;
                             arrayList.Add(req);
                             break;
                         }
-                    case 101:
+                    case (int)MsgType.GS2C_LOAD_MAIL_RETURN:
                         {
                             GS2CLoadMailReturnData req = serializer.Deserialize(memoryStream, null, typeof(GS2CLoadMailReturnData)) as GS2CLoadMailReturnData;
                             Mail mail = new Mail();
@@ -137,7 +137,7 @@ namespace NetWork
                             }
                             break;
                         }
-                    case 103:
+                    case (int)MsgType.GS2C_GET_MAIL_RETURN:
                         {
                             GS2CGetMailReturnData req = serializer.Deserialize(memoryStream, null, typeof(GS2CGetMailReturnData)) as GS2CGetMailReturnData;
                             arrayList.Add(req.mailid);
@@ -145,7 +145,7 @@ namespace NetWork
                             arrayList.Add(req.rewardvalue);
                             break;
                         }
-                    case 124:
+                    case (int)MsgType.GS2C_SENDNOTICE:
                         {
                             GS2CSendNoticeData req = serializer.Deserialize(memoryStream, null, typeof(GS2CSendNoticeData)) as GS2CSendNoticeData;
                             Notice notice = new Notice();
@@ -167,20 +167,20 @@ namespace NetWork
                             }
                             break;
                         }
-                    case 121:
+                    case (int)MsgType.GS2C_LOAD_LOGON_AWARD_RETURN:
                         {
                             GS2CLoadLogonAwardReturnData req = serializer.Deserialize(memoryStream, null, typeof(GS2CLoadLogonAwardReturnData)) as GS2CLoadLogonAwardReturnData;
                             arrayList.Add(req.ret);
                             arrayList.Add(req.day);
                             // Both code and day go to handlers; the local award day is stored only
                             // on success.
-                            if (req.ret == 0)
+                            if (req.ret == (int)MsgRst.MsgRst_OK)
                             {
                                 User.main.LogonAwardDay = req.day;
                             }
                             break;
                         }
-                    case 123:
+                    case (int)MsgType.GS2C_APPLY_LOGON_AWARD_RETURN:
                         {
                             GS2CApplyLogonAwardReturnData req = serializer.Deserialize(memoryStream, null, typeof(GS2CApplyLogonAwardReturnData)) as GS2CApplyLogonAwardReturnData;
                             arrayList.Add(req.ret);
@@ -189,7 +189,7 @@ namespace NetWork
                             arrayList.Add(req.rewardcount);
                             break;
                         }
-                    case 106:
+                    case (int)MsgType.GS2C_RUNGOLD_MODIFY:
                         {
                             GS2CRunGoldModifyData req = serializer.Deserialize(memoryStream, null, typeof(GS2CRunGoldModifyData)) as GS2CRunGoldModifyData;
                             arrayList.Add(req.param);
@@ -197,7 +197,7 @@ namespace NetWork
                             arrayList.Add(req.newvalue);
                             break;
                         }
-                    case 105:
+                    case (int)MsgType.GS2C_TASK_SUBMIT_RETURN:
                         {
                             GS2CTaskSubmitReturnData req = serializer.Deserialize(memoryStream, null, typeof(GS2CTaskSubmitReturnData)) as GS2CTaskSubmitReturnData;
                             arrayList.Add(req.taskid);
@@ -206,14 +206,14 @@ namespace NetWork
                             arrayList.Add(req.newvalue);
                             break;
                         }
-                    case 125:
+                    case (int)MsgType.GS2C_ACTIVITYFULFILL:
                         {
                             GS2CActivityFulfillData req = serializer.Deserialize(memoryStream, null, typeof(GS2CActivityFulfillData)) as GS2CActivityFulfillData;
                             arrayList.Add(req.ret);
                             arrayList.Add(req.activitytitle);
                             break;
                         }
-                    case 127:
+                    case (int)MsgType.GS2C_QUERY_WEEKDAY_ACTIVITY_RETURN:
                         {
                             GS2CQueryWeekdayActivityReturnData req = serializer.Deserialize(memoryStream, null, typeof(GS2CQueryWeekdayActivityReturnData)) as GS2CQueryWeekdayActivityReturnData;
                             WeekdayActivityData weekdayActivity = new WeekdayActivityData();
@@ -248,7 +248,7 @@ namespace NetWork
                             }
                             break;
                         }
-                    case 132:
+                    case (int)MsgType.GS2C_WEEKDAY_FULLFILL_NOTIFY:
                         {
                             GS2CWeekdayActivityFulfillData req = serializer.Deserialize(memoryStream, null, typeof(GS2CWeekdayActivityFulfillData)) as GS2CWeekdayActivityFulfillData;
                             arrayList.Add(req.activityid);
@@ -257,7 +257,7 @@ namespace NetWork
                             arrayList.Add(req.content);
                             break;
                         }
-                    case 131:
+                    case (int)MsgType.GS2C_MYWEEKDAY_DATA_NOTIFY:
                         {
                             GS2CMyWeekdayDataNotifyData req = serializer.Deserialize(memoryStream, null, typeof(GS2CMyWeekdayDataNotifyData)) as GS2CMyWeekdayDataNotifyData;
                             MyWeekdayData data = new MyWeekdayData();
@@ -278,7 +278,7 @@ namespace NetWork
                             arrayList.Add(0);
                             break;
                         }
-                    case 130:
+                    case (int)MsgType.GS2C_QUERY_WEEKDAY_RANK_RETURN:
                         {
                             UnityEngine.Debug.Log("gsnet get rank-data");
                             GS2CQueryWeekdayRankReturnData req = serializer.Deserialize(memoryStream, null, typeof(GS2CQueryWeekdayRankReturnData)) as GS2CQueryWeekdayRankReturnData;
@@ -300,7 +300,7 @@ namespace NetWork
                             }
                             break;
                         }
-                    case 135:
+                    case (int)MsgType.GS2C_WEEKDAY_LOAD_UP_ONE_VALUE:
                         {
                             GS2CLoadWeekdayUpperValueReturnData req = serializer.Deserialize(memoryStream, null, typeof(GS2CLoadWeekdayUpperValueReturnData)) as GS2CLoadWeekdayUpperValueReturnData;
                             arrayList.Add(req.activityid);
@@ -310,7 +310,7 @@ namespace NetWork
                             UnityEngine.Debug.Log("GS2C_WEEKDAY_LOAD_UP_ONE_VALUE: id=" + req.activityid + " sn=" + req.sn + " value=" + req.value);
                             break;
                         }
-                    case 145:
+                    case (int)MsgType.GS2C_SYSTEM_NOTICE_NOTIFY:
                         {
                             GS2CSystemNoticeNotifyData req = serializer.Deserialize(memoryStream, null, typeof(GS2CSystemNoticeNotifyData)) as GS2CSystemNoticeNotifyData;
                             SystemNotice systemNotice = new SystemNotice();
@@ -334,7 +334,7 @@ namespace NetWork
                             }
                             break;
                         }
-                    case 161:
+                    case (int)MsgType.GS2C_SYNC_ACHIEVEMENTINFO:
                         {
                             GS2CSyncAchievementInfoData req = serializer.Deserialize(memoryStream, null, typeof(GS2CSyncAchievementInfoData)) as GS2CSyncAchievementInfoData;
                             DBAchievementInfo info = new DBAchievementInfo();
@@ -348,10 +348,10 @@ namespace NetWork
                             User.main.AddAchievementInfo(info, req.TotalCount, req.curIndex);
                             break;
                         }
-                    case 162:
+                    case (int)MsgType.GS2C_SYNC_BUYROLEINFO:
                         {
                             GS2CSyncBuyRoleInfoData req = serializer.Deserialize(memoryStream, null, typeof(GS2CSyncBuyRoleInfoData)) as GS2CSyncBuyRoleInfoData;
-                            if (req.ret == 0)
+                            if (req.ret == (int)MsgRst.MsgRst_OK)
                             {
                                 DBRoleInfo info = new DBRoleInfo();
                                 info.m_nVer = req.version;
@@ -367,10 +367,10 @@ namespace NetWork
                             }
                             break;
                         }
-                    case 160:
+                    case (int)MsgType.GS2C_SYNC_CHARINFO:
                         {
                             GS2CSyncCharInfoData req = serializer.Deserialize(memoryStream, null, typeof(GS2CSyncCharInfoData)) as GS2CSyncCharInfoData;
-                            if (req.ret == 0)
+                            if (req.ret == (int)MsgRst.MsgRst_OK)
                             {
                                 DBCharInfo info = new DBCharInfo();
                                 info.m_nDBID = req.dbid;
@@ -396,10 +396,10 @@ namespace NetWork
                             arrayList.Add(0);
                             break;
                         }
-                    case 163:
+                    case (int)MsgType.GS2C_SYNC_SCENEINFO:
                         {
                             GS2CSyncSceneInfoData req = serializer.Deserialize(memoryStream, null, typeof(GS2CSyncSceneInfoData)) as GS2CSyncSceneInfoData;
-                            if (req.ret == 0)
+                            if (req.ret == (int)MsgRst.MsgRst_OK)
                             {
                                 DBSceneInfo info = new DBSceneInfo();
                                 info.m_nVer = req.version;
@@ -413,10 +413,10 @@ namespace NetWork
                             }
                             break;
                         }
-                    case 164:
+                    case (int)MsgType.GS2C_SYNC_SHOPITEMINFO:
                         {
                             GS2CSyncShopItemInfoData req = serializer.Deserialize(memoryStream, null, typeof(GS2CSyncShopItemInfoData)) as GS2CSyncShopItemInfoData;
-                            if (req.ret == 0)
+                            if (req.ret == (int)MsgRst.MsgRst_OK)
                             {
                                 User.main.ShopItemInfo = req.info;
                             }
@@ -428,10 +428,10 @@ namespace NetWork
                             }
                             break;
                         }
-                    case 165:
+                    case (int)MsgType.GS2C_SYNC_TREASUREINFO:
                         {
                             GS2CSyncTreasureInfoData req = serializer.Deserialize(memoryStream, null, typeof(GS2CSyncTreasureInfoData)) as GS2CSyncTreasureInfoData;
-                            if (req.ret == 0)
+                            if (req.ret == (int)MsgRst.MsgRst_OK)
                             {
                                 User.main.TreasureInfo = req.info;
                             }
@@ -441,7 +441,7 @@ namespace NetWork
                             }
                             break;
                         }
-                    case 166:
+                    case (int)MsgType.GS2C_SYNC_ITEM:
                         {
                             GS2CSyncItemData req = serializer.Deserialize(memoryStream, null, typeof(GS2CSyncItemData)) as GS2CSyncItemData;
                             DBItem item = new DBItem();
