@@ -17,7 +17,7 @@ public static partial class World
 {
     public static readonly string repo = FindRepo();
     public static readonly string persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
-    public static readonly string streaming = Path.Combine(repo, "004_DataSource", "StreamingAssets");
+    public static readonly string streaming = Path.Combine(repo, "DataSource", "StreamingAssets");
     public static readonly GameServer.Server server = new GameServer.Server();
     public static readonly int port = server.Start(0);
     public static StringWriter log;
@@ -42,7 +42,7 @@ public static partial class World
             .Replace("<Port>9950</Port>", "<Port>" + port + "</Port>"));
         Application.persistentDataPath = persistent;
         Application.streamingAssetsPath = streaming;
-        Application.dataPath = Path.Combine(repo, "004_DataSource", "Assets");
+        Application.dataPath = Path.Combine(repo, "DataSource", "Assets");
         SystemInfo.deviceUniqueIdentifier = Guid.NewGuid().ToString("N");
     }
 
