@@ -217,7 +217,7 @@ public class EasyDownload : MonoBehaviour, IAsyncResult, IDownloadResult
             /// Downloads the remote config and carries over every module enabled in the local
             /// config, so local selections survive the remote version.
             /// </summary>
-            public IEnumerator Run(EasyDownload ed, EasyConfig configOrigion, LocalFile configOrigionFile)
+            public IEnumerator Run(EasyDownload ed, EasyConfig configOrigion)
             {
                 var downloadConfigFile = new DownloadFile(EasyDownload.ConfigFileName);
                 yield return ed.StartCoroutine(downloadConfigFile.Run());
@@ -241,9 +241,7 @@ public class EasyDownload : MonoBehaviour, IAsyncResult, IDownloadResult
                         this.configNow[EasyDownload.PackagesSelectTitle].SetBool(pair.Key, true);
                     }
                 });
-                // Keeps the merged config in the cache; the local config is written only once the
-                // update has finished.
-                this.configNow.WriteTo(EasyDownload.Context.cacheFolder.GetFile(EasyDownload.ConfigFileName));
+                // The local config is written only once the update has finished (OnTask).
                 success = true;
                 isDone = true;
             }
@@ -275,7 +273,7 @@ public class EasyDownload : MonoBehaviour, IAsyncResult, IDownloadResult
             EasyDownload.Context.assetServer = new RemoteHost(configOrigion["AssetsServer"]["host"]);
 
             var mergeConfig = new MergeConfig();
-            yield return ed.StartCoroutine(mergeConfig.Run(ed, configOrigion, configOrigionFile));
+            yield return ed.StartCoroutine(mergeConfig.Run(ed, configOrigion));
             if (!mergeConfig.success)
             {
                 Debug.Log("DownloadInfo失败");
@@ -303,7 +301,7 @@ public class EasyDownload : MonoBehaviour, IAsyncResult, IDownloadResult
 
         /// <summary>
         /// Keeps an entry of the new index only if its path is relative, lies under bundles/,
-        /// belongs to an enabled module and is not already current locally or in the cache.
+        /// belongs to an enabled module and is not already current locally.
         /// </summary>
         private void MakeUpdateFiles(DownloadFile downloadIndexFile)
         {
@@ -356,14 +354,8 @@ public class EasyDownload : MonoBehaviour, IAsyncResult, IDownloadResult
                         continue;
                     }
                 }
-                var cachedFile = EasyDownload.Context.cacheFolder.GetFile(node.filePath);
-                // A matching cached copy from an earlier interrupted run is still listed so Flush
-                // moves it; Download reuses it instead of downloading it again.
-                if (cachedFile.Exists && cachedFile.ComputeMD5() == node.md5Code)
-                {
-                    updateFiles.AddNode(new UpdateAssetsFileItem(node));
-                    continue;
-                }
+                // A matching cached copy from an earlier interrupted run is listed too, so Flush moves
+                // it; Download reuses it instead of downloading it again.
                 Debug.Log(node.ToString());
                 updateFiles.AddNode(new UpdateAssetsFileItem(node));
             }

@@ -48,10 +48,8 @@ static IEnumerator taskGotoNextLevel(LevelID levelID) {
 	CalcTimeScale.SharedData timeScaleSharedData = CalcTimeScale.sharedData;
 	Debug.Log("[Enter Level]" + levelID.ToString());
 	main.OnChangeLevelBegin();
-	Level previousLevel = main.currentLevel;
-	bool levelChanged = main.levelID != levelID;
 	main.SetLevelByID(levelID);
-	while (!loaded || (levelChanged && main.currentLevel == previousLevel)) yield return new WaitForEndOfFrame();
+	while (!loaded || !main.isDone) yield return new WaitForEndOfFrame();
 	yield return Game.main.StartCoroutine(Game.ctrl.taskStartByGameStateCtrl(false));
 	StreetMngr.main.ResumeStart();
 	GameEvents.NotifyEnterLevel();

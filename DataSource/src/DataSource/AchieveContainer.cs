@@ -19,9 +19,7 @@ namespace DataSource {
 			}
 
 			for (int i = 0; i < this.m_listAchievements.Count; ++i) {
-				Achievement pLeft = this.m_listAchievements[i];
-				Achievement pRight = right.m_listAchievements.Find(element => element.AchievementID == pLeft.AchievementID);
-				if (pRight == null || pRight.CurValue != pLeft.CurValue || pRight.State != pLeft.State) {
+				if (!this.m_listAchievements[i].DataEquals(right.m_listAchievements[i])) {
 					return false;
 				}
 			}

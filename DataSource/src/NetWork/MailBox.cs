@@ -71,8 +71,7 @@ namespace NetWork
                     return null;
                 }
 
-                Mail mail = m_MailList[index];
-                return mail;
+                return m_MailList[index];
             }
             finally
             {
