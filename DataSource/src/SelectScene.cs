@@ -347,7 +347,7 @@ public class SelectScene : MonoBehaviour
 		QuestManager.main.SubmitCompletedQuest ();
 		int index = 0;
 		List<string> list = QuestManager.main.questList;
-		foreach( string quest in list ){
+		foreach( string quest in list.ToArray() ){
 
 			QuestItemView qiv = questItem[index].GetComponentInChildren<QuestItemView>();
 			qiv.SetItem(index, quest);

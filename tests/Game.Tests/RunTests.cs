@@ -430,6 +430,9 @@ public class RunTests
     public void D10_StreetsJoinAheadOfTheCatAndGatesAndCardsChangeTheLevel()
     {
         Menu();
+        // The GM console finishes the quest "Reach the next player level.": the level page
+        // submits it and replaces it in the quest list it walks.
+        Press("LeveUp");
         // The carousel: Level02 is locked; its card unlocks it for 500 gold, and starting it
         // costs 100 more, switches the level and starts the run there.
         Press("OnEnterSceneChange");
