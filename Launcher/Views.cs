@@ -268,8 +268,8 @@ public static class Views
     }
 
     /// <summary>
-    /// The shop (four tabs, four rows, the role carousel), the treasures (their rows of 4, 9 and 16
-    /// chips and the three exchange offers).
+    /// The shop (four tabs, four rows, the role carousel on the role tab), the treasures (their
+    /// rows of 4, 9 and 16 chips and the three exchange offers).
     /// </summary>
     static void BuildShop()
     {
@@ -280,6 +280,9 @@ public static class Views
             view.char_tab = Child(view.gameObject, "char_tab");
             view.role_ui_button = Child<BoxCollider>(view.char_tab, "role_ui_button");
             view.roleunlockmoneytype = Child<TextureLoader>(view.char_tab, "roleunlockmoneytype");
+            view.char_tab2 = Child(view.gameObject, "char_tab2");
+            view.smallroleroot = Child(view.char_tab2, "smallroleroot");
+            view.bigroleroot = Child(view.char_tab2, "bigroleroot");
             view.char_3dView_prefeb = RolePreview(view.gameObject, "char_3dView_prefeb");
             view.char_3dView_prefeb_big = RolePreview(view.gameObject, "char_3dView_prefeb_big");
         }, 4);

@@ -82,12 +82,12 @@ public class GameScore : SingleBehaviour<GameScore>
     {
         lastDeadTime = -1f;
         m_lastRisingTime = -1;
+        IsDoubleGoldMode = false;
         // The double-gold request is used for this round only, then cleared.
         doubleGoldMode = nextRoundUseDoubleGoldMode;
         nextRoundUseDoubleGoldMode = false;			
         scoreDoubled = 1;
         m_currentRisingCount = 0;
-        IsDoubleGoldMode = false;
         OnReset();
     }
 

@@ -63,6 +63,17 @@ public class Room : MonoBehaviour
             m_renderTexture = null;
         }
     }
+    void OnEnable()
+    {
+        // Deactivating the room stops the model's loading; a room not yet presented loads it
+        // again, on a fresh target.
+        if (m_inited && output.mainTexture != m_renderTexture)
+        {
+            Destroy(m_target.gameObject);
+            InitModelParentTransform();
+            StartCoroutine(StartCreateModel());
+        }
+    }
     void Init()
     {
         if (m_inited)

@@ -23,16 +23,15 @@ public class UINavigation : SingleBehaviour<UINavigation>
             }
             else
             {
-                // True while the game is in the menu state and the current page is anything other
-                // than the root page.
-                return main.IsMenu && main.m_current != main.root;
+                // True while the game is in the menu state and the current page is the root page.
+                return main.IsMenu && main.m_current == main.root;
             }
         }
     }
 
     /// <summary>
-    /// Same test as IsMainMenu, but any exception while reading main is swallowed and treated as
-    /// "in a menu".
+    /// True in the menu state on any page but the root; any exception while reading main is
+    /// swallowed and treated as "in a menu".
     /// </summary>
     static public bool IsOtherMenu
     {

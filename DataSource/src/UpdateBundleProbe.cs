@@ -46,9 +46,14 @@ public class UpdateBundleProbe : TaskBase
 		Debug.Log("Load:" + downloadIndex.url);
 		yield return StartCoroutine(downloadIndex.Run());
 
+		if (!string.IsNullOrEmpty(downloadIndex.error))
+		{
+			Debug.LogError(downloadIndex.error);
+			Done(TaskState.Fail);
+			yield break;
+		}
+
 		UpdateAssetsFile indexsFile = new UpdateAssetsFile();
-		// The index is read from the cache file even if the download failed, so a stale or missing
-		// file may be parsed here.
 		indexsFile.FromText(downloadIndex.file.ReadAllText());
 		Debug.Log("Save Index To:" + downloadIndex.file.path);
 

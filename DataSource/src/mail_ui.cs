@@ -207,10 +207,9 @@ public class mail_ui : MonoBehaviour
             {
                 case (int)RewardType.ITEM:
                     string str = rewardvalue;
-                    // Item rewards look like "(x,pid,count)". Brackets become commas, so "(a,b,5)"
-                    // splits into "", "a", "b", "5", "" and takes pid "a" and count "b". The
-                    // indices rely on this shape, and int.Parse throws if the count is not a
-                    // number.
+                    // Item rewards look like "(pid,count)". Brackets become commas, so "(a,5)"
+                    // splits into "", "a", "5", "" and takes pid "a" and count "5". The indices
+                    // rely on this shape, and int.Parse throws if the count is not a number.
                     str = str.Replace("(", ",");
                     str = str.Replace(")", ",");
                     string[] strItem = str.Split(',');
@@ -231,7 +230,7 @@ public class mail_ui : MonoBehaviour
                     break;
                 //对于角色 还没有解锁 解锁
                 case (int)RewardType.ROLE:
-                    // Role reward format is "roleid" or "roleid|(x,pid,count)". The part after the
+                    // Role reward format is "roleid" or "roleid|(pid,count)". The part after the
                     // bar is the substitute item given when the role is already unlocked.
                     string str_role = rewardvalue;
                     string[] roledata = str_role.Split('|');
@@ -287,7 +286,7 @@ public class mail_ui : MonoBehaviour
                         User.main.info.AddExp(vv);
                     break;
                 case (int)RewardType.TREASURE:
-                    // Treasure format is "pid" or "pid|(x,pid,count)". If the treasure is already
+                    // Treasure format is "pid" or "pid|(pid,count)". If the treasure is already
                     // owned, only the substitute item after the bar is given.
                     string str_treasure=rewardvalue;
                     string[] treasureData = str_treasure.Split('|');

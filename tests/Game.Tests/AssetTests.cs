@@ -456,6 +456,13 @@ public class AssetTests
         Assert.Equal("ui", File.ReadAllText(assets + "/bundles/ui.bundle"));
         Assert.Equal("a", File.ReadAllText(assets + "/data/a.txt"));
         Assert.False(File.Exists(assets + "/bundles/level.bundle"));
+
+        // The remote index gone: the one cached before is not taken for it, and the probe fails.
+        File.Delete(remote + "/index.txt");
+        File.Delete(World.persistent + "/cache/index_ext.txt");
+        UpdateBundleProbe probe = new UpdateBundleProbe("file://" + remote, new[] { "ui" }, "index_ext.txt");
+        Assert.True(PlayerLoop.RunUntil(() => probe.state == TaskState.Fail, 2));
+        Assert.False(File.Exists(World.persistent + "/cache/index_ext.txt"));
     }
 
     [Fact]

@@ -72,12 +72,15 @@ public class MenuProgressTests
         roles.Add(new Role("Retired", 2));
         user.currentRoleId = "Retired";
         user.itemMngr.Add("Money_Gold", 5);
+        // An item of the table's Other type is kept as a counter.
+        user.itemMngr.Add("Money_RMB", 3);
         user.enableSave = true;
         user.ForceSave();
 
         Restart();
         User again = User.main;
         Assert.Equal(1005, again.itemMngr.Count("Money_Gold"));
+        Assert.Equal(3, again.itemMngr.Count("Money_RMB"));
         Assert.Equal(new[] { "Role01:1", "Role02:0" }, again.roles.Select(r => r.id + ":" + r.level));
         Assert.Equal("Role01", again.currentRoleId);
     }

@@ -114,6 +114,13 @@ public class MenuShopTests
 
         // The role tab: the carousel dragged one place on, the second role unlocked, then equipped.
         Press("buttons2");
+        // Left and shown again before the role models are in: each shown room loads its model again.
+        Press("buttons0");
+        Press("buttons2");
+        PlayerLoop.RunFrames(2);
+        RoomController[] rooms = Array.FindAll(shop.smallroleroot.GetComponentsInChildren<RoomController>(), c => null != c.output);
+        Assert.NotEmpty(rooms);
+        Assert.All(rooms, c => Assert.NotNull(c.output.mainTexture));
         Assert.Equal("Sprinter", shop.rolenamelabel.text);
         NextRole(shop);
         Assert.Equal("Collector", shop.rolenamelabel.text);

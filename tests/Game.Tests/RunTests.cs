@@ -707,10 +707,12 @@ public class RunTests
         // The power effect of the first coin goes back to its own pool.
         Assert.Equal(1, ObjectPoolMngr.main.pools.Single(p => p.name == "GoldPower").transform.childCount);
 
-        // The next round's flag is taken and cleared by the restart, which then ends double gold.
+        // The next round's flag is taken and cleared by the restart: double gold for that round only.
+        GameScore.main.Restart();
+        Assert.True(GameScore.IsDoubleGoldMode);
+        Assert.False(GameScore.nextRoundUseDoubleGoldMode);
         GameScore.main.Restart();
         Assert.False(GameScore.IsDoubleGoldMode);
-        Assert.False(GameScore.nextRoundUseDoubleGoldMode);
     }
 
     [Fact]

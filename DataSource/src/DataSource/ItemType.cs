@@ -10,7 +10,7 @@ namespace DataSource
         SceneItem = 1,              //upgradable power-up, one per pid, has a level
         Treasure = 2,               //unlocked with chips, equipped on a role
         /// <summary>
-        /// Not kept in the bag: ItemMngr.Serialize writes no body for it.
+        /// Kept in the bag as a counter (ItemMngr.QueryItem, ItemMngr.Serialize).
         /// </summary>
         Other = 3,
     }

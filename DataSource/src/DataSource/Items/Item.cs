@@ -474,6 +474,7 @@ namespace DataSource.Items
 					break;
 				}
 				case ItemType.Counter:
+				default:
 				{
 					var cItem = m_items[i] as CounterItem;
 					if (null == cItem) {
